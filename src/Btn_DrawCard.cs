@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// Draw button for one item: 34 and 35 each take their own draw type and show either the owned item
+/// count or the diamond price.
+/// </summary>
+public class Btn_DrawCard : MonoBehaviour {
+    public int iItemID;
+    public UILabel pLbCostName;
+    public UILabel pLbNum;
+
+    private void OnClick() {
+        int iType = 0;
+        // iType is still 0 when these events are logged, so the analytics value never carries the
+        // draw type that is sent.
+        if (iItemID == 34) {
+            if (GoogleAnalytics.instance)
+                GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.Friend, "Diamond Draw", Event_Lable.Null, iType);
+
+            iType = 2;
+        } else if (iItemID == 35) {
+            if (GoogleAnalytics.instance)
+                GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.Friend, "Friend Draw", Event_Lable.Null, iType);
+            iType = 1;
+        }
+
+        // A failed send shows the error tip and closes the loading page, since no reply will come
+        // to close it.
+        if (!cServer.m_ccClientNetwork.Send_HeroDrawCard(PlayerData.iGUID, iType)) {
+            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pLoading.LeavePage();
+        }
+    }
+
+    //更新頁面資訊
+    public void RefreshInfo() {
+        //只能消耗某種貨幣
+        //消耗道具或是剛好有道具
+        if (iItemID == 34) {
+            // An owned item is spent before diamonds, so the price label becomes "----" and the
+            // cost label shows the count.
+            if (PlayerData.ItemBag.ContainsKey(34) && PlayerData.ItemBag[34] > 0) {
+                ToolKit.SetStrByID(372, pLbCostName);
+                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[34]);
+                pLbNum.text = "----";
+            }
+            else {
+                ToolKit.SetStrByID(97, pLbCostName);
+                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(34));
+            }
+        } else if (iItemID == 35) {
+            if (PlayerData.ItemBag.ContainsKey(35) && PlayerData.ItemBag[35] > 0) {
+                ToolKit.SetStrByID(372, pLbCostName);
+                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[35]);
+                pLbNum.text = "----";
+            }
+            else {
+                ToolKit.SetStrByID(96, pLbCostName);
+                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(35));
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Btn_RefreshDraw : MonoBehaviour {
+
+    private void OnClick() {
+        StaticPoint.pDrawCard.NewDraw();
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class P_Novice_Normal : MonoBehaviour
+{
+    public int iSrcID;
+    public UILabel pSrc;
+    public GameObject pBtn;
+
+    void Start()
+    {
+        pBtn.AddComponent<Btn_CloseMyself>().pTarget = gameObject;
+
+		if(pBtn.GetComponent<UI_BtnStage>() != null)
+		{
+			pBtn.GetComponent<UI_BtnStage>().SetBg(2);
+		}
+		
+        ToolKit.SetStrByID(iSrcID, pSrc);
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class P_TeachGoal : MonoBehaviour
+{
+    public UILabel pLbGoal;
+    public UILabel pLbTitle;
+    public UILabel pSrc;
+
+    void Start()
+    {
+        if (StaticPoint.pSysMain)
+        {
+            StaticPoint.pSysMain.SetPause(true);
+        }
+        ToolKit.SetStrByID(293, pLbTitle);
+        ToolKit.SetStrByID(286, pLbGoal);
+        ToolKit.SetStrByID(333, pSrc);
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no fields or logic.
+/// </summary>
+public class UI_BtnGameChallenge : MonoBehaviour {
+
+    #region Core
+    void Start() {
+    }
+
+    // Update is called once per frame
+    void Update() {
+    }
+    #endregion
+}

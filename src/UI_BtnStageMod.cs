@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Difficulty tab on the stage info panel; passes its mode to the panel.
+/// </summary>
+public class UI_BtnStageMod : MonoBehaviour
+{
+	public eStageDifficulty eMod;
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+
+	void OnClick()
+	{
+		StaticPoint.pStageInfo.SetBtn(eMod);
+	}
+}
