@@ -82,10 +82,14 @@ public class Data_Stage : MonoBehaviour
     }
 
     /// <summary>
-    /// OldScore, NewScore, bGoal and iItemID are not reset here.
+    /// The result of this battle goes too, so none of it shows in the next one.
     /// </summary>
     public void ClearStage()
     {
+        OldScore = new C_Score();
+        NewScore = new C_Score();
+        bGoal = false;
+        iItemID = null;
         m_iCastleHP = 0;
         m_fCastleDis = 0;
         m_iMoney = 0;

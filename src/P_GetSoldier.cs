@@ -10,10 +10,10 @@ public class P_GetSoldier : MonoBehaviour {
 		int iStageCount;
 
 		iStageCount = DBFData.m_DBFTelent.CheckLock( MainData.iLastStageID, (int)MainData.pLastDifficulty );
-		// Fewer than one unlocked entry removes this object; Destroy is deferred to the end of the
-		// frame, so Refresh below still runs once.
+		// Fewer than one unlocked entry removes this object.
 		if( iStageCount < 1 ) {
 			Destroy( this.gameObject );
+			return;
 		}
 
 		pG_GetSoldier.Refresh( iStageCount );

@@ -23,9 +23,7 @@ public class P_Invite : MonoBehaviour, UI_Base {
 	// Use this for initialization
 	void Start () {
 		UIControl.pUIControl.pNowBase = this;
-		// Switches the current page tag to Main while this page is shown, so RefreshInvite and
-		// SaveDBF return early unless the tag becomes Invite again.
-		UIControl.pUIControl.ChangePage(UI_Name.Main, 0);
+		UIControl.pMainMenu.SetBackTag(UI_Name.Main, 0);
 		UIControl.pMainMenu.SetPlusBtn(true, false, false);
 		UIControl.pMainMenu.RefreshMenu();
 		RefreshInfo();

@@ -56,7 +56,7 @@ public class P_Item : MonoBehaviour
 		StartCoroutine(UseAnime(pPkt.m_iItem));
 		
 		// 寶箱補血
-		if(eType == eWarItemType.ITEM_BoxHp)
+		if(eType == eWarItemType.ITEM_CastelHPFull)
 		{					
 			StaticPoint.pObjData.MyCastle.GetComponent<AI_Castle>().StartAddHpTo(pPkt.m_iParam);			
 		}

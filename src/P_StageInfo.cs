@@ -8,7 +8,8 @@ public enum eStageDifficulty
 	Easy, // = 普通
     Challage,			
     Iron,
-    None
+    None,
+    Normal = Easy
 }
 
 public class P_StageInfo : MonoBehaviour

@@ -421,6 +421,11 @@ public class Sys_Tip
         {
             StaticPoint.pLoading.LeavePage();
         }
+        // A refused code may be corrected and sent again.
+        if (pResult != ENUM_Result.ENUM_Result_Invite_Success && StaticPoint.pInvite && StaticPoint.pInvite.G_Input.GetComponentInChildren<Btn_SendInvite>())
+        {
+            StaticPoint.pInvite.G_Input.GetComponentInChildren<Btn_SendInvite>().pBtn.enabled = true;
+        }
         switch (pResult)
         {
             case ENUM_Result.ENUM_Result_Invite_Facebook:
@@ -443,10 +448,24 @@ public class Sys_Tip
         switch (pResult)
         {
             case ENUM_Result.ENUM_Result_Treasure_Success:
-                TipStrID(170);
+                if (StaticPoint.pInputCode)
+                {
+                    StaticPoint.pInputCode.Success();
+                }
+                else
+                {
+                    TipStrID(170);
+                }
                 break;
             default:
-                TipError((int)pResult,416);
+                if (StaticPoint.pInputCode)
+                {
+                    StaticPoint.pInputCode.Fail();
+                }
+                else
+                {
+                    TipError((int)pResult,416);
+                }
                 break;
         }
     }
