@@ -88,10 +88,12 @@ public class Setting : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Forgets the account: GUID, heroes, team and tutorial step. Language and sound stay.
+	/// Forgets the account: GUID, items, talents, heroes, team and tutorial step. Language and sound
+	/// stay.
 	/// </summary>
 	public static void ClearSaveData()
 	{
+		PlayerData.ClearData();
 		PlayerData.iGUID = 0;
 		MainData.iMyHeroID = 0;
 		MainData.iMyDefHeroID = 0;

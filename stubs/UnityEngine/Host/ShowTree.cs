@@ -15,7 +15,7 @@ namespace UnityEngine
 				.Append("s, frame ").Append(Host.FrameCount).Append('\n');
 			foreach(GameObject go in Loop.s_Objects.ToArray())
 			{
-				if(ReferenceEquals(go.m_Transform.m_Parent, null) && Loop.IsActive(go))
+				if(ReferenceEquals(go.m_Transform.m_Parent, null) && Loop.IsActive(go) && Visible(go))
 					Write(sb, go, string.Empty, 0);
 			}
 			return sb.ToString();
@@ -27,7 +27,7 @@ namespace UnityEngine
 			List<GameObject> shown = new List<GameObject>();
 			foreach(Transform child in go.m_Transform.m_Children)
 			{
-				if(Loop.IsActive(child.m_GameObject) && HasContent(child.m_GameObject))
+				if(Loop.IsActive(child.m_GameObject) && Visible(child.m_GameObject) && HasContent(child.m_GameObject))
 					shown.Add(child.m_GameObject);
 			}
 			string info = Describe(go);
@@ -44,13 +44,26 @@ namespace UnityEngine
 				Write(sb, child, string.Empty, depth + 1);
 		}
 
+		// A panel or widget faded to nothing hides what is under it.
+		private static bool Visible(GameObject go)
+		{
+			foreach(Component c in go.m_Components)
+			{
+				UIPanel panel = c as UIPanel;
+				UIWidget widget = c as UIWidget;
+				if(!c.m_Destroyed && ((panel != null && panel.alpha <= 0.001f) || (widget != null && widget.alpha <= 0.001f)))
+					return false;
+			}
+			return true;
+		}
+
 		private static bool HasContent(GameObject go)
 		{
 			if(Describe(go).Length > 0)
 				return true;
 			foreach(Transform child in go.m_Transform.m_Children)
 			{
-				if(Loop.IsActive(child.m_GameObject) && HasContent(child.m_GameObject))
+				if(Loop.IsActive(child.m_GameObject) && Visible(child.m_GameObject) && HasContent(child.m_GameObject))
 					return true;
 			}
 			return false;

@@ -1,0 +1,620 @@
+// Stand-in for the game's server: battles. StageEnter checks the entry and sends the battle data
+// the client has no table for (stage, challenge, iron, waves and the stats of every unit that can
+// appear: packets 1100-1106), computed from the stage id, its mode (Stage.iMod) and the client's
+// Hero/Soldier rows; StageOver scores a win, pays it and records it.
+using System;
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		#region StageEnter
+		/// <summary>
+		/// Checks: stage (and difficulty) open → Stage_Close; energy ≥ Stage.iEngry → Stage_Energy;
+		/// heroes owned → Stage_HeroAtk / Stage_HeroDef; one unlocked soldier (not on Iron, whose
+		/// soldiers come from the stage) → Stage_SoldierCount. Then the energy is spent and
+		/// 1100, 1101, 1102, 1103×N, 1104×, 1105×, 1106×, [1004], 1002 and Stage_Success go out.
+		/// </summary>
+		private void OnStageEnter(C_Pkt_CLtoLS_StageEnter pRequest, List<C_Packet> listReply)
+		{
+			PlayerState pPlayer = Find(pRequest.m_iGUID);
+			if (pPlayer == null)
+			{
+				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
+				return;
+			}
+			int iStage = pRequest.m_iStageID;
+			int iDiff = pRequest.m_iDifficult;
+			StageData pRow = m_Tables.Stage(iStage);
+			StageRecord pRecord;
+			List<int> listSoldier = new List<int>();
+			int iValid = 0;
+			foreach (int iSoldier in Arr(pRequest.m_Soldier))
+			{
+				if (iSoldier > 0 && !listSoldier.Contains(iSoldier))
+				{
+					listSoldier.Add(iSoldier);
+					if (pPlayer.Telents.ContainsKey(iSoldier))
+					{
+						++iValid;
+					}
+				}
+			}
+			ENUM_Result eResult = ENUM_Result.ENUM_Result_Stage_Success;
+			if (!m_Tables.IsStage(iStage) || iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
+			{
+				eResult = ENUM_Result.ENUM_Result_Stage_Close;
+			}
+			else if (pPlayer.iEnergy < pRow.iEngry)
+			{
+				eResult = ENUM_Result.ENUM_Result_Stage_Energy;
+			}
+			else if (pRequest.m_iHeroAtk > 0 && !pPlayer.Heroes.ContainsKey(pRequest.m_iHeroAtk))
+			{
+				eResult = ENUM_Result.ENUM_Result_Stage_HeroAtk;
+			}
+			else if (pRequest.m_iHeroDef > 0 && !pPlayer.Heroes.ContainsKey(pRequest.m_iHeroDef))
+			{
+				eResult = ENUM_Result.ENUM_Result_Stage_HeroDef;
+			}
+			else if (iDiff != 2 && iValid == 0)
+			{
+				eResult = ENUM_Result.ENUM_Result_Stage_SoldierCount;
+			}
+			if (eResult != ENUM_Result.ENUM_Result_Stage_Success)
+			{
+				Note("1300 stage enter " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + " -> " + eResult);
+				Result(listReply, eResult);
+				return;
+			}
+
+			pPlayer.iEnergy -= Math.Max(0, pRow.iEngry);
+			BattleState pBattle = new BattleState();
+			pBattle.iStage = iStage;
+			pBattle.iDifficult = iDiff;
+			pBattle.iHeroAtk = pRequest.m_iHeroAtk;
+			pBattle.iHeroDef = pRequest.m_iHeroDef;
+			pBattle.iHeroFriend = pRequest.m_iHeroFriend;
+			pBattle.iGUIDFriend = pRequest.m_iGUIDFriend;
+			pPlayer.Battle = pBattle;
+
+			PlayerState pFriend = pRequest.m_iGUIDFriend > 0 ? Find(pRequest.m_iGUIDFriend) : null;
+			if (pFriend == pPlayer)
+			{
+				pFriend = null;
+			}
+			if (pFriend != null)
+			{
+				pFriend.iFriendPoint += Rules.FriendHelpPoint;
+				pPlayer.FightUsed[pFriend.iGUID] = Now;
+			}
+
+			int iMod = (pRow.iMod >= 1 && pRow.iMod <= 7) ? pRow.iMod : 1;
+			List<int> listMonster = AddStagePackets(iStage, iDiff, iMod, pRow, listReply);
+			foreach (int iMonster in listMonster)
+			{
+				listReply.Add(MonsterPacket(iMonster));
+			}
+			List<int> listHero = new List<int>();
+			foreach (int iHero in new int[] { pRequest.m_iHeroAtk, pRequest.m_iHeroDef, pRequest.m_iHeroFriend, Rules.HeroTutorialFriend })
+			{
+				if (iHero > Rules.HeroStart && !listHero.Contains(iHero))
+				{
+					listHero.Add(iHero);
+					listReply.Add(HeroPacket(iHero));
+				}
+			}
+			List<int> listUnit = new List<int>();
+			foreach (int iSoldier in listSoldier)
+			{
+				listUnit.Add(iSoldier);
+				if (iSoldier > 100 && iSoldier < 200)
+				{
+					listUnit.Add(iSoldier - 100);
+				}
+			}
+			foreach (int iSoldier in IronSoldiers(iStage, pRow)[0])
+			{
+				listUnit.Add(iSoldier);
+			}
+			listUnit.Add(Rules.SoldierFortress);
+			listUnit.Add(Rules.SoldierWolf);
+			List<int> listSent = new List<int>();
+			foreach (int iSoldier in listUnit)
+			{
+				if (iSoldier > 0 && !listSent.Contains(iSoldier))
+				{
+					listSent.Add(iSoldier);
+					listReply.Add(SoldierPacket(iSoldier));
+				}
+			}
+			if ((pRequest.m_iGUIDFriend > 0 || pRequest.m_iHeroFriend > 0) && pRequest.m_iHeroFriend > Rules.HeroStart)
+			{
+				HeroState pHero = null;
+				if (pFriend == null || !pFriend.Heroes.TryGetValue(pRequest.m_iHeroFriend, out pHero))
+				{
+					pHero = new HeroState();
+					pHero.iExp = m_Tables.LevelExp(1);
+				}
+				C_Pkt_LStoCL_DataHeroCardsFriend pFriendHero = new C_Pkt_LStoCL_DataHeroCardsFriend();
+				pFriendHero.m_iHero = pRequest.m_iHeroFriend;
+				pFriendHero.m_iQuality = pHero.iQuality;
+				pFriendHero.m_iLevel = pHero.iLevel;
+				pFriendHero.m_iExp = pHero.iExp;
+				listReply.Add(pFriendHero);
+			}
+			listReply.Add(PlayerUpdate(pPlayer));
+			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
+				+ ", " + listMonster.Count + " monsters, " + listHero.Count + " heroes, " + listSent.Count + " soldiers -> Stage_Success");
+			Result(listReply, ENUM_Result.ENUM_Result_Stage_Success);
+		}
+
+		/// <summary>1100, 1101, 1102 and the waves; gives the monsters of the waves in order.</summary>
+		private List<int> AddStagePackets(int iStage, int iDiff, int iMod, StageData pRow, List<C_Packet> listReply)
+		{
+			float fDis = (float)Math.Round(16.0 + 0.2 * iStage, 1);
+			long lCastleHP = (1000L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
+			if (iMod == 3 || iMod == 4)
+			{
+				// The fortress (mode 3) and the escort (mode 4) are unit 20 with HP =
+				// castle HP / its own HP (ActorInfo): the castle HP carries their HP.
+				C_Pkt_LStoCL_DBFSoldier pFortress = SoldierPacket(Rules.SoldierFortress);
+				long lUnitHP = Math.Max(1, pFortress.m_iHP);
+				long lTopHP = (long)(lUnitHP * Math.Pow(1 + pFortress.m_fHPGrowA, 29) + 29 * pFortress.m_fHPGrowB);
+				lCastleHP = Math.Max(lCastleHP * lUnitHP, lTopHP);
+			}
+			int iModValue = 0;
+			switch (iMod)
+			{
+				case 2:
+				case 6:
+					iModValue = Rules.MonsterTarget;
+					break;
+				case 3:
+					iModValue = 60 + 2 * iStage;
+					break;
+				case 4:
+					iModValue = (int)fDis - 1;
+					break;
+				case 7:
+					iModValue = 100 + 4 * iStage;
+					break;
+			}
+
+			int iWaveCount = 3 + (iStage - 1) / 10;
+			C_Pkt_LStoCL_DBFStage pStage = new C_Pkt_LStoCL_DBFStage();
+			pStage.m_iCastleHP = (int)Math.Min(int.MaxValue / 2, lCastleHP);
+			pStage.m_fCastleDis = fDis;
+			pStage.m_iMoney = pRow.iMoney;
+			pStage.m_iMod = iMod;
+			pStage.m_iModValue = iModValue;
+			pStage.m_iEngry = pRow.iEngry;
+			pStage.m_iWave = iWaveCount >= 2 ? 2 : 1;
+			listReply.Add(pStage);
+
+			C_Pkt_LStoCL_DBFStageChallage pChallage = new C_Pkt_LStoCL_DBFStageChallage();
+			pChallage.m_iC_Time = 90 + 3 * iStage + (iMod == 3 ? iModValue : 0);
+			pChallage.m_bC_Hp = iMod == 1 && iStage % 4 == 0;
+			pChallage.m_iC_Food = 40 + iStage;
+			listReply.Add(pChallage);
+
+			int[][] Iron = IronSoldiers(iStage, pRow);
+			C_Pkt_LStoCL_DBFStageIron pIron = new C_Pkt_LStoCL_DBFStageIron();
+			pIron.m_iI_Food = 100 + 4 * iStage;
+			pIron.m_I_Soldier = Iron[0];
+			pIron.m_I_SLv = Iron[1];
+			listReply.Add(pIron);
+
+			List<int> listMonster = new List<int>();
+			int iTypes = Math.Min(9, 1 + (iStage + 3) / 4);
+			for (int iWave = 1; iWave <= iWaveCount; ++iWave)
+			{
+				int iCount = Math.Min(10, 2 + iWave + (iStage - 1) / 8);
+				List<int> listID = new List<int>();
+				for (int i = 0; i < iCount; ++i)
+				{
+					listID.Add(Rules.MonsterStart + 1 + (iWave * 3 + i + iStage) % iTypes);
+				}
+				if ((iMod == 2 || iMod == 6) && iWave == iWaveCount)
+				{
+					if (listID.Count >= 10)
+					{
+						listID.RemoveAt(listID.Count - 1);
+					}
+					listID.Add(Rules.MonsterTarget);
+				}
+				C_Pkt_LStoCL_DBFWave pWave = new C_Pkt_LStoCL_DBFWave();
+				pWave.m_iWaveID = iWave;
+				pWave.m_fTime = iWave == 1 ? 3f : (float)Math.Round(Math.Max(6.0, 12.0 - iStage / 8.0), 1);
+				pWave.m_iLv = 1 + (iStage - 1) / 5 + (iWave - 1) / 3;
+				pWave.m_MonsterID = listID.ToArray();
+				listReply.Add(pWave);
+				foreach (int iMonster in listID)
+				{
+					if (!listMonster.Contains(iMonster))
+					{
+						listMonster.Add(iMonster);
+					}
+				}
+			}
+			return listMonster;
+		}
+
+		/// <summary>
+		/// Six Iron soldiers and levels from Stage.iI_SID0..5 / Lv0..5; a stage without any gets
+		/// soldiers 1-6 at a level that grows with the stage.
+		/// </summary>
+		private int[][] IronSoldiers(int iStage, StageData pRow)
+		{
+			int[] iSoldier = new int[6];
+			int[] iLevel = new int[6];
+			bool bAny = false;
+			for (int i = 0; i < 6; ++i)
+			{
+				iSoldier[i] = pRow.iSID[i];
+				iLevel[i] = Math.Max(1, pRow.iSLv[i]);
+				bAny |= iSoldier[i] > 0;
+			}
+			if (!bAny)
+			{
+				for (int i = 0; i < 6; ++i)
+				{
+					iSoldier[i] = i + 1;
+					iLevel[i] = Math.Min(Rules.MaxTelentLevel, 1 + iStage / 5);
+				}
+			}
+			return new int[][] { iSoldier, iLevel };
+		}
+		#endregion
+
+		#region Unit stats
+		/// <summary>
+		/// The client's Soldier row (an evolved soldier without a row uses its base row); attack
+		/// skill = base soldier id (20/21 their own id).
+		/// </summary>
+		private C_Pkt_LStoCL_DBFSoldier SoldierPacket(int iSoldier)
+		{
+			SoldierData pRow = m_Tables.Soldier(iSoldier);
+			if (pRow == null && iSoldier > 100 && iSoldier < 200)
+			{
+				pRow = m_Tables.Soldier(iSoldier - 100);
+			}
+			int iBase = iSoldier % 100;
+			C_Pkt_LStoCL_DBFSoldier pPacket = new C_Pkt_LStoCL_DBFSoldier();
+			pPacket.m_iSoldierID = iSoldier;
+			if (pRow != null)
+			{
+				pPacket.m_iHP = pRow.iHP;
+				pPacket.m_fHPGrowA = pRow.fHPGrowA;
+				pPacket.m_fHPGrowB = pRow.fHPGrowB;
+				pPacket.m_fAtk = pRow.fAtk;
+				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+				pPacket.m_fAtkRange = pRow.fAtkRange;
+				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+				pPacket.m_fAERange = pRow.fAERange;
+				pPacket.m_bIsFly = pRow.bIsFly;
+				pPacket.m_bAtkF = pRow.bAtkF;
+				pPacket.m_bAtkG = pRow.bAtkG;
+				pPacket.m_iSkillID = pRow.iSkillID;
+				pPacket.m_iFood = pRow.iFood;
+				pPacket.m_iCost = pRow.iCost;
+			}
+			else
+			{
+				bool bRanged = iBase % 3 == 0;
+				pPacket.m_iHP = 100 + 15 * iBase;
+				pPacket.m_fHPGrowA = 0.1f;
+				pPacket.m_fHPGrowB = 5f;
+				pPacket.m_fAtk = 10 + 2 * iBase;
+				pPacket.m_fAtkGrowA = 0.08f;
+				pPacket.m_fAtkGrowB = 1f;
+				pPacket.m_fAtkRange = bRanged ? 3.5f : 0.8f;
+				pPacket.m_fAtkSpeed = 1.2f;
+				pPacket.m_fMoveSpeed = 4f;
+				pPacket.m_bAtkF = bRanged;
+				pPacket.m_bAtkG = true;
+				pPacket.m_iFood = 2 + iBase / 2;
+				pPacket.m_iCost = 1 + iBase % 5;
+			}
+			if (iSoldier == Rules.SoldierFortress || iSoldier == Rules.SoldierWolf)
+			{
+				pPacket.m_iAtkID = iSoldier;
+			}
+			else if (iBase >= 1 && iBase <= 11)
+			{
+				pPacket.m_iAtkID = iBase;
+			}
+			else
+			{
+				pPacket.m_iAtkID = pRow != null && pRow.iAtkID > 0 ? pRow.iAtkID : iSoldier;
+			}
+			return pPacket;
+		}
+
+		/// <summary>The client's Hero row; attack skill 3000+xx, hero skill Hero.iSkillID (4000xx).</summary>
+		private C_Pkt_LStoCL_DBFHero HeroPacket(int iHero)
+		{
+			HeroData pRow = m_Tables.Hero(iHero);
+			int iIndex = iHero - Rules.HeroStart;
+			C_Pkt_LStoCL_DBFHero pPacket = new C_Pkt_LStoCL_DBFHero();
+			pPacket.m_iHeroID = iHero;
+			pPacket.m_iAtkID = 3000 + iIndex;
+			if (pRow != null)
+			{
+				pPacket.m_iHP = pRow.iHP;
+				pPacket.m_fHPGrowA = pRow.fHPGrowA;
+				pPacket.m_fHPGrowB = pRow.fHPGrowB;
+				pPacket.m_fAtk = pRow.fAtk;
+				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+				pPacket.m_fAtkRange = pRow.fAtkRange;
+				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+				pPacket.m_fAERange = pRow.fAERange;
+				pPacket.m_bIsFly = pRow.bIsFly;
+				pPacket.m_bAtkF = pRow.bAtkFly;
+				pPacket.m_bAtkG = pRow.bAtkGround;
+				pPacket.m_iSkillID = pRow.iSkillID > 0 ? pRow.iSkillID : 400000 + iIndex;
+				pPacket.m_fHeroCD = pRow.fHeroCD;
+				pPacket.m_iCost = pRow.iCost;
+				pPacket.m_iSecCost = pRow.iSecCost;
+				pPacket.m_iSkillCost = pRow.iSkillCost;
+				pPacket.m_iCastleSkill = pRow.iCastleSkill;
+			}
+			else
+			{
+				pPacket.m_iHP = 600 + 50 * iIndex;
+				pPacket.m_fHPGrowA = 0.05f;
+				pPacket.m_fHPGrowB = 20f;
+				pPacket.m_fAtk = 40 + 5 * iIndex;
+				pPacket.m_fAtkGrowA = 0.05f;
+				pPacket.m_fAtkGrowB = 3f;
+				pPacket.m_fAtkRange = iIndex % 2 == 0 ? 3f : 1f;
+				pPacket.m_fAtkSpeed = 1.5f;
+				pPacket.m_fMoveSpeed = 4f;
+				pPacket.m_fAERange = 1f;
+				pPacket.m_bAtkF = iIndex % 2 == 0;
+				pPacket.m_bAtkG = true;
+				pPacket.m_iSkillID = 400000 + iIndex;
+				pPacket.m_fHeroCD = 30f;
+				pPacket.m_iCost = 3000;
+				pPacket.m_iSecCost = 200;
+				pPacket.m_iSkillCost = 2000;
+			}
+			return pPacket;
+		}
+
+		/// <summary>
+		/// Monsters have no stat table on the client: their stats come from the monster number
+		/// (id - 200100), scaled on soldier 1 so both sides stay in proportion. 200110 is the boss
+		/// target of modes 2 and 6. Attack skill 300+number.
+		/// </summary>
+		private C_Pkt_LStoCL_DBFMonster MonsterPacket(int iMonster)
+		{
+			int iIndex = iMonster - Rules.MonsterStart;
+			C_Pkt_LStoCL_DBFSoldier pBase = SoldierPacket(1);
+			C_Pkt_LStoCL_DBFMonster pPacket = new C_Pkt_LStoCL_DBFMonster();
+			pPacket.m_iMonsterID = iMonster;
+			pPacket.m_iAtkID = 300 + iIndex;
+			pPacket.m_fHPGrowA = pBase.m_fHPGrowA;
+			pPacket.m_fHPGrowB = pBase.m_fHPGrowB;
+			pPacket.m_fAtkGrowA = pBase.m_fAtkGrowA;
+			pPacket.m_fAtkGrowB = pBase.m_fAtkGrowB;
+			pPacket.m_bAtkG = true;
+			if (iMonster == Rules.MonsterTarget)
+			{
+				pPacket.m_iHP = Math.Max(1, pBase.m_iHP * 12);
+				pPacket.m_fAtk = Round(pBase.m_fAtk * 2);
+				pPacket.m_fAtkRange = 1f;
+				pPacket.m_fAtkSpeed = 1.5f;
+				pPacket.m_fMoveSpeed = Round(pBase.m_fMoveSpeed * 0.7f);
+				pPacket.m_fAERange = 1.5f;
+				pPacket.m_bAtkF = true;
+				pPacket.m_iFood = 20;
+				return pPacket;
+			}
+			bool bRanged = iIndex % 3 == 0;
+			bool bFly = iIndex == 5 || iIndex == 8;
+			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.8 + 0.15 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
+			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.8f + 0.1f * iIndex));
+			pPacket.m_fAtkRange = bRanged ? 3f : (bFly ? 1.5f : Math.Max(0.5f, pBase.m_fAtkRange));
+			pPacket.m_fAtkSpeed = Round(1.0f + 0.1f * (iIndex % 4));
+			pPacket.m_fMoveSpeed = Round(pBase.m_fMoveSpeed * (0.9f + 0.05f * (iIndex % 3)));
+			pPacket.m_fAERange = iIndex == 7 ? 1.5f : 0f;
+			pPacket.m_bIsFly = bFly;
+			pPacket.m_bAtkF = bRanged || bFly;
+			pPacket.m_iFood = 2 + iIndex / 2;
+			return pPacket;
+		}
+
+		private static float Round(float fValue)
+		{
+			return (float)Math.Round(fValue, 2);
+		}
+
+		/// <summary>
+		/// The client multiplies the packet's move speed by 0.0025 (Data_Actor). The tables hold
+		/// the speed the unit moves a frame (0.012), as the info pages show it, so a table speed
+		/// under 0.5 is sent divided by 0.0025 (0.012 → 4.8); a larger one is sent as it is.
+		/// </summary>
+		private static float WireSpeed(float fTableSpeed)
+		{
+			return fTableSpeed < 0.5f ? Round(fTableSpeed / 0.0025f) : fTableSpeed;
+		}
+		#endregion
+
+		#region StageOver
+		/// <summary>
+		/// A loss only counts. A win: score from the report (goal → Stage.iMoney, 10 a second under
+		/// Stage.iPastTime, 10 a soldier under Stage.iSoldier, at least 10 + kills) plus the castle
+		/// gold talent (9003), stars as the client counts them, the record updated (high score by
+		/// difficulty, stars, challenge/iron opened, next stage opened), gold paid (doubled by the
+		/// double-reward item and by a gold activity), hero exp Score/10 (doubled by an exp
+		/// activity), rewards, soldiers this clear unlocks; 1002, 1006, 1003, 1005 and then 1302.
+		/// A restart's second StageOver (no StageEnter) is scored the same way.
+		/// </summary>
+		private void OnStageOver(C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
+		{
+			PlayerState pPlayer = Find(pRequest.m_iGUID);
+			if (pPlayer == null)
+			{
+				Note("1301 stage over for unknown player " + pRequest.m_iGUID + ", ignored");
+				return;
+			}
+			int iStage = pRequest.m_iStageID;
+			int iDiff = pRequest.m_iDifficult;
+			StageRecord pRecord;
+			if (iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
+			{
+				Note("1301 stage over " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + ": stage or difficulty not open, ignored");
+				return;
+			}
+			if (!pRequest.m_bWinLose)
+			{
+				++pRecord.iLose;
+				Note("1301 stage over " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + ": lost (" + pRecord.iLose + " losses)");
+				return;
+			}
+
+			StageData pRow = m_Tables.Stage(iStage);
+			BattleState pBattle = pPlayer.Battle;
+			if (pBattle != null && (pBattle.iStage != iStage || pBattle.iDifficult != iDiff))
+			{
+				pBattle = null;
+			}
+			int iSecond = Math.Max(0, pRequest.m_iTime / 1000);
+			int iSoldierCount = 0;
+			foreach (int iCount in Arr(pRequest.m_SoldierCount))
+			{
+				iSoldierCount += Math.Max(0, iCount);
+			}
+			int iKill = 0;
+			foreach (int iCount in Arr(pRequest.m_KillCount))
+			{
+				iKill += Math.Max(0, iCount);
+			}
+			int iScore = (pRequest.m_bTarget ? pRow.iMoney : 0)
+				+ Math.Max(0, pRow.iPastTime - iSecond) * 10
+				+ Math.Max(0, pRow.iSoldier - iSoldierCount) * 10;
+			if (iScore < 10)
+			{
+				iScore = 10 + iKill;
+			}
+			int iBonusLevel;
+			pPlayer.Telents.TryGetValue(9003, out iBonusLevel);
+			iScore += (int)(iScore * 0.05f * iBonusLevel);
+			int iStar = (pRequest.m_bTarget ? 1 : 0) + (iSecond < pRow.iPastTime ? 1 : 0) + (iSoldierCount < pRow.iSoldier ? 1 : 0);
+
+			C_Pkt_LStoCL_StageResult pResult = new C_Pkt_LStoCL_StageResult();
+			pResult.m_iStageID = iStage;
+			pResult.m_iDifficult = iDiff;
+			pResult.m_iScoreOld = pRecord.HighScore[iDiff];
+			pResult.m_iStarOld = pRecord.iStar;
+			pResult.m_bChallage = pRecord.HighScore[1] > 0;
+			pResult.m_bIron = pRecord.HighScore[2] > 0;
+			pResult.m_iScoreNew = iScore;
+			pResult.m_iStarNew = iStar;
+			pResult.m_bDoubleReward = pBattle != null && pBattle.bDouble;
+
+			++pRecord.iWin;
+			pRecord.HighScore[iDiff] = Math.Max(pRecord.HighScore[iDiff], iScore);
+			pRecord.iStar = Math.Max(pRecord.iStar, iStar);
+			if (iDiff == 0)
+			{
+				pRecord.Status[1] = 1;
+			}
+			else if (iDiff == 1)
+			{
+				pRecord.Status[2] = 1;
+			}
+			if (m_Tables.IsStage(iStage + 1) && !pPlayer.Stages.ContainsKey(iStage + 1))
+			{
+				pPlayer.Stages[iStage + 1] = new StageRecord();
+			}
+
+			bool bMoneyDay = m_listActivity.Exists(pActivity => pActivity.iType == 3 && pActivity.iStage == iStage);
+			bool bExpDay = m_listActivity.Exists(pActivity => pActivity.iType == 2 && pActivity.iStage == iStage);
+			int iMoney = iScore * (pResult.m_bDoubleReward ? 2 : 1) * (bMoneyDay ? 2 : 1);
+			pPlayer.iMoney += iMoney;
+			if (pBattle != null)
+			{
+				pBattle.bDouble = false;
+			}
+
+			List<int> listReward = new List<int>();
+			int iMaterial = Rules.Materials[(iStage + iDiff) % Rules.Materials.Length];
+			if (m_Tables.IsItem(iMaterial))
+			{
+				listReward.Add(iMaterial);
+			}
+			if (pResult.m_iScoreOld == 0 && m_Tables.IsItem(Rules.Item_FriendTicket))
+			{
+				listReward.Add(Rules.Item_FriendTicket);
+			}
+			if (iStar == 3 && pResult.m_iStarOld < 3 && m_Tables.IsItem(Rules.Item_DiamondTicket))
+			{
+				listReward.Add(Rules.Item_DiamondTicket);
+			}
+			int iWarItem = Rules.WarItems[iStage % Rules.WarItems.Length];
+			if (iDiff > 0 && m_Tables.IsItem(iWarItem))
+			{
+				listReward.Add(iWarItem);
+			}
+			foreach (int iItem in listReward)
+			{
+				AddItem(pPlayer, iItem, 1);
+			}
+			pResult.m_Item = listReward.ToArray();
+
+			int iHero = pBattle != null ? pBattle.iHeroAtk : 0;
+			if (pBattle == null)
+			{
+				foreach (int iUsed in Arr(pRequest.m_HeroID))
+				{
+					if (pPlayer.Heroes.ContainsKey(iUsed))
+					{
+						iHero = iUsed;
+						break;
+					}
+				}
+			}
+			bool bHero = iHero > 0 && pPlayer.Heroes.ContainsKey(iHero);
+			if (bHero)
+			{
+				m_Tables.AddExp(pPlayer.Heroes[iHero], iScore / 10 * (bExpDay ? 2 : 1));
+			}
+
+			List<int> listUnlock = new List<int>();
+			foreach (int iTelent in m_Tables.TelentsUnlockedBy(iStage, iDiff))
+			{
+				if (!pPlayer.Telents.ContainsKey(iTelent))
+				{
+					pPlayer.Telents[iTelent] = 1;
+					listUnlock.Add(iTelent);
+				}
+			}
+
+			listReply.Add(PlayerUpdate(pPlayer));
+			SortedSet<int> listItem = new SortedSet<int>(listReward);
+			foreach (int iItem in listItem)
+			{
+				listReply.Add(ItemPacket(pPlayer, iItem));
+			}
+			if (bHero)
+			{
+				listReply.Add(HeroCard(pPlayer, iHero));
+			}
+			foreach (int iTelent in listUnlock)
+			{
+				listReply.Add(TelentPacket(pPlayer, iTelent));
+			}
+			listReply.Add(pResult);
+			Note("1301 stage over " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + ": won, score " + iScore + ", " + iStar
+				+ " stars, gold +" + iMoney + ", rewards [" + string.Join(",", listReward) + "], unlocked [" + string.Join(",", listUnlock) + "]");
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,82 @@
+// Stand-in for the game's server: the console program. Usage:
+//   GameServer [port] [--seed N] [--dbf FOLDER] [--forever]
+// port 0 (the default) takes any free port. It prints "GameServer listening on 127.0.0.1:<port>"
+// and the treasure codes, logs one line per request to standard error, and runs until standard
+// input closes or Ctrl-C (with --forever: until Ctrl-C or SIGTERM only, for a start with no input).
+using System;
+using System.Threading;
+
+namespace GameServerStandIn
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			int iPort = 0;
+			int iSeed = 1;
+			string szDBF = null;
+			bool bForever = false;
+			for (int i = 0; i < args.Length; ++i)
+			{
+				if (args[i] == "--seed" && i + 1 < args.Length)
+				{
+					iSeed = int.Parse(args[++i]);
+				}
+				else if (args[i] == "--dbf" && i + 1 < args.Length)
+				{
+					szDBF = args[++i];
+				}
+				else if (args[i] == "--forever")
+				{
+					bForever = true;
+				}
+				else if (!int.TryParse(args[i], out iPort))
+				{
+					Console.Error.WriteLine("usage: GameServer [port] [--seed N] [--dbf FOLDER] [--forever]");
+					return 2;
+				}
+			}
+
+			GameServer pServer = new GameServer(szDBF, iSeed);
+			pServer.Log = Console.Error;
+			int iListen = pServer.Start(iPort);
+			Console.Out.WriteLine("GameServer listening on 127.0.0.1:" + iListen);
+			Console.Out.WriteLine("Tables: " + pServer.Tables.Folder + (pServer.Tables.Problems.Count > 0 ? " (" + pServer.Tables.Problems.Count + " not read, see standard error)" : string.Empty));
+			foreach (string szCode in pServer.TreasureCodes)
+			{
+				Console.Out.WriteLine("Treasure code " + szCode + ": " + pServer.DescribeTreasure(szCode));
+			}
+			Console.Out.Flush();
+
+			ManualResetEvent pDone = new ManualResetEvent(false);
+			Console.CancelKeyPress += (sender, e) =>
+			{
+				e.Cancel = true;
+				pDone.Set();
+			};
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => pServer.Stop();
+			if (!bForever)
+			{
+				Thread pInput = new Thread(() =>
+				{
+					try
+					{
+						while (Console.In.ReadLine() != null)
+						{
+						}
+					}
+					catch (Exception)
+					{
+					}
+					pDone.Set();
+				});
+				pInput.IsBackground = true;
+				pInput.Start();
+			}
+			pDone.WaitOne();
+			pServer.Stop();
+			Console.Out.WriteLine("GameServer stopped");
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One server stand-in in this process and the Player's scenes registered against it; the game
+/// has one engine and static state, so the tests that play run one after another.
+/// </summary>
+public class GameFixture : IDisposable
+{
+	public static GameServer Server;
+
+	public GameFixture()
+	{
+		if (Server == null)
+		{
+			Server = new GameServer();
+			Scenes.Register("127.0.0.1", Server.Start(0));
+		}
+	}
+
+	public void Dispose()
+	{
+	}
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<GameFixture>
+{
+}
+
+/// <summary>
+/// What a person at the Player does: start, click, type, wait, look.
+/// </summary>
+public static class Play
+{
+	/// <summary>
+	/// Starts the program as at launch with the saved settings of that file (a new file is a new
+	/// install).
+	/// </summary>
+	public static void Start(string strPrefs)
+	{
+		Host.PrefsFile = strPrefs;
+		Scenes.Start();
+		Scenes.Wait(0.5f);
+	}
+
+	public static string NewInstall()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+	}
+
+	public static void Click(string strName)
+	{
+		Assert.True(Host.Click(strName), "cannot click " + strName + "\n" + Host.Show());
+		Host.Frame();
+	}
+
+	/// <summary>
+	/// Runs the game until the condition holds, for at most that much game time.
+	/// </summary>
+	public static void Until(Func<bool> pCondition, float fSeconds, string strWhat)
+	{
+		for (float fWaited = 0; !pCondition(); fWaited += 0.1f)
+		{
+			Assert.True(fWaited < fSeconds, "waited " + fSeconds + "s for " + strWhat + "\n" + Host.Show());
+			Scenes.Wait(0.1f);
+		}
+	}
+
+	public static bool Shows(string strText)
+	{
+		return Host.Show().Contains(strText);
+	}
+
+	/// <summary>
+	/// A player whose account exists and who skipped the tutorial, on the main page.
+	/// </summary>
+	public static string ReturningGuest()
+	{
+		string strPrefs = NewInstall();
+		Start(strPrefs);
+		Click("Btn_Guest");
+		Until(() => PlayerData.iGUID != 0, 5, "the new account");
+		Start(strPrefs);
+		Click("Btn_Guest");
+		Until(() => Shows("P_Main(Clone)"), 5, "the main page");
+		return strPrefs;
+	}
+}
