@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	static string m_szServer;
 	static int m_iPort;
@@ -135,8 +135,22 @@ public static class Scenes
 		return Host.Build(strName, pParent, listType);
 	}
 
+	// The prefab compositions and editor settings of each part of the game, one file a part.
+	static partial void RegisterMenu();
+	static partial void RegisterMap();
+	static partial void RegisterBattle();
+	static partial void RegisterHero();
+	static partial void RegisterShop();
+	static partial void RegisterTeach();
+
 	static void RegisterPrefabs()
 	{
+		RegisterMenu();
+		RegisterMap();
+		RegisterBattle();
+		RegisterHero();
+		RegisterShop();
+		RegisterTeach();
 		Host.RegisterPrefab("Ui/Prefab/Main/P_Login", SetLogin, typeof(P_Login));
 		Host.RegisterPrefab("Ui/Prefab/Btn_MainMenu", typeof(UI_BtnMainMenu), typeof(UIDragObject), typeof(UIPlaySound));
 		Host.RegisterPrefab("Ui/Teach/P_OpenAnime", go => go.GetComponent<P_OpenAnime>().iSrcID = new int[] { 620, 621, 622, 623, 624 }, typeof(P_OpenAnime));
