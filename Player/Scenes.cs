@@ -56,7 +56,7 @@ public static partial class Scenes
 		Host.Build("DBFData", null, typeof(DBFData));
 		Host.Build("Data_Main", null, typeof(Data_Main));
 		Host.Build("Data_Activity", null, typeof(Data_Activity));
-		GameObject pRoot = Host.Build("UI Root", null, typeof(UITool), typeof(Camera));
+		GameObject pRoot = Host.Build("UI Root", null, SetUIRoot, typeof(UITool), typeof(Camera));
 		Host.Build("P_Logo", pRoot, typeof(P_Logo));
 		Host.Build("P_MainMenu", pRoot, typeof(P_MainMenu));
 		Host.Build("P_ArmySet", pRoot, SetArmySet, typeof(P_ArmySet));
@@ -113,6 +113,16 @@ public static partial class Scenes
 		pVersion.Ver_MenuSound = 1;
 		pVersion.Ver_BattleSound = 1;
 		pVersion.Ver_Sfx = 1;
+	}
+
+	/// <summary>
+	/// NGUI's root: one unit a pixel inside it, the whole screen height two world units; the menu
+	/// pages' slides and carousels count in those world units.
+	/// </summary>
+	static void SetUIRoot(GameObject go)
+	{
+		go.transform.localScale = Vector3.one * (2f / Screen.height);
+		go.GetComponent<Camera>().orthographicSize = 1;
 	}
 
 	static void SetArmySet(GameObject go)

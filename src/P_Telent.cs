@@ -100,6 +100,7 @@ public class P_Telent : MonoBehaviour , UI_Base
 		ObjLvUp.SetActive(true);
 		ObjLvUp.GetComponent<G_LevelUp>().PlayLvUp();
 		StaticPoint.pSet.PlaySoundOnce(StaticPoint.pSound_Menu.LevelUp , 1 ,1);		
+		RefreshDiemon();
 		pScrollSkillList.RefreshAll();
 	}
 	

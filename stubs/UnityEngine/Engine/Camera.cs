@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera: an orthographic view of one world unit per screen pixel, centred on the camera.
+// Stand-in for UnityEngine.Camera: an orthographic view centred on the camera, orthographicSize world units from its centre to the top edge (by default one world unit per screen pixel).
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -6,11 +6,19 @@ namespace UnityEngine
 		// Rays start this far behind the camera, so things level with it are in front.
 		private const float RayStart = 1000f;
 
+		public float orthographicSize = Screen.height * 0.5f;
+
+		// Screen pixels per world unit.
+		internal float PixelsPerUnit
+		{
+			get { return Screen.height * 0.5f / orthographicSize; }
+		}
+
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Transform t = transform;
 			Quaternion rot = t.rotation;
-			Vector3 offset = new Vector3(position.x - Screen.width * 0.5f, position.y - Screen.height * 0.5f, -RayStart);
+			Vector3 offset = new Vector3((position.x - Screen.width * 0.5f) / PixelsPerUnit, (position.y - Screen.height * 0.5f) / PixelsPerUnit, -RayStart);
 			return new Ray(t.position + rot * offset, rot * new Vector3(0f, 0f, 1f));
 		}
 
@@ -18,7 +26,7 @@ namespace UnityEngine
 		{
 			Transform t = transform;
 			Vector3 local = Quaternion.Inverse(t.rotation) * (world - t.position);
-			return new Vector3(local.x + Screen.width * 0.5f, local.y + Screen.height * 0.5f, local.z);
+			return new Vector3(local.x * PixelsPerUnit + Screen.width * 0.5f, local.y * PixelsPerUnit + Screen.height * 0.5f, local.z);
 		}
 	}
 }

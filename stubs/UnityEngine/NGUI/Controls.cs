@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIInput, UISlider, UIGrid, UIDragObject, UISpriteAnimation and UIPlaySound: plain state holders; UIGrid lays out its active children.
+// Stand-in for NGUI's UIInput, UISlider, UIGrid, UIDragObject, UISpriteAnimation and UIPlaySound: plain state holders; UIGrid lays out its active children, UIDragObject moves its target with a drag.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -52,6 +52,22 @@ public class UIDragObject : MonoBehaviour
 {
 	public Transform target;
 	public bool restrictWithinPanel;
+
+	// A press stops the target's spring, as NGUI's does.
+	private void OnPress(bool pressed)
+	{
+		SpringPosition sp = pressed && target != null ? target.GetComponent<SpringPosition>() : null;
+		if(sp != null)
+			sp.enabled = false;
+	}
+
+	// The target follows the touch, as far as it moved on the camera's plane.
+	private void OnDrag(Vector2 delta)
+	{
+		Camera cam = UICamera.currentCamera;
+		if(target != null && cam != null)
+			target.position += cam.transform.rotation * new Vector3(delta.x, delta.y, 0f) * (1f / cam.PixelsPerUnit);
+	}
 }
 
 public class UISpriteAnimation : MonoBehaviour
