@@ -27,6 +27,7 @@ public static partial class Scenes
 	{
 		Host.Reset();
 		MainData.bFirstEnter = true;
+		PlayerData.m_FBData = new FBData();
 		Host.LoadScene("S_MainScene");
 	}
 
