@@ -123,7 +123,7 @@ public class ShopTests : IDisposable
 		Assert.DoesNotContain("pBtnBuy4", strShow);
 		Play.Click("pBtnBuy1");
 		Scenes.Wait(1);
-		Unibiller.SetNextPurchasePaid(Receipt("diamond_550", "order-1"));
+		Unibiller.SetNextPurchasePaid(Receipt("diamond_550"));
 		Play.Click("pBtnBuy1");
 		Play.Until(() => Play.Shows("Please bind your Facebook account first. <13001>"), 5, "the refusal");
 		Assert.Contains("pLbDiamond \"100\"", Host.Show());
@@ -131,7 +131,7 @@ public class ShopTests : IDisposable
 		Bind(strPrefs, NewAccount());
 		Play.Until(() => Play.Shows("Btn_Menu_Buy [click]"), 5, "the menu");
 		Play.Click("Btn_Menu_Buy");
-		Unibiller.SetNextPurchasePaid(Receipt("diamond_550", "order-2"));
+		Unibiller.SetNextPurchasePaid(Receipt("diamond_550"));
 		Play.Click("pBtnBuy1");
 		Play.Until(() => Play.Shows("pLbDiamond \"650\""), 5, "the diamonds");
 	}
@@ -242,11 +242,15 @@ public class ShopTests : IDisposable
 	}
 
 	/// <summary>
-	/// Stage 1 entered and won; the story tapped, the score screen shown.
+	/// Stage 1 entered and won (the end the castle's fall calls); the story tapped, the score
+	/// screen shown.
 	/// </summary>
 	static void WinStage()
 	{
+		int iExceptions = Host.ExceptionCount;
 		EnterStage();
+		// The fight has begun (its loading mask gone), or its start failed: the win needs no fight.
+		Play.Until(() => !Play.Shows("P_Loading") || Host.ExceptionCount > iExceptions, 10, "the fight");
 		StaticPoint.pSysMain.GameOver(true);
 		Play.Until(() => Play.Shows("pLbTap \"Tap to continue\""), 10, "the win");
 		Scenes.Wait(0.5f);
@@ -254,8 +258,12 @@ public class ShopTests : IDisposable
 		Play.Until(() => Play.Shows("pLbTotalScore"), 10, "the score");
 	}
 
-	static string Receipt(string strProduct, string strOrder)
+	/// <summary>
+	/// A store receipt of a new order.
+	/// </summary>
+	static string Receipt(string strProduct)
 	{
+		string strOrder = Guid.NewGuid().ToString("N");
 		return "{\"orderId\":\"" + strOrder + "\",\"packageName\":\"game\",\"productId\":\"" + strProduct + "\",\"purchaseToken\":\"token-" + strOrder + "\"}";
 	}
 
