@@ -120,6 +120,7 @@ public static partial class Scenes
 		P_ArmySet pArmySet = go.GetComponent<P_ArmySet>();
 		for (int i = 0; i < pArmySet.Obj_BtnSetSoldier.Length; i++)
 			pArmySet.Obj_BtnSetSoldier[i] = Child(go, "Obj_BtnSetSoldier" + i, typeof(G_SoldierIcon));
+		SetArmyButtons(pArmySet);
 	}
 
 	static void SetMainSystem(GameObject go)

@@ -88,8 +88,9 @@ public class G_ArmyList : MonoBehaviour
 			Obj_BtnAtkHero.GetComponent<UI_BtnSetToWar>().RefreshBg();
 		}
 		
-		// Adds a new UI_BtnNormal on each refresh, so repeated refreshes stack components.
-		Obj_BtnHeroInfo.AddComponent<UI_BtnNormal>().MyTag=UI_Name.HeroInfo;
+		// Refreshed after each hero pick: one UI_BtnNormal, or a click opens the page once per refresh.
+		if(Obj_BtnHeroInfo.GetComponent<UI_BtnNormal>() == null)
+			Obj_BtnHeroInfo.AddComponent<UI_BtnNormal>().MyTag=UI_Name.HeroInfo;
 		// Drag goes to the parent so dragging a button scrolls the list.
 		Obj_BtnHeroInfo.GetComponent<UIDragObject>().target = transform.parent.transform;
 		Obj_BtnHeroInfo.GetComponent<UIDragObject>().restrictWithinPanel =true;

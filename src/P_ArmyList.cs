@@ -74,6 +74,10 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	
 	public void RefreshHeroList()
 	{
+		// A second reply (the page opened twice) replaces the rows of the first.
+		foreach(GameObject Obj in ObjList)
+			Destroy(Obj);
+		ObjList.Clear();
 		int index = 0;
 		foreach(KeyValuePair<int,C_Hero> pair in PlayerData.HeroInfo)
 		{

@@ -18,5 +18,7 @@ public class UI_BtnStageMod : MonoBehaviour
 	void OnClick()
 	{
 		StaticPoint.pStageInfo.SetBtn(eMod);
+		// The rank and own high score shown are those of the chosen difficulty.
+		StaticPoint.pFB.AskRank();
 	}
 }

@@ -146,7 +146,8 @@ namespace GameServerStandIn
 			}
 			listReply.Add(PlayerUpdate(pPlayer));
 			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
-				+ ", " + listMonster.Count + " monsters, " + listHero.Count + " heroes, " + listSent.Count + " soldiers -> Stage_Success");
+				+ ", " + listMonster.Count + " monsters, " + listHero.Count + " heroes, " + listSent.Count + " soldiers; team: heroes " + pRequest.m_iHeroAtk + "/" + pRequest.m_iHeroDef
+				+ ", friend " + pRequest.m_iGUIDFriend + " hero " + pRequest.m_iHeroFriend + ", soldiers " + string.Join(",", listSoldier) + " -> Stage_Success");
 			Result(listReply, ENUM_Result.ENUM_Result_Stage_Success);
 		}
 

@@ -76,16 +76,21 @@ namespace UnityEngine
 				Frame();
 		}
 
-		// An active object by name (a "(Clone)" suffix may be left out) or by a path "Parent/Child" matching the end of its path; the most recent one when names repeat.
+		// An active object by name (a "(Clone)" suffix may be left out) or by a path "Parent/Child" matching the end of its path; the most recent one when names repeat,
+		// or with "#N" after the name or path the Nth made (N from 1).
 		public static GameObject Find(string nameOrPath)
 		{
 			if(string.IsNullOrEmpty(nameOrPath))
 				return null;
+			int nth = 0;
+			int hash = nameOrPath.LastIndexOf('#');
+			if(hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth))
+				nameOrPath = nameOrPath.Substring(0, hash);
 			string[] parts = nameOrPath.Trim().Trim('/').Split('/');
 			for(int i = Loop.s_Objects.Count - 1; i >= 0; i--)
 			{
-				GameObject go = Loop.s_Objects[i];
-				if(Loop.IsActive(go) && PathMatches(go, parts))
+				GameObject go = Loop.s_Objects[nth > 0 ? Loop.s_Objects.Count - 1 - i : i];
+				if(Loop.IsActive(go) && PathMatches(go, parts) && (nth <= 0 || --nth == 0))
 					return go;
 			}
 			return null;
