@@ -17,7 +17,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The map prefab holds one UI_BtnStage a stage, iStageID 1..50, labelled with its number,
-	/// with three star sprites.
+	/// with a friend frame and three star sprites (hidden until the stage's record shows them).
 	/// </summary>
 	static void SetMap(GameObject go)
 	{
@@ -28,6 +28,7 @@ public static partial class Scenes
 			UI_BtnStage pStage = pBtn.GetComponent<UI_BtnStage>();
 			pStage.iStageID = i + 1;
 			pStage.Lb_Stage.text = string.Format("{0:00}", i + 1);
+			pStage.S_BgFB.spriteName = "ui_map_fb";
 			foreach (GameObject pStar in pStage.pStar)
 			{
 				pStar.AddComponent<UISprite>().spriteName = "ui_map_star";

@@ -152,13 +152,11 @@ public class G_ArmyList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks the six deployed slots for this soldier; the count it stores holds this row's matches
-	/// only, since each call resets it.
+	/// Checks the six deployed slots for this soldier and adds its matches to the list's count.
 	/// </summary>
 	bool CheckUse()
 	{
 		bool bCheck=false;
-		StaticPoint.pArmyList.iSelectCount = 0;
 		for (int a=0;a<6;a++)
 		{
 			if(iGUID == MainData.iSoliderID[a])

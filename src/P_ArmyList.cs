@@ -100,6 +100,7 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	private void AddSoldierList()
 	{
 		float fIndex = 0;
+		iSelectCount = 0;
 		// Soldier types 1 to 11; when a type has 10 or more points and key i+100 exists, the i+100
 		// entry is shown instead.
 		for(int i=1;i<=11;i++)
