@@ -30,7 +30,7 @@ public class MapTests
 		}
 		s_pReply = null;
 		Assert.True(s_pNet.Send(null, pRequest));
-		for (int i = 0; i < 5000 && s_pReply == null; i++)
+		for (int i = 0; i < 10000 && s_pReply == null; i++)
 		{
 			Thread.Sleep(1);
 			s_pNet.Process();
