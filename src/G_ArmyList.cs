@@ -88,8 +88,9 @@ public class G_ArmyList : MonoBehaviour
 			Obj_BtnAtkHero.GetComponent<UI_BtnSetToWar>().RefreshBg();
 		}
 		
-		// Adds a new UI_BtnNormal on each refresh, so repeated refreshes stack components.
-		Obj_BtnHeroInfo.AddComponent<UI_BtnNormal>().MyTag=UI_Name.HeroInfo;
+		// Refreshed after each hero pick: one UI_BtnNormal, or a click opens the page once per refresh.
+		if(Obj_BtnHeroInfo.GetComponent<UI_BtnNormal>() == null)
+			Obj_BtnHeroInfo.AddComponent<UI_BtnNormal>().MyTag=UI_Name.HeroInfo;
 		// Drag goes to the parent so dragging a button scrolls the list.
 		Obj_BtnHeroInfo.GetComponent<UIDragObject>().target = transform.parent.transform;
 		Obj_BtnHeroInfo.GetComponent<UIDragObject>().restrictWithinPanel =true;
@@ -151,13 +152,11 @@ public class G_ArmyList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks the six deployed slots for this soldier; the count it stores holds this row's matches
-	/// only, since each call resets it.
+	/// Checks the six deployed slots for this soldier and adds its matches to the list's count.
 	/// </summary>
 	bool CheckUse()
 	{
 		bool bCheck=false;
-		StaticPoint.pArmyList.iSelectCount = 0;
 		for (int a=0;a<6;a++)
 		{
 			if(iGUID == MainData.iSoliderID[a])

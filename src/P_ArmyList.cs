@@ -74,6 +74,10 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	
 	public void RefreshHeroList()
 	{
+		// A second reply (the page opened twice) replaces the rows of the first.
+		foreach(GameObject Obj in ObjList)
+			Destroy(Obj);
+		ObjList.Clear();
 		int index = 0;
 		foreach(KeyValuePair<int,C_Hero> pair in PlayerData.HeroInfo)
 		{
@@ -96,6 +100,7 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	private void AddSoldierList()
 	{
 		float fIndex = 0;
+		iSelectCount = 0;
 		// Soldier types 1 to 11; when a type has 10 or more points and key i+100 exists, the i+100
 		// entry is shown instead.
 		for(int i=1;i<=11;i++)
