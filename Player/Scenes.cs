@@ -27,6 +27,7 @@ public static partial class Scenes
 	{
 		Host.Reset();
 		MainData.bFirstEnter = true;
+		PlayerData.m_FBData = new FBData();
 		Host.LoadScene("S_MainScene");
 	}
 
@@ -57,7 +58,7 @@ public static partial class Scenes
 		Host.Build("Data_Main", null, typeof(Data_Main));
 		Host.Build("Data_Activity", null, typeof(Data_Activity));
 		GameObject pRoot = Host.Build("UI Root", null, typeof(UITool), typeof(Camera));
-		Host.Build("P_Logo", pRoot, typeof(P_Logo));
+		Host.Build("P_Logo", pRoot, go => Child(go, "S_Logo", typeof(UISprite)).GetComponent<UISprite>().spriteName = "ui_logo", typeof(P_Logo));
 		Host.Build("P_MainMenu", pRoot, typeof(P_MainMenu));
 		Host.Build("P_ArmySet", pRoot, SetArmySet, typeof(P_ArmySet));
 		Host.Build("P_PlayerInfo", pRoot, typeof(P_PlayerInfo));
@@ -115,13 +116,6 @@ public static partial class Scenes
 		pVersion.Ver_Sfx = 1;
 	}
 
-	static void SetArmySet(GameObject go)
-	{
-		P_ArmySet pArmySet = go.GetComponent<P_ArmySet>();
-		for (int i = 0; i < pArmySet.Obj_BtnSetSoldier.Length; i++)
-			pArmySet.Obj_BtnSetSoldier[i] = Child(go, "Obj_BtnSetSoldier" + i, typeof(G_SoldierIcon));
-	}
-
 	static void SetMainSystem(GameObject go)
 	{
 		go.GetComponent<MainSystem>().S_TSBg = Child(go, "S_TSBg", typeof(tk2dTiledSprite)).GetComponent<tk2dTiledSprite>();
@@ -164,5 +158,6 @@ public static partial class Scenes
 		P_Login pLogin = go.GetComponent<P_Login>();
 		pLogin.Btn_FaceBook = Child(go, "Btn_FaceBook", typeof(UIButton), typeof(UI_FBLogin));
 		pLogin.pGuestLogin = Child(go, "Btn_Guest", typeof(UIImageButton), typeof(UI_BtnGuestLogin)).GetComponent<UIImageButton>();
+		Child(go, "Btn_Language", typeof(UI_BtnLanguage));
 	}
 }

@@ -65,6 +65,8 @@ public class UIControl : MonoBehaviour
 		if(pNowPage)
 			StartCoroutine(DelPage(pNowPage));
 		pNowBase = null;
+		// A page that has a title shows it in its Start.
+		pMainMenu.pPageTitle.HideTitle();
 
 		// Pages read both in their Start.
 		eNowPage = pTag;

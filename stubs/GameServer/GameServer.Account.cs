@@ -193,9 +193,21 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Login
+		/// <summary>
+		/// GUID 0: a new account. A GUID the server does not know (a save from before a reset):
+		/// Login_Create, the client forgets it and logs in anew. A GUID bound to Facebook:
+		/// Login_KickFilter, that account is reached through Facebook login only.
+		/// </summary>
 		private void OnLoginGUID(C_Pkt_CLtoLS_LoginGUID pRequest, List<C_Packet> listReply)
 		{
 			PlayerState pPlayer = Find(pRequest.m_iGUID);
+			if ((pPlayer == null && pRequest.m_iGUID != 0) || (pPlayer != null && pPlayer.szFBUserID.Length > 0))
+			{
+				ENUM_Result eResult = pPlayer == null ? ENUM_Result.ENUM_Result_Login_Create : ENUM_Result.ENUM_Result_Login_KickFilter;
+				Note("1200 login GUID " + pRequest.m_iGUID + " -> " + eResult);
+				Result(listReply, eResult);
+				return;
+			}
 			bool bFirst = pPlayer == null;
 			if (bFirst)
 			{

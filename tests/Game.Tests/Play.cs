@@ -88,7 +88,7 @@ public static class Play
 		Until(() => PlayerData.iGUID != 0, 5, "the new account");
 		Start(strPrefs);
 		Click("Btn_Guest");
-		Until(() => Shows("P_Main(Clone)"), 5, "the main page");
+		Until(() => UIControl.pUIControl.pNowBase is P_Main, 5, "the main page");
 		return strPrefs;
 	}
 }

@@ -197,7 +197,7 @@ namespace UnityEngine
 			return child;
 		}
 
-		// Stands in for the editor's wiring: every null public or [SerializeField] GameObject/Component field of the game's scripts gets a child named after it,
+		// Stands in for the editor's wiring: every null public or [SerializeField] GameObject/Component field of the game's scripts gets a child named after it (an AudioClip, Font or Material field a blank asset of that name),
 		// except the fields the game's own code assigns (those start null, as the code expects).
 		internal static void Fill(GameObject go, int depth)
 		{
@@ -264,7 +264,7 @@ namespace UnityEngine
 
 		private static bool IsFillable(Type t)
 		{
-			if(t == typeof(GameObject) || t == typeof(Transform) || t == typeof(AudioClip))
+			if(t == typeof(GameObject) || t == typeof(Transform) || t == typeof(AudioClip) || t == typeof(Font) || t == typeof(Material))
 				return true;
 			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
 		}
@@ -278,6 +278,12 @@ namespace UnityEngine
 		{
 			if(t == typeof(AudioClip))
 				return new AudioClip(name);
+			if(t == typeof(Font) || t == typeof(Material))
+			{
+				Object asset = t == typeof(Font) ? new Font() : new Material();
+				asset.name = name;
+				return asset;
+			}
 			GameObject child = NewChild(owner, name);
 			object value = child;
 			if(t == typeof(Transform))
