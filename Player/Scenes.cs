@@ -28,6 +28,8 @@ public static partial class Scenes
 		Host.Reset();
 		MainData.bFirstEnter = true;
 		PlayerData.m_FBData = new FBData();
+		// A new process has a new connection: replies still on their way to the last one are lost.
+		cServer.m_ccClientNetwork.SetAddress(cServer.m_ccClientNetwork.IP(), cServer.m_ccClientNetwork.Port());
 		Host.LoadScene("S_MainScene");
 	}
 

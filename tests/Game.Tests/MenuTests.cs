@@ -138,11 +138,18 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MainPageShowsTheGiftCountAndItsButtonsOpenTalentsHeroUpgradeAndTheArmyLists()
+	public void MainPageShowsTheGiftBadgeWhileGiftsWaitAndItsButtonsOpenTalentsHeroUpgradeAndTheArmyLists()
 	{
 		Play.ReturningGuest();
 		Play.Until(() => Play.Shows("pLbGiftCount \"2\""), 3, "the gift badge");
 		Assert.True(Play.Shows("pLbDefHero \"Guard Hero\""));
+		Opens("Btn_Menu_Else", "P_Else");
+		Opens("Obj_BtnLine1_1", "P_Gift");
+		Play.Until(() => StaticPoint.pDataMain.Gift.Count == 2, 5, "the gift list");
+		Play.Click("Btn_Menu_GetAllGift");
+		Opens("Btn_Menu_Main", "P_Main");
+		Play.Until(() => !StaticPoint.pMain.Obj_GiftCount.activeSelf, 5, "no gift badge");
+
 		Opens("Btn_Telent", "P_Telent");
 		Assert.Equal("Talents", Label("pPageTitle/Lb_Title"));
 		Opens("Btn_Menu_Back", "P_Main");
