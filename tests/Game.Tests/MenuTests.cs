@@ -187,6 +187,8 @@ public class MenuTests
 		Play.ReturningGuest();
 		Opens("Btn_Menu_Social", "P_Social");
 		Assert.Equal("Friends", Label("pPageTitle/Lb_Title"));
+		Opens("Btn_Menu_Main", "P_Main");
+		Opens("Btn_Telent", "P_Telent");
 		Opens("Btn_Menu_Buy", "P_Buy");
 		Assert.Null(Host.Find("pPageTitle"));
 		Opens("Btn_Menu_Draw", "P_DrawCard");
