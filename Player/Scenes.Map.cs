@@ -86,28 +86,4 @@ public static partial class Scenes
 		pRow.Obj_BtnGuard = Child(go, "Obj_BtnGuard", typeof(UI_BtnSetGuard));
 		pRow.Obj_BtnAtkHero = Child(go, "Obj_BtnAtkHero", typeof(UI_BtnSetToWar));
 	}
-
-	/// <summary>
-	/// The army panel's hero button and soldier slots open the army list.
-	/// </summary>
-	static void SetArmyButtons(P_ArmySet pArmySet)
-	{
-		pArmySet.Obj_BtnSetHero = Child(pArmySet.gameObject, "Obj_BtnSetHero", typeof(UIButton), typeof(UI_BtnNormal));
-		SetArmyList(pArmySet.Obj_BtnSetHero, Panel_Type.Type_HeroToWar);
-		pArmySet.Obj_SSetHeroBg = Child(pArmySet.Obj_BtnSetHero, "Obj_SSetHeroBg", typeof(UISprite));
-		pArmySet.Obj_SSetHeroHead = Child(pArmySet.Obj_BtnSetHero, "Obj_SSetHeroHead", typeof(UISprite));
-		foreach (GameObject pSlot in pArmySet.Obj_BtnSetSoldier)
-		{
-			pSlot.AddComponent<UIButton>();
-			pSlot.AddComponent<UI_BtnNormal>();
-			SetArmyList(pSlot, Panel_Type.Type_SoldierToWar);
-		}
-	}
-
-	static void SetArmyList(GameObject pButton, Panel_Type iType)
-	{
-		UI_BtnNormal pBtn = pButton.GetComponent<UI_BtnNormal>();
-		pBtn.MyTag = UI_Name.ArmyList;
-		pBtn.iType = iType;
-	}
 }

@@ -15,9 +15,9 @@ public class P_CheckBox : MonoBehaviour {
 		ToolKit.SetStrByID(561,pLbSrc);
 		ToolKit.SetStrByID(8,pLbOK);
 		ToolKit.SetStrByID(9,pLbNo);
-		// A new handler is added on each call, so reusing one dialog adds handlers to the OK
-		// button.
-		ObjOK.AddComponent<Btn_QuitGame>();
+		// One handler, however often the dialog is shown again.
+		if(!ObjOK.GetComponent<Btn_QuitGame>())
+			ObjOK.AddComponent<Btn_QuitGame>();
 	}
 	
 	public void CheckBuyEngry()
@@ -28,6 +28,7 @@ public class P_CheckBox : MonoBehaviour {
 		pLbSrc.text = string.Format(pLbSrc.text,DBFData.m_DBFItem.GetDiamond(21));
 		ToolKit.SetStrByID(8,pLbOK);
 		ToolKit.SetStrByID(9,pLbNo);
-		ObjOK.AddComponent<Btn_SendBuyEngry>();
+		if(!ObjOK.GetComponent<Btn_SendBuyEngry>())
+			ObjOK.AddComponent<Btn_SendBuyEngry>();
 	}
 }

@@ -20,7 +20,7 @@ public class ShopTests : IDisposable
 	public void OneGiftThenAllAreClaimedAndNoneLeftIsRefused()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.Gift);
+		Open("Obj_BtnLine1_1");
 		Play.Until(() => Count("GiftGroup(Clone)") == 2, 5, "the two welcome gifts");
 		Assert.Contains("pLbTitle \"Merlin Hero Card\"", Host.Show());
 		Play.Click("Obj_BtnGift");
@@ -37,14 +37,15 @@ public class ShopTests : IDisposable
 	public void AnotherPlayersInviteCodeIsTakenOnceAndCountsForItsOwner()
 	{
 		string strOwner = BoundPlayer();
-		Open(UI_Name.Invite);
+		FBData pOwner = PlayerData.m_FBData;
+		Open("Obj_BtnLine1_2");
 		Play.Until(() => Count("G_InviteGift(Clone)") == 5, 5, "the five reward tiers");
 		Assert.Contains("Lb_Progress \"0 / 100\"", Host.Show());
 		string strCode = PlayerData.strInvite;
 		Assert.Contains("Lb_MyCode \"" + strCode + "\"", Host.Show());
 
 		BoundPlayer();
-		Open(UI_Name.Invite);
+		Open("Obj_BtnLine1_2");
 		Play.Until(() => Play.Shows("Lb_Progress"), 5, "the invite page");
 		Host.Type("Input_Code", "NOSUCHCODE");
 		Play.Click("Btn_SendInvite");
@@ -53,14 +54,12 @@ public class ShopTests : IDisposable
 		Host.Type("Input_Code", strCode);
 		Play.Click("Btn_SendInvite");
 		Play.Until(() => PlayerData.iDiamon == 120, 5, "the reward");
-		Open(UI_Name.Else);
-		Open(UI_Name.Invite);
+		Open("Obj_BtnLine1_2");
 		Play.Until(() => Play.Shows("LbIsUse \"You have already used an invite code.\"") && !Play.Shows("Btn_SendInvite"), 5, "the used code");
 
-		Play.Start(strOwner);
-		Play.Click("Btn_Guest");
-		Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
-		Open(UI_Name.Invite);
+		FB.SetAccount(pOwner.id, pOwner.name, pOwner.email);
+		Bind(strOwner, pOwner.id);
+		Open("Obj_BtnLine1_2");
 		Play.Until(() => Play.Shows("Lb_Progress \"1 / 100\""), 5, "one invite");
 	}
 
@@ -68,7 +67,7 @@ public class ShopTests : IDisposable
 	public void AGuestCannotUseAnInviteCode()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.Invite);
+		Open("Obj_BtnLine1_2");
 		Play.Until(() => Play.Shows("Lb_Progress"), 5, "the invite page");
 		Host.Type("Input_Code", "ABCDEFGHJKLMNPQR");
 		Play.Click("Btn_SendInvite");
@@ -80,10 +79,7 @@ public class ShopTests : IDisposable
 	public void ATreasureCodeRedeemsOnceAndWrongOrEmptyCodesGiveNothing()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.Else);
-		// What the Else page's Redeem Code button opens.
-		StaticPoint.pUITool.CreatePanel("Ui/Prefab/P_InputCode");
-		Scenes.Wait(0.1f);
+		Open("Obj_BtnLine1_3");
 		Assert.Contains("Lb_Src \"Enter a serial code to get a reward.\"", Host.Show());
 		Play.Click("Btn_SendCode");
 		Scenes.Wait(0.5f);
@@ -106,7 +102,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(200, PlayerData.iDiamon);
 
 		Play.Click("Btn_Close");
-		Open(UI_Name.Gift);
+		Open("Obj_BtnLine1_1");
 		Play.Until(() => Count("GiftGroup(Clone)") == 6, 5, "its four items as gifts");
 	}
 
@@ -142,7 +138,7 @@ public class ShopTests : IDisposable
 		string strPrefs = Play.ReturningGuest();
 		CheckBuyEnergy();
 		Assert.Contains("pLbSrc \"Refill your energy for 10 diamonds?\"", Host.Show());
-		Play.Click("ObjOK");
+		Play.Click("Btn_OK");
 		Play.Until(() => Play.Shows("Could not use the item. <7003>"), 5, "the refusal");
 		Assert.DoesNotContain("P_CheckBox", Host.Show());
 
@@ -151,7 +147,7 @@ public class ShopTests : IDisposable
 		Play.Click("Btn_Guest");
 		Play.Until(() => Play.Shows("Obj_LbEngryValue \"95/100\""), 5, "the energy spent");
 		CheckBuyEnergy();
-		Play.Click("ObjOK");
+		Play.Click("Btn_OK");
 		Play.Until(() => Play.Shows("Obj_LbEngryValue \"100/100\""), 5, "the energy bought");
 		Assert.Contains("Obj_LbDmonValue \"90\"", Host.Show());
 	}
@@ -162,7 +158,7 @@ public class ShopTests : IDisposable
 		Play.ReturningGuest();
 		PlayerData.iDiamon = 9;
 		CheckBuyEnergy();
-		Play.Click("ObjOK");
+		Play.Click("Btn_OK");
 		Assert.Contains("pLbSrc \"Not enough diamonds.\"", Host.Show());
 		Assert.DoesNotContain("P_Loading", Host.Show());
 	}
@@ -213,20 +209,19 @@ public class ShopTests : IDisposable
 	}
 
 	/// <summary>
-	/// What the Else page's buttons open.
+	/// A button of the Else page.
 	/// </summary>
-	static void Open(UI_Name eTag)
+	static void Open(string strButton)
 	{
-		UIControl.pUIControl.ChangePage(eTag, 0);
+		Play.Until(() => Play.Shows("Btn_Menu_Else [click]"), 5, "the menu");
+		Play.Click("Btn_Menu_Else");
+		Play.Click(strButton);
 		Scenes.Wait(0.1f);
 	}
 
-	/// <summary>
-	/// The confirm box to buy energy; nothing in the game opens it (see the report).
-	/// </summary>
 	static void CheckBuyEnergy()
 	{
-		StaticPoint.pUITool.CreatePanel("Ui/Prefab/P_CheckBox").GetComponent<P_CheckBox>().CheckBuyEngry();
+		Play.Click("Btn_BuyEnergy");
 		Scenes.Wait(0.1f);
 	}
 
