@@ -77,12 +77,12 @@ public static partial class Scenes
 		Host.Build("Sys_FoodControl", null, typeof(Sys_FoodControl));
 		Host.Build("Sys_SoldierCreater", null, typeof(Sys_SoldierCreater));
 		GameObject pRoot = Host.Build("UI Root", null, typeof(UITool), typeof(Camera));
-		Host.Build("UI_Manerger", pRoot, typeof(UI_Manerger));
+		Host.Build("UI_Manerger", pRoot, SetManerger, typeof(UI_Manerger));
 		Host.Build("G_BtnSoldier", pRoot, typeof(G_BtnSoldier));
 		Host.Build("G_BtnWarList", pRoot, typeof(G_BtnWarList));
 		Host.Build("P_EndShow", pRoot, typeof(P_EndShow));
 		Host.Build("P_HelfConrtol", pRoot, typeof(P_HelfConrtol));
-		Host.Build("P_Item", pRoot, typeof(P_Item));
+		Host.Build("P_Item", pRoot, SetItem, typeof(P_Item));
 		Host.Build("P_Fight", pRoot, typeof(P_Fight));
 		Host.Build("PB_TotalFood", pRoot, typeof(PB_TotalFood));
 		Host.Build("ScrollScene", pRoot, typeof(UI_ScrollScene));

@@ -210,7 +210,7 @@ namespace GameServerStandIn
 			int iTypes = Math.Min(9, 1 + (iStage + 3) / 4);
 			for (int iWave = 1; iWave <= iWaveCount; ++iWave)
 			{
-				int iCount = Math.Min(10, 2 + iWave + (iStage - 1) / 8);
+				int iCount = Math.Min(10, (iWave + 1) / 2 + (iStage - 1) / 4);
 				List<int> listID = new List<int>();
 				for (int i = 0; i < iCount; ++i)
 				{
@@ -418,8 +418,8 @@ namespace GameServerStandIn
 			}
 			bool bRanged = iIndex % 3 == 0;
 			bool bFly = iIndex == 5 || iIndex == 8;
-			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.8 + 0.15 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
-			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.8f + 0.1f * iIndex));
+			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
+			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.5f + 0.1f * iIndex));
 			pPacket.m_fAtkRange = bRanged ? 3f : (bFly ? 1.5f : Math.Max(0.5f, pBase.m_fAtkRange));
 			pPacket.m_fAtkSpeed = Round(1.0f + 0.1f * (iIndex % 4));
 			pPacket.m_fMoveSpeed = Round(pBase.m_fMoveSpeed * (0.9f + 0.05f * (iIndex % 3)));
