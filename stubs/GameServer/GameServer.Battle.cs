@@ -154,7 +154,7 @@ namespace GameServerStandIn
 		private List<int> AddStagePackets(int iStage, int iDiff, int iMod, StageData pRow, List<C_Packet> listReply)
 		{
 			float fDis = (float)Math.Round(16.0 + 0.2 * iStage, 1);
-			long lCastleHP = (1000L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
+			long lCastleHP = (600L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
 			if (iMod == 3 || iMod == 4)
 			{
 				// The fortress (mode 3) and the escort (mode 4) are unit 20 with HP =
@@ -226,7 +226,7 @@ namespace GameServerStandIn
 				}
 				C_Pkt_LStoCL_DBFWave pWave = new C_Pkt_LStoCL_DBFWave();
 				pWave.m_iWaveID = iWave;
-				pWave.m_fTime = iWave == 1 ? 3f : (float)Math.Round(Math.Max(6.0, 12.0 - iStage / 8.0), 1);
+				pWave.m_fTime = iWave == 1 ? 3f : (float)Math.Round(Math.Max(6.0, 20.0 - iStage / 2.0), 1);
 				pWave.m_iLv = 1 + (iStage - 1) / 5 + (iWave - 1) / 3;
 				pWave.m_MonsterID = listID.ToArray();
 				listReply.Add(pWave);
