@@ -23,6 +23,8 @@ public static partial class Scenes
 		Host.RegisterPrefab("Ui/Prefab/P_Double", SetDouble, typeof(P_Double));
 		Host.RegisterPrefab("Ui/Prefab/P_FightSetting", SetFightSetting, typeof(P_FightSetting), typeof(UIPanel));
 		Host.RegisterPrefab("Ui/Prefab/G_Lose", SetLose, typeof(G_Lose));
+		Host.RegisterPrefab("Ui/Prefab/P_StageScore", SetStageScore, typeof(P_StageScore));
+		Host.RegisterPrefab("Ui/Prefab/P_GetSoldier", SetGetSoldier, typeof(P_GetSoldier));
 	}
 
 	/// <summary>
@@ -93,6 +95,31 @@ public static partial class Scenes
 		go.GetComponent<G_Lose>().pG_Btn = pGroup;
 		Child(pGroup, "Btn_RestartGame", typeof(Btn_RestartGame), typeof(UIButton));
 		Child(pGroup, "Btn_ReturnMap", typeof(UI_BtnReturnMap), typeof(UIButton));
+	}
+
+	/// <summary>
+	/// The score board's rank view, which the board switch opens.
+	/// </summary>
+	static void SetStageScore(GameObject go)
+	{
+		G_EndScore pEndScore = Child(go, "pEndScore", typeof(G_EndScore)).GetComponent<G_EndScore>();
+		go.GetComponent<P_StageScore>().pEndScore = pEndScore;
+		pEndScore.pObjRank = Child(pEndScore.gameObject, "pObjRank", typeof(G_StageRank));
+	}
+
+	/// <summary>
+	/// The new-soldier popup: both its answers close it.
+	/// </summary>
+	static void SetGetSoldier(GameObject go)
+	{
+		G_GetSoldier pGet = Child(go, "pG_GetSoldier", typeof(G_GetSoldier)).GetComponent<G_GetSoldier>();
+		go.GetComponent<P_GetSoldier>().pG_GetSoldier = pGet;
+		GameObject pYes = Child(pGet.gameObject, "Btn_Yes", typeof(UIButton), typeof(ClosePanel));
+		GameObject pNo = Child(pGet.gameObject, "Btn_No", typeof(UIButton), typeof(ClosePanel));
+		pYes.GetComponent<ClosePanel>().pTarget = go;
+		pNo.GetComponent<ClosePanel>().pTarget = go;
+		pGet.pLbYes = Child(pYes, "pLbYes", typeof(UILabel)).GetComponent<UILabel>();
+		pGet.pLbNo = Child(pNo, "pLbNo", typeof(UILabel)).GetComponent<UILabel>();
 	}
 
 	/// <summary>

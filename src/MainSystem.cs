@@ -178,9 +178,9 @@ public class MainSystem : MonoBehaviour
         //----Clear----
         StopAllCoroutines();
         StaticPoint.pObjData.InitData();
-        StartNew();
-        // Counted after StartNew, so that StartNew still sees the previous count.
+        // Counted before StartNew, so that a restart skips the double offer and the tutorial.
         ReCount++;
+        StartNew();
     }
 
     public void StartWar()
