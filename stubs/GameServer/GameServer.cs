@@ -88,6 +88,23 @@ namespace GameServerStandIn
 			}
 		}
 
+		/// <summary>
+		/// Opens a stage at a difficulty for a player, as clearing the stages before it would: a
+		/// later stage's mode is reached without playing the ones before.
+		/// </summary>
+		public void OpenStage(int iGUID, int iStage, int iDifficult)
+		{
+			lock (m_Lock)
+			{
+				PlayerState pPlayer = Find(iGUID);
+				if (!pPlayer.Stages.ContainsKey(iStage))
+				{
+					pPlayer.Stages[iStage] = new StageRecord();
+				}
+				pPlayer.Stages[iStage].Status[iDifficult] = 1;
+			}
+		}
+
 		public int Start(int iPort)
 		{
 			if (m_bRunning)

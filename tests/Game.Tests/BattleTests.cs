@@ -1,0 +1,117 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle: entry, food, soldiers, heroes, items, pause, the double offer, the stage modes and
+/// the end (win story, score board, map, new soldier; lose screen).
+/// </summary>
+[Collection("Game")]
+public class BattleTests
+{
+	/// <summary>
+	/// A returning guest with the attack and guard heroes the army page sets.
+	/// </summary>
+	static void Guest()
+	{
+		Play.ReturningGuest();
+		MainData.iMyHeroID = 300001;
+		MainData.iMyDefHeroID = 300002;
+	}
+
+	/// <summary>
+	/// Into the battle of that stage as the "to battle" button goes, up to the double offer.
+	/// </summary>
+	static void Enter(int iStage, eStageDifficulty eDifficulty, string strUntil = "Btn_CloseDouble [click]")
+	{
+		MainData.iNowStageID = iStage;
+		MainData.pDifficulty = eDifficulty;
+		Application.LoadLevelAsync("S_Fight");
+		Play.Until(() => Play.Shows(strUntil), 10, strUntil);
+	}
+
+	static void Fight(int iStage, eStageDifficulty eDifficulty)
+	{
+		Enter(iStage, eDifficulty);
+		Play.Click("Btn_CloseDouble");
+	}
+
+	static int Soldiers()
+	{
+		return StaticPoint.pObjData.m_S_OnScreen.Count - 1;
+	}
+
+	static void Queue(int iCount)
+	{
+		for (int i = 0; i < iCount; i++)
+			Play.Click("BtnSoldier0");
+	}
+
+	[Fact]
+	public void EnteringAStageLoadsItsBattleAndAClosedStageIsRefused()
+	{
+		Guest();
+		Enter(2, eStageDifficulty.Easy, "This stage is not open yet.");
+		Assert.DoesNotContain("BtnSoldier0", Host.Show());
+
+		Fight(1, eStageDifficulty.Easy);
+		string strShow = Host.Show();
+		Assert.Contains("S_TSBg <background_01>", strShow);
+		Assert.Contains("ECas_001(Clone) <ECastle_01>", strShow);
+		Assert.Contains("pLbStage \"STAGE 01\"", strShow);
+		Assert.Contains("SoldierIcon <soldier_icon_001>", strShow);
+		Assert.Contains("BtnSoldier5 [disabled]", strShow);
+		Assert.Contains("BtnWatList04 [click]", strShow);
+		Assert.DoesNotContain("BtnWatList05", strShow);
+		Assert.Contains("Hero <hero_icon_001>", strShow);
+		Assert.Contains("pLbGoal \"Destroy the enemy castle!\"", strShow);
+		Assert.Equal(0, Host.ExceptionCount);
+	}
+
+	[Fact]
+	public void FoodGrowsAndPaysForTheQueuedSoldiers()
+	{
+		Guest();
+		Fight(1, eStageDifficulty.Easy);
+		float fStart = Time.time;
+		Play.Until(() => StaticPoint.pFoodCtrl.iFood == 8, 12, "food 8");
+		Assert.InRange(Time.time - fStart, 9.5f, 10.5f);
+		Assert.Contains("pLbTotalFood \"8\"", Host.Show());
+
+		Queue(2);
+		Assert.Contains("pLbCost \"20\"", Host.Show());
+		Assert.Contains("BtnWatList01 [click]\n      pS_Bg <i_soldier_01>\n      pS_Icon <soldier_icon_001>", Host.Show());
+		Play.Click("Btn_Attack");
+		Scenes.Wait(2);
+		Assert.Equal(0, Soldiers());
+		Play.Click("BtnWatList01");
+		Assert.Contains("pLbCost \"10\"", Host.Show());
+		Play.Click("Btn_Clear");
+		Assert.Contains("pLbCost \"0\"", Host.Show());
+
+		Queue(2);
+		Play.Until(() => StaticPoint.pFoodCtrl.iFood >= 20, 20, "food 20");
+		Play.Click("Btn_Attack");
+		Assert.Equal(0, StaticPoint.pFoodCtrl.iFood);
+		Assert.Contains("Btn_Attack [disabled]", Host.Show());
+		Play.Until(() => Soldiers() == 2, 3, "two soldiers");
+		Play.Until(() => Play.Shows("Btn_Attack [click]"), 12, "the attack cooldown");
+	}
+
+	[Fact]
+	public void AHeroComesAfterItsCooldownAndCastsItsSkill()
+	{
+		Guest();
+		Fight(1, eStageDifficulty.Easy);
+		Assert.Contains("Btn_MyHero [disabled]", Host.Show());
+		float fStart = Time.time;
+		Play.Until(() => Play.Shows("Btn_MyHero [click]"), 22, "the hero cooldown");
+		Assert.InRange(Time.time - fStart, 19.5f, 20.5f);
+		Play.Click("Btn_MyHero");
+		Assert.NotNull(StaticPoint.pUI_Manerger.Btn_MyHero.ObjHero);
+		Assert.Contains("Skill <skill_icon_001>", Host.Show());
+		Play.Until(() => Play.Shows("Btn_MyHero [click]"), 2, "the skill");
+		Play.Click("Btn_MyHero");
+		Assert.Contains("pSHelf <hero_half_001>\n    pLbTalk \"Excalibur!\"", Host.Show());
+		Assert.Contains("Btn_MyHero [disabled]", Host.Show());
+	}
+}
