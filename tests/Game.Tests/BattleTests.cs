@@ -27,6 +27,7 @@ public class BattleTests
 		MainData.pDifficulty = eDifficulty;
 		Application.LoadLevelAsync("S_Fight");
 		Play.Until(() => Play.Shows(strUntil), 10, strUntil);
+		Host.Frame();
 	}
 
 	static void Fight(int iStage, eStageDifficulty eDifficulty)
@@ -224,5 +225,105 @@ public class BattleTests
 		Play.Click("Btn_Pause");
 		Play.Click("Btn_QuickExit");
 		Play.Until(() => Play.Shows("scene S_MainScene"), 5, "the menu");
+	}
+
+	[Fact]
+	public void BattleItemsComeFromTheBagThenForDiamonds()
+	{
+		Guest();
+		Fight(1, eStageDifficulty.Easy);
+		Play.Click("pItemConrtol");
+		Assert.Contains("pLbDiamond \"100\"", Host.Show());
+		for (int i = 11; i <= 17; i++)
+			Assert.Contains("Btn_Item" + i + " [click]\n        pLbNum \"x1\"", Host.Show());
+		Play.Click("Btn_Item12");
+		Assert.True(MainData.bIsGamePause);
+		Play.Until(() => StaticPoint.pFoodCtrl.iFood == StaticPoint.pFoodCtrl.MaxFood, 5, "full food");
+		Assert.False(MainData.bIsGamePause);
+		Assert.Equal(0, PlayerData.ItemBag[12]);
+
+		Play.Click("pItemConrtol");
+		Assert.Contains("Btn_Item12 [click]\n        pLbNum \"x10\"", Host.Show());
+		Play.Click("Btn_Item12");
+		Play.Until(() => PlayerData.iDiamon == 90, 5, "the diamonds paid");
+		Play.Click("pItemConrtol");
+		Play.Click("Btn_Item14");
+		Play.Until(() => Play.Shows("pItemBuff/S_ItemBuff(Clone)/pIcon <item_icon_014>"), 5, "the attack buff");
+		Assert.Equal(20, StaticPoint.pSysMain.ItemBuff[eWarItemType.ITEM_AtkUp]);
+	}
+
+	[Fact]
+	public void TheDoubleOfferUsesItsItemOrIsLeft()
+	{
+		Guest();
+		Enter(1, eStageDifficulty.Easy);
+		Assert.Contains("Lb_Src \"Use Double Reward for this battle?\"", Host.Show());
+		Assert.Contains("pLbNum \"x5\"", Host.Show());
+		Assert.True(MainData.bIsGamePause);
+		Assert.Equal(1, PlayerData.ItemBag[22]);
+		Play.Click("Btn_UseDouble");
+		Assert.False(MainData.bIsGamePause);
+		Assert.Contains("pLbGoal \"Destroy the enemy castle!\"", Host.Show());
+		Play.Until(() => PlayerData.ItemBag[22] == 0, 5, "the item used");
+		Assert.Equal(100, PlayerData.iDiamon);
+
+		Play.Click("Btn_Pause");
+		Play.Click("Btn_QuickExit");
+		Play.Until(() => Play.Shows("scene S_MainScene"), 5, "the menu");
+		Fight(1, eStageDifficulty.Easy);
+		Assert.Equal(0, PlayerData.ItemBag[22]);
+		Assert.Equal(100, PlayerData.iDiamon);
+	}
+
+	[Fact]
+	public void EachStageModeSetsItsGoalAndRules()
+	{
+		Guest();
+		string[] listGoal = { "", "", "", "Defeat the target!", "", "Hold out until the time is up!", "Escort the wagon to the goal!", "Occupy the stronghold!", "Defeat the enemy hero!", "Save up enough food!" };
+		foreach (int iStage in new int[] { 3, 6, 7, 8, 9 })
+		{
+			GameFixture.Server.OpenStage(PlayerData.iGUID, iStage, 0);
+			Fight(iStage, eStageDifficulty.Easy);
+			Assert.Contains("pLbGoal \"" + listGoal[iStage] + "\"", Host.Show());
+			if (iStage == 6)
+			{
+				Play.Until(() => StaticPoint.pObjData.Escort, 5, "the wagon");
+				Assert.Equal(StaticPoint.pStageData.m_iModValue - 2, StaticPoint.pObjData.EscortPoint.transform.localPosition.x);
+			}
+			if (iStage == 7)
+				Assert.Equal(StaticPoint.pStageData.m_fCastleDis / 2 - 1, MainData.fM_MoveDis);
+			if (iStage == 9)
+				Assert.Equal(StaticPoint.pStageData.m_iModValue, StaticPoint.pFoodCtrl.MaxFood);
+			if (iStage == 3)
+			{
+				Play.Until(() => Play.Shows("G_MonsterTalk(Clone)"), 60, "the target");
+				Assert.NotNull(StaticPoint.pObjData.m_M_OnScreen.Find(go => go && go.GetComponent<Mod_Target>()));
+			}
+			Play.Click("Btn_Pause");
+			Play.Click("Btn_QuickExit");
+			Play.Until(() => Play.Shows("scene S_MainScene"), 5, "the menu");
+		}
+
+		// Holding out to the end of the time wins, with the soldiers kept behind the barricade.
+		GameFixture.Server.OpenStage(PlayerData.iGUID, 5, 0);
+		Fight(5, eStageDifficulty.Easy);
+		Assert.Contains("pLbGoal \"" + listGoal[5] + "\"", Host.Show());
+		Assert.Contains("pLbDefendTime \"1:10\"", Host.Show());
+		Queue(1);
+		Play.Until(() => Play.Shows("pLbTap \"Tap to continue\""), 80, "the time to run out");
+		Assert.True(StaticPoint.pStageData.bGoal);
+		Assert.True(StaticPoint.pObjData.m_S_OnScreen.TrueForAll(go => go.transform.localPosition.x <= 0.5f));
+
+		// Iron: the stage's own soldiers and all the food at once, which never grows.
+		GameFixture.Server.OpenStage(PlayerData.iGUID, 1, (int)eStageDifficulty.Iron);
+		Fight(1, eStageDifficulty.Iron);
+		Assert.Contains("BtnSoldier3 [click]\n      SoldierIcon <soldier_icon_011>", Host.Show());
+		Assert.Equal(StaticPoint.pStageData.m_I_iFood, StaticPoint.pFoodCtrl.iFood);
+		Play.Click("BtnSoldier0");
+		Play.Click("Btn_Attack");
+		int iFood = StaticPoint.pFoodCtrl.iFood;
+		Assert.Equal(StaticPoint.pStageData.m_I_iFood - 15, iFood);
+		Scenes.Wait(5);
+		Assert.Equal(iFood, StaticPoint.pFoodCtrl.iFood);
 	}
 }
