@@ -326,4 +326,23 @@ public class BattleTests
 		Scenes.Wait(5);
 		Assert.Equal(iFood, StaticPoint.pFoodCtrl.iFood);
 	}
+
+	[Fact]
+	public void MonstersComeInWavesAndTheGuardedCastleShootsThemDown()
+	{
+		Play.ReturningGuest();
+		MainData.iMyHeroID = 0;
+		MainData.iMyDefHeroID = 300002;
+		Fight(1, eStageDifficulty.Easy);
+		System.Func<int> Monsters = () => StaticPoint.pObjData.m_M_OnScreen.Count - 1;
+		Play.Until(() => Monsters() == 1, StaticPoint.pStageData.StageWave[1].m_fTime + 0.5f, "the first wave");
+		GameObject pFirst = StaticPoint.pObjData.m_M_OnScreen[1];
+		Scenes.Wait(StaticPoint.pStageData.StageWave[2].m_fTime - 1);
+		Assert.Equal(1, Monsters());
+		Play.Until(() => Monsters() == 2, 2, "the second wave");
+
+		Play.Until(() => !pFirst, 60, "the castle's shots");
+		Assert.DoesNotContain(pFirst, StaticPoint.pObjData.m_M_OnScreen);
+		Assert.Equal(0, Soldiers());
+	}
 }
