@@ -155,7 +155,7 @@ namespace GameServerStandIn
 		private List<int> AddStagePackets(int iStage, int iDiff, int iMod, StageData pRow, List<C_Packet> listReply)
 		{
 			float fDis = (float)Math.Round(16.0 + 0.2 * iStage, 1);
-			long lCastleHP = (1000L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
+			long lCastleHP = (600L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
 			if (iMod == 3 || iMod == 4)
 			{
 				// The fortress (mode 3) and the escort (mode 4) are unit 20 with HP =
@@ -211,7 +211,7 @@ namespace GameServerStandIn
 			int iTypes = Math.Min(9, 1 + (iStage + 3) / 4);
 			for (int iWave = 1; iWave <= iWaveCount; ++iWave)
 			{
-				int iCount = Math.Min(10, 2 + iWave + (iStage - 1) / 8);
+				int iCount = Math.Min(10, (iWave + 1) / 2 + (iStage - 1) / 4);
 				List<int> listID = new List<int>();
 				for (int i = 0; i < iCount; ++i)
 				{
@@ -227,7 +227,7 @@ namespace GameServerStandIn
 				}
 				C_Pkt_LStoCL_DBFWave pWave = new C_Pkt_LStoCL_DBFWave();
 				pWave.m_iWaveID = iWave;
-				pWave.m_fTime = iWave == 1 ? 3f : (float)Math.Round(Math.Max(6.0, 12.0 - iStage / 8.0), 1);
+				pWave.m_fTime = iWave == 1 ? 3f : (float)Math.Round(Math.Max(6.0, 20.0 - iStage / 2.0), 1);
 				pWave.m_iLv = 1 + (iStage - 1) / 5 + (iWave - 1) / 3;
 				pWave.m_MonsterID = listID.ToArray();
 				listReply.Add(pWave);
@@ -419,8 +419,8 @@ namespace GameServerStandIn
 			}
 			bool bRanged = iIndex % 3 == 0;
 			bool bFly = iIndex == 5 || iIndex == 8;
-			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.8 + 0.15 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
-			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.8f + 0.1f * iIndex));
+			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
+			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.5f + 0.1f * iIndex));
 			pPacket.m_fAtkRange = bRanged ? 3f : (bFly ? 1.5f : Math.Max(0.5f, pBase.m_fAtkRange));
 			pPacket.m_fAtkSpeed = Round(1.0f + 0.1f * (iIndex % 4));
 			pPacket.m_fMoveSpeed = Round(pBase.m_fMoveSpeed * (0.9f + 0.05f * (iIndex % 3)));
