@@ -80,7 +80,7 @@ public static partial class Scenes
 	/// </summary>
 	static void SetFightSetting(GameObject go)
 	{
-		Child(go, "Btn_ResumeGame", typeof(Btn_ResumeGame), typeof(UIButton), typeof(ClosePanel)).GetComponent<ClosePanel>().pTarget = go;
+		Closes(Child(go, "Btn_ResumeGame", typeof(Btn_ResumeGame), typeof(UIButton)), go);
 		Child(go, "Btn_RestartGame", typeof(Btn_RestartGame), typeof(UIButton)).GetComponent<Btn_RestartGame>().PanelSetting = go;
 		Child(go, "Btn_QuickExit", typeof(Btn_QuickExit), typeof(UIButton));
 		Child(go, "Btn_EndGame", typeof(UI_BtnEndGame), typeof(UIButton)).GetComponent<UI_BtnEndGame>().PanelSetting = go;
@@ -114,25 +114,10 @@ public static partial class Scenes
 	{
 		G_GetSoldier pGet = Child(go, "pG_GetSoldier", typeof(G_GetSoldier)).GetComponent<G_GetSoldier>();
 		go.GetComponent<P_GetSoldier>().pG_GetSoldier = pGet;
-		GameObject pYes = Child(pGet.gameObject, "Btn_Yes", typeof(UIButton), typeof(ClosePanel));
-		GameObject pNo = Child(pGet.gameObject, "Btn_No", typeof(UIButton), typeof(ClosePanel));
-		pYes.GetComponent<ClosePanel>().pTarget = go;
-		pNo.GetComponent<ClosePanel>().pTarget = go;
+		GameObject pYes = Closes(Child(pGet.gameObject, "Btn_Yes", typeof(UIButton)), go);
+		GameObject pNo = Closes(Child(pGet.gameObject, "Btn_No", typeof(UIButton)), go);
 		pGet.pLbYes = Child(pYes, "pLbYes", typeof(UILabel)).GetComponent<UILabel>();
 		pGet.pLbNo = Child(pNo, "pLbNo", typeof(UILabel)).GetComponent<UILabel>();
-	}
-
-	/// <summary>
-	/// A button that closes its panel as well (the editor wired it on the button's click).
-	/// </summary>
-	class ClosePanel : MonoBehaviour
-	{
-		public GameObject pTarget;
-
-		void OnClick()
-		{
-			Destroy(pTarget);
-		}
 	}
 
 	/// <summary>
