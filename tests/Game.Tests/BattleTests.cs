@@ -9,23 +9,25 @@ using Xunit;
 public class BattleTests
 {
 	/// <summary>
-	/// A returning guest with the attack and guard heroes the army page sets.
+	/// A returning guest who chose the attack and the guard hero on the army page.
 	/// </summary>
-	static void Guest()
+	static void Guest(bool bAttackHero = true)
 	{
 		Play.ReturningGuest();
-		MainData.iMyHeroID = 300001;
-		MainData.iMyDefHeroID = 300002;
+		Play.Click("Obj_BtnSetHero");
+		Play.Until(() => Host.Find("HeroGroup#2") != null, 5, "the hero list");
+		if (bAttackHero)
+			Play.Click("Obj_BtnAtkHero#1");
+		Play.Click("Obj_BtnGuard#2");
+		Play.Click("Btn_Menu_Main");
 	}
 
 	/// <summary>
-	/// Into the battle of that stage as the "to battle" button goes, up to the double offer.
+	/// Into the battle of that stage from the map, up to the double offer.
 	/// </summary>
 	static void Enter(int iStage, eStageDifficulty eDifficulty, string strUntil = "Btn_CloseDouble [click]")
 	{
-		MainData.iNowStageID = iStage;
-		MainData.pDifficulty = eDifficulty;
-		Application.LoadLevelAsync("S_Fight");
+		Play.ToBattle(iStage, eDifficulty);
 		Play.Until(() => Play.Shows(strUntil), 10, strUntil);
 		Host.Frame();
 	}
@@ -51,8 +53,13 @@ public class BattleTests
 	public void EnteringAStageLoadsItsBattleAndAClosedStageIsRefused()
 	{
 		Guest();
-		Enter(2, eStageDifficulty.Easy, "This stage is not open yet.");
+		// A stage the server has not opened (the map offers none), entered as the battle buttons do.
+		MainData.iNowStageID = 2;
+		Application.LoadLevelAsync("S_Fight");
+		Play.Until(() => Play.Shows("This stage is not open yet."), 10, "the refusal");
 		Assert.DoesNotContain("BtnSoldier0", Host.Show());
+		Play.Click("P_Tip(Clone)");
+		Play.Until(() => Play.Shows("scene S_MainScene"), 5, "the map");
 
 		Fight(1, eStageDifficulty.Easy);
 		string strShow = Host.Show();
@@ -313,6 +320,11 @@ public class BattleTests
 		Play.Until(() => Play.Shows("pLbTap \"Tap to continue\""), 80, "the time to run out");
 		Assert.True(StaticPoint.pStageData.bGoal);
 		Assert.True(StaticPoint.pObjData.m_S_OnScreen.TrueForAll(go => go.transform.localPosition.x <= 0.5f));
+		Play.Click("G_Story");
+		Play.Until(() => Play.Shows("pBgBlack [click]"), 15, "the score");
+		Play.Click("pBgBlack");
+		Scenes.Wait(1.5f);
+		Play.Click("pBgBlack");
 
 		// Iron: the stage's own soldiers and all the food at once, which never grows.
 		GameFixture.Server.OpenStage(PlayerData.iGUID, 1, (int)eStageDifficulty.Iron);
@@ -330,9 +342,7 @@ public class BattleTests
 	[Fact]
 	public void MonstersComeInWavesAndTheGuardedCastleShootsThemDown()
 	{
-		Play.ReturningGuest();
-		MainData.iMyHeroID = 0;
-		MainData.iMyDefHeroID = 300002;
+		Guest(false);
 		Fight(1, eStageDifficulty.Easy);
 		System.Func<int> Monsters = () => StaticPoint.pObjData.m_M_OnScreen.Count - 1;
 		Play.Until(() => Monsters() == 1, StaticPoint.pStageData.StageWave[1].m_fTime + 0.5f, "the first wave");

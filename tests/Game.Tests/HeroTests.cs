@@ -9,12 +9,12 @@ using Xunit;
 public class HeroTests
 {
 	/// <summary>
-	/// Opens a page as the main page's buttons do, and waits for what it shows once filled.
+	/// Clicks a main page button and waits for what its page shows once filled.
 	/// </summary>
-	static void Open(UI_Name eName, string strFilled)
+	static void Open(string strButton, string strFilled)
 	{
-		UIControl.pUIControl.ChangePage(eName, 0);
-		Play.Until(() => Play.Shows(strFilled), 5, eName + " page");
+		Play.Click(strButton);
+		Play.Until(() => Play.Shows(strFilled), 5, strButton + "'s page");
 	}
 
 	static int Count(string strText)
@@ -38,7 +38,7 @@ public class HeroTests
 	public void HeroInfoShowsEachOwnedHeroOnceAndADragBrowsesToTheNext()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.HeroInfo, "Lb_NameValue \"Arthur\"");
+		Open("Btn_HeroIncrease", "Lb_NameValue \"Arthur\"");
 		Assert.Equal(2, Count("Btn_Hero(Clone)"));
 		DragUntil("Scroll_Hero", -120, 0, "Lb_NameValue \"William Tell\"");
 		Assert.Contains("LbSkillSrc \"Heals nearby soldiers and raises their attack.\"", Host.Show());
@@ -49,7 +49,7 @@ public class HeroTests
 	public void IncreaseSpendsTheMaterialsAndShowsTheOutcome()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.HeroInfo, "Lb_NameValue \"Arthur\"");
+		Open("Btn_HeroIncrease", "Lb_NameValue \"Arthur\"");
 		Play.Click("pBtnCheck");
 		Play.Until(() => Count("Lb_ItemQuantity \"1/1\"") == 5, 5, "the five materials");
 		Assert.Contains("pLbChance \"80%\"", Host.Show());
@@ -67,7 +67,7 @@ public class HeroTests
 	public void TalentsUpgradeWithGoldAndUnlockWithGoldOrDiamonds()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.Telent, "pLbSName \"Swordsman\"");
+		Open("Btn_Telent", "pLbSName \"Swordsman\"");
 		Assert.Contains("pLbNeedGold \"Cost: 200 gold\"", Host.Show());
 		ClickUntil("Btn_LvUp", "pLbLvValue \"2\"");
 		Assert.Contains("pLbNowGold \"Your gold: 800\"", Host.Show());
@@ -86,7 +86,7 @@ public class HeroTests
 	public void TalentsShortOfGoldOrDiamondsAreRefused()
 	{
 		Play.ReturningGuest();
-		Open(UI_Name.Telent, "pLbSName \"Swordsman\"");
+		Open("Btn_Telent", "pLbSName \"Swordsman\"");
 		ClickUntil("Btn_LvUp", "pLbLvValue \"2\"");
 		ClickUntil("Btn_LvUp", "pLbLvValue \"3\"");
 		// 400 gold left, 700 needed: the button is off.

@@ -52,7 +52,7 @@ public class MapTests
 	{
 		Play.Start(strPrefs);
 		Play.Click("Btn_Guest");
-		Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
+		Play.Until(() => Play.OnMain(), 5, "the main page");
 	}
 
 	static void OpenMap()
@@ -94,7 +94,7 @@ public class MapTests
 		int iMoney = new List<int>(StaticPoint.pActivity.Activity_Money.Values)[0];
 		Assert.NotEqual(iExp, iMoney);
 		Play.Click("Btn_Menu_Main");
-		Play.Until(() => Play.Shows("P_Main(Clone)") && !Play.Shows("P_Map(Clone)"), 5, "the main page");
+		Play.Until(() => Play.OnMain() && !Play.Shows("P_Map(Clone)"), 5, "the main page");
 		OpenMap();
 		Play.Until(() => Play.Shows("S_ActMapExp"), 5, "the exp mark");
 		Assert.NotNull(Host.Find(string.Format("Stage{0:00}/S_ActMapExp", iExp)));
@@ -154,7 +154,7 @@ public class MapTests
 			Play.Click("Btn_FaceBook");
 			Play.Until(() => FB.IsLoggedIn, 5, "the Facebook session");
 			Play.Click("Btn_Guest");
-			Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
+			Play.Until(() => Play.OnMain(), 5, "the main page");
 			OpenMap();
 			Assert.NotNull(Host.Find("Stage02/S_BgFB"));
 			Assert.Null(Host.Find("Stage01/S_BgFB"));

@@ -77,7 +77,7 @@ public class MenuTests
 			GameFixture.Server.Start(iPort);
 		}
 		Play.Click("Btn_Guest");
-		Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
+		Play.Until(() => Play.OnMain(), 5, "the main page");
 		Assert.Equal(iGUID, PlayerData.iGUID);
 	}
 
@@ -98,7 +98,7 @@ public class MenuTests
 			// Another device: Facebook login reaches the same account.
 			Play.Start(Play.NewInstall());
 			Play.Click("Btn_FaceBook");
-			Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
+			Play.Until(() => Play.OnMain(), 5, "the main page");
 			Assert.Equal(iGUID, PlayerData.iGUID);
 
 			// The guest's saved GUID is refused and forgotten.
@@ -217,7 +217,7 @@ public class MenuTests
 		Play.Start(strPrefs);
 		Assert.True(StaticPoint.pSet.pAudioMusic.mute && StaticPoint.pSet.pAudioSound.mute);
 		Play.Click("Btn_Guest");
-		Play.Until(() => UIControl.pUIControl.pNowBase is P_Main, 5, "the main page");
+		Play.Until(() => Play.OnMain(), 5, "the main page");
 		Opens("Btn_Menu_Else", "P_Else");
 		Play.Click("Obj_BtnLine2_1");
 		Scenes.Wait(0.1f);
@@ -262,6 +262,6 @@ public class MenuTests
 			GameFixture.Server.Clock = pClock;
 		}
 		Play.Click("Btn_Guest");
-		Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page again");
+		Play.Until(() => Play.OnMain(), 5, "the main page again");
 	}
 }

@@ -78,6 +78,33 @@ public static class Play
 	}
 
 	/// <summary>
+	/// The main page has started (its menu shown).
+	/// </summary>
+	public static bool OnMain()
+	{
+		return UIControl.pUIControl.pNowBase is P_Main;
+	}
+
+	/// <summary>
+	/// From the menu into that stage's battle at that difficulty, without a helper: the map, the
+	/// stage, its difficulty tab, the fight button and "fight without a helper".
+	/// </summary>
+	public static void ToBattle(int iStage, eStageDifficulty eDifficulty)
+	{
+		string strStage = "Stage" + iStage.ToString("00");
+		Until(() => Shows("Btn_Menu_Maps [click]"), 5, "the menu");
+		Click("Btn_Menu_Maps");
+		Until(() => Shows(strStage + " [click]"), 5, "the map");
+		Click(strStage);
+		if (eDifficulty != eStageDifficulty.Easy)
+			Click("Btn_Mod" + (int)eDifficulty);
+		Click("Btn_ToBattle");
+		Until(() => Shows("G_ToBattle(Clone) [click]"), 5, "the helpers");
+		Click("G_ToBattle");
+		Until(() => Shows("scene S_Fight"), 5, "the battle");
+	}
+
+	/// <summary>
 	/// A player whose account exists and who skipped the tutorial, on the main page.
 	/// </summary>
 	public static string ReturningGuest()
@@ -88,7 +115,7 @@ public static class Play
 		Until(() => PlayerData.iGUID != 0, 5, "the new account");
 		Start(strPrefs);
 		Click("Btn_Guest");
-		Until(() => UIControl.pUIControl.pNowBase is P_Main, 5, "the main page");
+		Until(OnMain, 5, "the main page");
 		return strPrefs;
 	}
 }

@@ -204,7 +204,7 @@ public class ShopTests : IDisposable
 		Play.Start(strPrefs);
 		Play.Click("Btn_FaceBook");
 		Play.Click("Btn_Guest");
-		Play.Until(() => Play.Shows("P_Main(Clone)"), 5, "the main page");
+		Play.Until(() => Play.OnMain(), 5, "the main page");
 		Assert.Equal(strAccount, PlayerData.m_FBData.id);
 	}
 
@@ -226,13 +226,12 @@ public class ShopTests : IDisposable
 	}
 
 	/// <summary>
-	/// Stage 1 entered as the friend pick's Btn_ToBattle does; the server takes its energy.
+	/// Stage 1 entered from the map; the server takes its energy.
 	/// </summary>
 	static void EnterStage()
 	{
 		int iEnergy = PlayerData.iEnergy;
-		MainData.iNowStageID = 1;
-		Application.LoadLevelAsync("S_Fight");
+		Play.ToBattle(1, eStageDifficulty.Easy);
 		Play.Until(() => PlayerData.iEnergy < iEnergy, 10, "the stage entry");
 	}
 
