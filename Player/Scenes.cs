@@ -159,7 +159,6 @@ public static partial class Scenes
 		RegisterTeach();
 		Host.RegisterPrefab("Ui/Prefab/Main/P_Login", SetLogin, typeof(P_Login));
 		Host.RegisterPrefab("Ui/Prefab/Btn_MainMenu", typeof(UI_BtnMainMenu), typeof(UIDragObject), typeof(UIPlaySound));
-		Host.RegisterPrefab("Ui/Teach/P_OpenAnime", go => go.GetComponent<P_OpenAnime>().iSrcID = new int[] { 620, 621, 622, 623, 624 }, typeof(P_OpenAnime));
 		Host.RegisterPrefab("Story/G_Story", typeof(G_OpenStory));
 		Host.RegisterPrefab("SoundMenu", typeof(Sound_Menu));
 		Host.RegisterPrefab("SoundBattle", typeof(Sound_Battle));

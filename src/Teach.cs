@@ -66,11 +66,17 @@ public class Teach : MonoBehaviour
 			return;
 		}
 
-		// The second battle's steps: not started goes back to the march step, fought goes on.
-		if(Setting.iTeach == (int)eTeach.WaitToStage2)
+		// The talent steps start again at the talent button, the second battle not started at the
+		// march step. The main page opens here, so the steps that lead to it (back to the stronghold,
+		// the no-fly warning) are passed: the army panel opens on the step it guides.
+		if(Setting.iTeach == (int)eTeach.P_Novice_02_03 || Setting.iTeach == (int)eTeach.WaitServerLvUp)
+			Setting.iTeach = (int)eTeach.P_Novice_02_02;
+		else if(Setting.iTeach == (int)eTeach.WaitToStage2)
 			Setting.iTeach = (int)eTeach.P_Novice_02_06;
-		else if(Setting.iTeach == (int)eTeach.P_TipHero)
-			Setting.iTeach = (int)eTeach.P_ToMain2;
+		else if(Setting.iTeach == (int)eTeach.P_TipHero || Setting.iTeach == (int)eTeach.P_ToMain2)
+			Setting.iTeach = (int)eTeach.P_TeachSetHero;
+		else if(Setting.iTeach == (int)eTeach.P_WarnNoFly)
+			Setting.iTeach = (int)eTeach.P_TeachSetS;
 
 		UIControl.pUIControl.ChangePage(UI_Name.Main, -1);
 		bShowStep = false;
