@@ -84,4 +84,157 @@ public class TeachTests
 		Assert.Equal(1, MainData.iNowStageID);
 		Assert.Equal(1, Setting.iTeach);
 	}
+
+	/// <summary>
+	/// Plays the first battle to the win as a new player: the tutorial's steps, the food item, five
+	/// soldiers sent whenever food allows; then the story and the score board to the map.
+	/// </summary>
+	static void WinFirstBattle(string strPrefs)
+	{
+		FirstBattle(strPrefs);
+		Play.Click("Btn_Next");
+		Play.Click("Btn_Next");
+		Shown("pBtnSoldier [click]", 1);
+		Play.Click("pBtnSoldier");
+		Play.Click("pItemConrtol");
+		Play.Click("Btn_Item12");
+		Play.Until(() =>
+		{
+			if (Play.Shows("pLbTap \"Tap to continue\""))
+				return true;
+			for (int i = StaticPoint.pUI_Manerger.GetListMax(); i < 5; i++)
+				Host.Click("BtnSoldier0");
+			Host.Click("Btn_Attack");
+			Scenes.Wait(0.5f);
+			return false;
+		}, 250, "the win");
+		Play.Click("G_Story");
+		Shown("pBgBlack [click]", 10);
+		Play.Click("pBgBlack");
+		Scenes.Wait(1.3f);
+		Play.Click("pBgBlack");
+		Shown("P_Map(Clone)", 5);
+	}
+
+	[Fact]
+	public void TheMenuStepsLeadToTheSecondBattleThenToTheHeroAndTheArcher()
+	{
+		string strPrefs = Play.NewInstall();
+		WinFirstBattle(strPrefs);
+		Shown("P_Novice_02_01(Clone)\n    Btn_Main [click]\n      Obj_Lable \"Main\"\n    pSrc \"Welcome to the stronghold", 1);
+		Assert.Equal(5, SavedStep(strPrefs));
+		Assert.Contains("pLbName \"Archer\"", Host.Show());
+
+		Play.Click("Btn_Main");
+		Shown("P_Novice_02_02(Clone)\n    pBtnTelent [click]\n      pBtnLb \"Talents\"\n    pSrc \"Open Talents to train your soldiers.\"", 1);
+		Play.Click("pBtnTelent");
+		Shown("P_Novice_02_03(Clone)\n    pBtnUpgrate [click]\n      pBtnLb \"Level Up\"", 1);
+		Assert.Contains("pLbLvValue \"1\"", Host.Show());
+		Play.Click("pBtnUpgrate");
+		Assert.Equal(8, Setting.iTeach);
+		Shown("P_Novice_02_04(Clone)", 5);
+		Assert.Contains("pLbLvValue \"2\"", Host.Show());
+		Assert.Contains("pSrc \"Your soldier is stronger now! Next, the Archer: he can shoot flying enemies.\"", Host.Show());
+		Play.Click("Btn_Main");
+		Shown("P_Novice_02_05(Clone)\n    Btn_Map [click]\n      Obj_Lable \"Map\"", 1);
+		Play.Click("Btn_Map");
+		Shown("P_Novice_02_06(Clone)\n    Btn_Stage02 [click]", 1);
+		Assert.Contains("pSrc \"Tap this stage to start the battle.\"", Host.Show());
+		Assert.Equal(11, SavedStep(strPrefs));
+
+		// The second battle, straight from the stage, with a friend's hero.
+		Play.Click("Btn_Stage02");
+		Shown("Btn_CloseDouble [click]", 10);
+		Assert.Equal(12, SavedStep(strPrefs));
+		Assert.Equal(2, MainData.iNowStageID);
+		Assert.Equal(0, MainData.iFriendGUID);
+		Assert.Contains("Btn_FriHero [disabled]\n      Hero <hero_icon_011>", Host.Show());
+		Play.Click("Btn_CloseDouble");
+		Shown("P_TipHero(Clone)/pFirst/pSrcFirst \"A friend's hero has come to help you!\"", 1);
+		Assert.Equal(13, SavedStep(strPrefs));
+		Shown("pHero/pSrcHero \"This is the hero's button.\"", 40);
+		Assert.Contains("Btn_FriHero [click]", Host.Show());
+
+		// A restart goes on at the main page: the army panel shows where the hero is set.
+		GameFixture.Server.OpenStage(PlayerData.iGUID, 4, 0);
+		Login(strPrefs);
+		Shown("P_TeachSetHero(Clone)", 5);
+		Assert.Equal(15, SavedStep(strPrefs));
+		string strShow = Host.Show();
+		Assert.Contains("G_SetHero(Clone)/pSrc \"Tap here to choose your hero.\"", strShow);
+		Assert.Contains("Obj_BtnSetSoldier0 [disabled]", strShow);
+		Assert.Contains("pSrc \"Tap the hero slot and choose your attack hero.\"", strShow);
+		Play.Click("Btn_SetHero");
+		Shown("HeroGroup(Clone)", 5);
+		Assert.Contains("P_TipToWar(Clone)/pSrc \"Choose your attack hero, then start the battle!\"", Host.Show());
+		Assert.Equal(17, SavedStep(strPrefs));
+		Assert.DoesNotContain("G_SetHero", Host.Show());
+		Play.Click("Obj_BtnAtkHero#1");
+		Play.Click("Btn_Menu_Main");
+		Shown("Obj_BtnSetSoldier0 [click]", 2);
+		Play.Until(() => !Play.Shows("P_TipToWar"), 4, "the tip's end");
+		Assert.Equal(17, SavedStep(strPrefs));
+		string strAt17 = Play.NewInstall();
+		File.Copy(strPrefs, strAt17);
+
+		// Stage 4 without a soldier that hits flying units: the warning, then the soldier slots.
+		Play.Click("Btn_Menu_Maps");
+		Shown("Stage04 [click]", 5);
+		Play.Click("Stage04");
+		Play.Click("Btn_ToBattle");
+		Shown("P_WarnNoFly(Clone)", 1);
+		Assert.Contains("pSrc \"Flying enemies ahead! Take the Archer", Host.Show());
+		Play.Click("Btn_Main");
+		Shown("P_TeachSetS(Clone)", 2);
+		strShow = Host.Show();
+		Assert.Contains("G_SetS(Clone)/pSrc \"Tap here to choose your soldiers.\"", strShow);
+		Assert.DoesNotContain("Obj_BtnSetHero", strShow);
+		Play.Click("Btn_SetS");
+		Shown("P_TipSToWar(Clone)/pSrc \"Add the Archer, then start the battle!\"", 1);
+		Assert.Equal(21, SavedStep(strPrefs));
+		Play.Click("Obj_BtnStatu#2");
+		Play.Click("Btn_Menu_Main");
+		Shown("Obj_BtnSetHero [click]", 2);
+		Assert.DoesNotContain("G_SetS", Host.Show());
+		Assert.Equal(new int[] { 1, 2, 0, 0, 0, 0 }, MainData.iSoliderID);
+
+		// From the step saved before: with the Archer in the team stage 4 goes to the fight and the
+		// tutorial ends.
+		Login(strAt17);
+		Shown("P_Main(Clone)", 5);
+		Play.Click("Obj_BtnSetSoldier1");
+		Play.Until(() => Host.Find("Obj_BtnStatu#2") != null, 5, "the Archer");
+		Play.Click("Obj_BtnStatu#2");
+		Play.Click("Btn_Menu_Maps");
+		Shown("Stage04 [click]", 5);
+		Play.Click("Stage04");
+		Play.Click("Btn_ToBattle");
+		Shown("G_ToBattle(Clone) [click]", 5);
+		Assert.Equal(21, SavedStep(strAt17));
+	}
+
+	[Fact]
+	public void AReturningPlayerSkipsTheTutorial()
+	{
+		// The first login began the story; the next one, of an account that exists, skips it all.
+		string strPrefs = Play.ReturningGuest();
+		Assert.Equal(21, SavedStep(strPrefs));
+		Assert.DoesNotContain("P_OpenAnime", Host.Show());
+		Assert.DoesNotContain("P_Novice", Host.Show());
+
+		// Its battles have no tutorial steps and can be left.
+		Play.Click("Btn_Menu_Maps");
+		Shown("Stage01 [click]", 5);
+		Play.Click("Stage01");
+		Play.Click("Btn_ToBattle");
+		Shown("G_ToBattle(Clone) [click]", 5);
+		Play.Click("G_ToBattle");
+		Shown("Btn_CloseDouble [click]", 10);
+		Play.Click("Btn_CloseDouble");
+		Scenes.Wait(1);
+		Assert.DoesNotContain("P_Welcome", Host.Show());
+		Play.Click("Btn_Pause");
+		Play.Click("Btn_QuickExit");
+		Shown("scene S_MainScene", 5);
+	}
 }
