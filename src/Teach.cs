@@ -97,6 +97,9 @@ public class Teach : MonoBehaviour
 
 		if(!bAtkFly)
 		{
+			// The warning leads to the army panel, away from the stage.
+			if(StaticPoint.pStageInfo)
+				StaticPoint.pStageInfo.LeavePage();
 			Setting.iTeach = (int)eTeach.P_WarnNoFly;
 			ShowStep();
 			return;

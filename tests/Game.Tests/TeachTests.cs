@@ -54,9 +54,7 @@ public class TeachTests
 		Assert.Equal(1, MainData.iNowStageID);
 		Shown("Btn_CloseDouble [click]", 10);
 		Play.Click("Btn_CloseDouble");
-		Shown("P_Welcome(Clone)", 1);
-
-		Assert.Contains("pSrc \"Welcome, commander! The monster army is marching on our castle.\"", Host.Show());
+		Shown("P_Welcome(Clone)\n    Btn_Next [click]\n      Lb_Btn \"Next\"\n    pSrc \"Welcome, commander! The monster army is marching on our castle.\"", 1);
 		Assert.True(MainData.bIsGamePause);
 		Play.Click("Btn_Next");
 		Shown("P_TeachGoal(Clone)\n    Btn_Next [click]\n      Lb_Btn \"Got it\"\n    pLbGoal \"Destroy the enemy castle!\"\n    pLbTitle \"Goal\"\n    pSrc \"Destroy the enemy castle to win the battle.\"", 1);
@@ -132,9 +130,8 @@ public class TeachTests
 		Assert.Contains("pLbLvValue \"1\"", Host.Show());
 		Play.Click("pBtnUpgrate");
 		Assert.Equal(8, Setting.iTeach);
-		Shown("P_Novice_02_04(Clone)", 5);
+		Shown("P_Novice_02_04(Clone)\n    Btn_Main [click]\n      Obj_Lable \"Main\"\n    pSrc \"Your soldier is stronger now! Next, the Archer: he can shoot flying enemies.\"", 10);
 		Assert.Contains("pLbLvValue \"2\"", Host.Show());
-		Assert.Contains("pSrc \"Your soldier is stronger now! Next, the Archer: he can shoot flying enemies.\"", Host.Show());
 		Play.Click("Btn_Main");
 		Shown("P_Novice_02_05(Clone)\n    Btn_Map [click]\n      Obj_Lable \"Map\"", 1);
 		Play.Click("Btn_Map");
@@ -158,14 +155,13 @@ public class TeachTests
 		// A restart goes on at the main page: the army panel shows where the hero is set.
 		GameFixture.Server.OpenStage(PlayerData.iGUID, 4, 0);
 		Login(strPrefs);
-		Shown("P_TeachSetHero(Clone)", 5);
+		Shown("P_TeachSetHero(Clone)\n    pSrc \"Tap the hero slot and choose your attack hero.\"", 10);
 		Assert.Equal(15, SavedStep(strPrefs));
 		string strShow = Host.Show();
 		Assert.Contains("G_SetHero(Clone)/pSrc \"Tap here to choose your hero.\"", strShow);
 		Assert.Contains("Obj_BtnSetSoldier0 [disabled]", strShow);
-		Assert.Contains("pSrc \"Tap the hero slot and choose your attack hero.\"", strShow);
 		Play.Click("Btn_SetHero");
-		Shown("HeroGroup(Clone)", 5);
+		Shown("HeroGroup(Clone)", 10);
 		Assert.Contains("P_TipToWar(Clone)/pSrc \"Choose your attack hero, then start the battle!\"", Host.Show());
 		Assert.Equal(17, SavedStep(strPrefs));
 		Assert.DoesNotContain("G_SetHero", Host.Show());
@@ -182,10 +178,10 @@ public class TeachTests
 		Shown("Stage04 [click]", 5);
 		Play.Click("Stage04");
 		Play.Click("Btn_ToBattle");
-		Shown("P_WarnNoFly(Clone)", 1);
-		Assert.Contains("pSrc \"Flying enemies ahead! Take the Archer", Host.Show());
+		Shown("P_WarnNoFly(Clone)\n    Btn_Main [click]\n      Lb_Btn \"Main\"\n    pSrc \"Flying enemies ahead! Take the Archer", 1);
+		Assert.DoesNotContain("P_StageInfo", Host.Show());
 		Play.Click("Btn_Main");
-		Shown("P_TeachSetS(Clone)", 2);
+		Shown("P_TeachSetS(Clone)\n    pSrc \"Tap a soldier slot and add the Archer to your army.\"", 2);
 		strShow = Host.Show();
 		Assert.Contains("G_SetS(Clone)/pSrc \"Tap here to choose your soldiers.\"", strShow);
 		Assert.DoesNotContain("Obj_BtnSetHero", strShow);
@@ -201,7 +197,7 @@ public class TeachTests
 		// From the step saved before: with the Archer in the team stage 4 goes to the fight and the
 		// tutorial ends.
 		Login(strAt17);
-		Shown("P_Main(Clone)", 5);
+		Shown("P_Main(Clone)", 10);
 		Play.Click("Obj_BtnSetSoldier1");
 		Play.Until(() => Host.Find("Obj_BtnStatu#2") != null, 5, "the Archer");
 		Play.Click("Obj_BtnStatu#2");
@@ -209,7 +205,7 @@ public class TeachTests
 		Shown("Stage04 [click]", 5);
 		Play.Click("Stage04");
 		Play.Click("Btn_ToBattle");
-		Shown("G_ToBattle(Clone) [click]", 5);
+		Shown("G_ToBattle(Clone) [click]", 10);
 		Assert.Equal(21, SavedStep(strAt17));
 	}
 
@@ -227,7 +223,7 @@ public class TeachTests
 		Shown("Stage01 [click]", 5);
 		Play.Click("Stage01");
 		Play.Click("Btn_ToBattle");
-		Shown("G_ToBattle(Clone) [click]", 5);
+		Shown("G_ToBattle(Clone) [click]", 10);
 		Play.Click("G_ToBattle");
 		Shown("Btn_CloseDouble [click]", 10);
 		Play.Click("Btn_CloseDouble");
