@@ -197,7 +197,7 @@ public class TeachTests
 		// From the step saved before: with the Archer in the team stage 4 goes to the fight and the
 		// tutorial ends.
 		Login(strAt17);
-		Shown("P_Main(Clone)", 10);
+		Shown("pLbDefHero \"Guard Hero\"", 10);
 		Play.Click("Obj_BtnSetSoldier1");
 		Play.Until(() => Host.Find("Obj_BtnStatu#2") != null, 5, "the Archer");
 		Play.Click("Obj_BtnStatu#2");
