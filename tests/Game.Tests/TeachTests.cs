@@ -126,6 +126,14 @@ public class TeachTests
 		Play.Click("Btn_Main");
 		Shown("P_Novice_02_02(Clone)\n    pBtnTelent [click]\n      pBtnLb \"Talents\"\n    pSrc \"Open Talents to train your soldiers.\"", 1);
 		Play.Click("pBtnTelent");
+		Shown("P_Novice_02_03(Clone)", 1);
+		Assert.Equal(7, SavedStep(strPrefs));
+
+		// A restart before the level up goes back to the talent button, on the main page.
+		Login(strPrefs);
+		Shown("P_Novice_02_02(Clone)\n    pBtnTelent [click]", 10);
+		Assert.Contains("P_Main(Clone)", Host.Show());
+		Play.Click("pBtnTelent");
 		Shown("P_Novice_02_03(Clone)\n    pBtnUpgrate [click]\n      pBtnLb \"Level Up\"", 1);
 		Assert.Contains("pLbLvValue \"1\"", Host.Show());
 		Play.Click("pBtnUpgrate");
