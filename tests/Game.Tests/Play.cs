@@ -25,6 +25,8 @@ public class GameFixture : IDisposable
 
 	public void Dispose()
 	{
+		if (Directory.Exists(Play.Folder))
+			Directory.Delete(Play.Folder, true);
 	}
 }
 
@@ -49,9 +51,15 @@ public static class Play
 		Scenes.Wait(0.5f);
 	}
 
+	/// <summary>
+	/// Where this run's saved settings go; removed at the end.
+	/// </summary>
+	public static readonly string Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+
 	public static string NewInstall()
 	{
-		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		Directory.CreateDirectory(Folder);
+		return Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".txt");
 	}
 
 	public static void Click(string strName)
