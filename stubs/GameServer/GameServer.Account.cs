@@ -16,21 +16,10 @@ namespace GameServerStandIn
 		/// Two helper players (so the friend list is never empty), the map activities and the
 		/// treasure codes, all drawn from the seed.
 		/// </summary>
-		private void CreateWorld(int iSeed)
+		private void CreateWorld()
 		{
-			List<int> listHero = m_Tables.HeroIds();
-			List<int> listPick = new List<int>();
-			foreach (int iHero in listHero)
-			{
-				if (iHero != Rules.HeroAttack && iHero != Rules.HeroGuard && iHero != Rules.HeroTutorialFriend)
-				{
-					listPick.Add(iHero);
-				}
-			}
-			if (listPick.Count == 0)
-			{
-				listPick.AddRange(listHero);
-			}
+			List<int> listPick = m_Tables.HeroIds();
+			listPick.RemoveAll(iHero => iHero == Rules.HeroAttack || iHero == Rules.HeroGuard || iHero == Rules.HeroTutorialFriend);
 			int[] iQuality = { 3, 2 };
 			for (int i = 0; i < 2; ++i)
 			{
@@ -39,15 +28,15 @@ namespace GameServerStandIn
 				int iHero = listPick[m_Random.Next(listPick.Count)];
 				HeroState pHero = new HeroState();
 				pHero.iQuality = iQuality[i];
-				pHero.iLevel = Math.Max(1, m_Tables.LevelCap(pHero.iQuality) - 3 - i);
+				pHero.iLevel = m_Tables.LevelCap(pHero.iQuality) - 3 - i;
 				pHero.iExp = m_Tables.LevelExp(pHero.iLevel);
 				pHelper.Heroes[iHero] = pHero;
 				pHelper.Gifts.Clear();
 			}
 
-			int iSpan = Math.Max(1, Math.Min(10, m_Tables.StageCount));
-			int iExpStage = 1 + m_Random.Next(iSpan);
-			int iMoneyStage = iSpan > 1 ? 1 + (iExpStage % iSpan) : iExpStage;
+			// Two of the first ten stages.
+			int iExpStage = 1 + m_Random.Next(10);
+			int iMoneyStage = 1 + iExpStage % 10;
 			ActivityState pExp = new ActivityState();
 			pExp.iID = 1;
 			pExp.iType = 2;
@@ -63,24 +52,16 @@ namespace GameServerStandIn
 			pDiamond.iDiamond = 50 + 10 * m_Random.Next(1, 6);
 			AddTreasure(pDiamond);
 			TreasureCode pTicket = new TreasureCode();
-			AddTreasureItem(pTicket, Rules.Item_DiamondTicket, 2);
-			AddTreasureItem(pTicket, Rules.Item_FriendTicket, 2);
+			pTicket.Items[Rules.Item_DiamondTicket] = 2;
+			pTicket.Items[Rules.Item_FriendTicket] = 2;
 			AddTreasure(pTicket);
 			TreasureCode pMaterial = new TreasureCode();
 			foreach (int iItem in Rules.Materials)
 			{
-				AddTreasureItem(pMaterial, iItem, 5);
+				pMaterial.Items[iItem] = 5;
 			}
-			AddTreasureItem(pMaterial, Rules.Item_Double, 1);
+			pMaterial.Items[Rules.Item_Double] = 1;
 			AddTreasure(pMaterial);
-		}
-
-		private void AddTreasureItem(TreasureCode pCode, int iItem, int iCount)
-		{
-			if (m_Tables.IsItem(iItem))
-			{
-				pCode.Items[iItem] = iCount;
-			}
 		}
 
 		private void AddTreasure(TreasureCode pCode)
@@ -142,38 +123,15 @@ namespace GameServerStandIn
 			}
 			// Enough of each material for one try at quality 2.
 			PowerUpData pNext = m_Tables.Quality(2);
-			int iMaterial = pNext != null ? pNext.iCount : 1;
-			foreach (int iItem in Rules.Materials)
+			foreach (int iItem in pNext.iItemID)
 			{
-				pPlayer.Items[iItem] = 0;
-			}
-			if (pNext != null)
-			{
-				foreach (int iItem in pNext.iItemID)
-				{
-					if (iItem > 0)
-					{
-						pPlayer.Items[iItem] = iMaterial;
-					}
-				}
-			}
-			else
-			{
-				foreach (int iItem in Rules.Materials)
-				{
-					pPlayer.Items[iItem] = iMaterial;
-				}
+				pPlayer.Items[iItem] = pNext.iCount;
 			}
 
 			pPlayer.Stages[1] = new StageRecord();
 
-			foreach (int iItem in new int[] { 50, Rules.Item_FriendTicket })
-			{
-				if (m_Tables.IsItem(iItem))
-				{
-					AddGift(pPlayer, iItem, "Welcome gift");
-				}
-			}
+			AddGift(pPlayer, 50, "Welcome gift");
+			AddGift(pPlayer, Rules.Item_FriendTicket, "Welcome gift");
 
 			string szInvite;
 			do
@@ -366,13 +324,10 @@ namespace GameServerStandIn
 					listReply.Add(pInvite);
 					for (int i = 0; i < Rules.InviteTiers.GetLength(0); ++i)
 					{
-						if (m_Tables.IsItem(Rules.InviteTiers[i, 1]))
-						{
-							C_Pkt_LStoCL_DBFInvite pTier = new C_Pkt_LStoCL_DBFInvite();
-							pTier.m_iCount = Rules.InviteTiers[i, 0];
-							pTier.m_iItem = Rules.InviteTiers[i, 1];
-							listReply.Add(pTier);
-						}
+						C_Pkt_LStoCL_DBFInvite pTier = new C_Pkt_LStoCL_DBFInvite();
+						pTier.m_iCount = Rules.InviteTiers[i, 0];
+						pTier.m_iItem = Rules.InviteTiers[i, 1];
+						listReply.Add(pTier);
 					}
 					break;
 				default:
@@ -415,7 +370,7 @@ namespace GameServerStandIn
 				return;
 			}
 			int iTelent = pRequest.m_iTelent;
-			TelentData pRow = TelentRow(iTelent);
+			TelentData pRow = m_Tables.Telent(iTelent);
 			int iResult;
 			if (pRow == null)
 			{
@@ -471,7 +426,7 @@ namespace GameServerStandIn
 				return;
 			}
 			int iTelent = pRequest.m_iTelent;
-			TelentData pRow = TelentRow(iTelent);
+			TelentData pRow = m_Tables.Telent(iTelent);
 			int iLevel;
 			int iResult;
 			if (pRow == null)
@@ -500,30 +455,6 @@ namespace GameServerStandIn
 			}
 			Note("1401 talent upgrade " + iTelent + " player " + pPlayer.iGUID + " -> " + iResult);
 			Result(listReply, iResult);
-		}
-
-		/// <summary>The Telent row; without a Telent table, plain prices for the known id ranges.</summary>
-		private TelentData TelentRow(int iTelent)
-		{
-			TelentData pRow = m_Tables.Telent(iTelent);
-			if (pRow != null || m_Tables.Has("Telent"))
-			{
-				return pRow;
-			}
-			bool bKnown = (iTelent >= 1 && iTelent <= 11) || (iTelent >= 101 && iTelent <= 111)
-				|| (iTelent >= Rules.CastleTelentStart && iTelent <= Rules.CastleTelentEnd);
-			if (!bKnown)
-			{
-				return null;
-			}
-			pRow = new TelentData();
-			pRow.iStage = -1;
-			pRow.iDiamond = iTelent > 100 ? 100 : 30;
-			for (int i = 0; i < 10; ++i)
-			{
-				pRow.iLv[i] = 100 * (i + 1);
-			}
-			return pRow;
 		}
 		#endregion
 
@@ -577,12 +508,11 @@ namespace GameServerStandIn
 			SortedSet<int> listHero = new SortedSet<int>();
 			foreach (GiftState pGift in listGift)
 			{
-				int iHero = m_Tables.IsHeroCard(pGift.iItem) ? m_Tables.ItemValue(pGift.iItem) : 0;
-				if (iHero > 0 && m_Tables.IsHero(iHero))
+				ItemData pItem = m_Tables.Item(pGift.iItem);
+				if (pItem.iType >= Rules.HeroCardType)
 				{
-					int iQuality = Math.Max(1, m_Tables.ItemType(pGift.iItem) - (Rules.HeroCardType - 1));
-					GiveHero(pPlayer, iHero, iQuality);
-					listHero.Add(iHero);
+					GiveHero(pPlayer, pItem.iValue, pItem.iType - (Rules.HeroCardType - 1));
+					listHero.Add(pItem.iValue);
 				}
 				else
 				{
@@ -633,29 +563,23 @@ namespace GameServerStandIn
 				return;
 			}
 			int iItem = pRequest.m_iItem;
-			int iType = m_Tables.ItemType(iItem);
-			bool bWar = iType >= Rules.WarItemType && iType < Rules.WarItemType + 100;
-			int iPrice = m_Tables.ItemPrice(iItem);
+			ItemData pRow = m_Tables.Item(iItem);
+			bool bWar = Array.IndexOf(Rules.WarItems, iItem) >= 0;
 			int iResult;
-			if (!m_Tables.IsItem(iItem))
-			{
-				iResult = (int)ENUM_Result.ENUM_Result_Item_Item;
-			}
-			else if (iItem == Rules.Item_Energy)
+			if (iItem == Rules.Item_Energy)
 			{
 				if (pPlayer.iEnergy >= Rules.MaxEnergy)
 				{
 					iResult = ExtraResult.Item_EnergyFull;
 				}
-				else if (pPlayer.iDiamond < iPrice)
+				else if (pPlayer.iDiamond < pRow.iDiamond)
 				{
 					iResult = (int)ENUM_Result.ENUM_Result_Item_PayDiamond;
 				}
 				else
 				{
-					pPlayer.iDiamond -= iPrice;
-					int iValue = m_Tables.ItemValue(iItem);
-					pPlayer.iEnergy = Math.Min(Rules.MaxEnergy, pPlayer.iEnergy + (iValue > 0 ? iValue : Rules.MaxEnergy));
+					pPlayer.iDiamond -= pRow.iDiamond;
+					pPlayer.iEnergy = Math.Min(Rules.MaxEnergy, pPlayer.iEnergy + pRow.iValue);
 					pPlayer.EnergyTime = Now;
 					listReply.Add(PlayerUpdate(pPlayer));
 					iResult = (int)ENUM_Result.ENUM_Result_Item_Success;
@@ -664,7 +588,7 @@ namespace GameServerStandIn
 			else if (iItem == Rules.Item_Double || bWar)
 			{
 				bool bFromBag = pPlayer.ItemCount(iItem) > 0;
-				if (!bFromBag && pPlayer.iDiamond < iPrice)
+				if (!bFromBag && pPlayer.iDiamond < pRow.iDiamond)
 				{
 					iResult = (int)ENUM_Result.ENUM_Result_Item_PayDiamond;
 				}
@@ -676,14 +600,14 @@ namespace GameServerStandIn
 					}
 					else
 					{
-						pPlayer.iDiamond -= iPrice;
+						pPlayer.iDiamond -= pRow.iDiamond;
 					}
 					if (bWar)
 					{
 						C_Pkt_LStoCL_Item pUse = new C_Pkt_LStoCL_Item();
 						pUse.m_iItem = iItem;
-						pUse.m_iType = iType;
-						pUse.m_iParam = m_Tables.ItemValue(iItem);
+						pUse.m_iType = pRow.iType;
+						pUse.m_iParam = pRow.iValue;
 						listReply.Add(pUse);
 					}
 					else if (pPlayer.Battle != null)
@@ -723,7 +647,7 @@ namespace GameServerStandIn
 				Result(listReply, ExtraResult.HeroCard_NoHero);
 				return;
 			}
-			PowerUpData pRow = pHero.iQuality >= Rules.MaxQuality ? null : QualityRow(pHero.iQuality + 1);
+			PowerUpData pRow = pHero.iQuality >= Rules.MaxQuality ? null : m_Tables.Quality(pHero.iQuality + 1);
 			if (pRow == null)
 			{
 				Result(listReply, ExtraResult.HeroCard_MaxQuality);
@@ -762,25 +686,6 @@ namespace GameServerStandIn
 			Result(listReply, bSuccess ? ENUM_Result.ENUM_Result_HeroCard_IncreaseSuccess : ENUM_Result.ENUM_Result_HeroCard_IncreaseFailed);
 		}
 
-		/// <summary>The HeroQuality row; without the table, the five materials, q of each, falling chances.</summary>
-		private PowerUpData QualityRow(int iQuality)
-		{
-			PowerUpData pRow = m_Tables.Quality(iQuality);
-			if (pRow != null || m_Tables.Has("HeroQuality"))
-			{
-				return pRow;
-			}
-			pRow = new PowerUpData();
-			pRow.iQuality = iQuality;
-			for (int i = 0; i < 5; ++i)
-			{
-				pRow.iItemID[i] = Rules.Materials[i];
-			}
-			pRow.iCount = iQuality - 1;
-			pRow.iUpChance = Math.Max(1000, 10000 - 800 * (iQuality - 1));
-			return pRow;
-		}
-
 		/// <summary>
 		/// Type 2: ticket 34, else Item[34].iDiamond diamonds. Type 1: ticket 35, else Item[35].iDiamond
 		/// friend points. A hero of the Hero table at quality 1-4; a known hero gets the better
@@ -812,7 +717,7 @@ namespace GameServerStandIn
 				return;
 			}
 			bool bTicket = pPlayer.ItemCount(iTicket) > 0;
-			int iPrice = m_Tables.ItemPrice(iTicket);
+			int iPrice = m_Tables.Item(iTicket).iDiamond;
 			if (bTicket)
 			{
 				AddItem(pPlayer, iTicket, -1);
@@ -930,7 +835,7 @@ namespace GameServerStandIn
 			++pOwner.iInviteCount;
 			for (int i = 0; i < Rules.InviteTiers.GetLength(0); ++i)
 			{
-				if (Rules.InviteTiers[i, 0] == pOwner.iInviteCount && m_Tables.IsItem(Rules.InviteTiers[i, 1]))
+				if (Rules.InviteTiers[i, 0] == pOwner.iInviteCount)
 				{
 					AddGift(pOwner, Rules.InviteTiers[i, 1], "Invite reward: " + pOwner.iInviteCount + " friends");
 				}
@@ -1077,10 +982,7 @@ namespace GameServerStandIn
 			pCode.szCode = szCode;
 			foreach (int iItem in Arr(pRequest.m_Item))
 			{
-				if (m_Tables.IsItem(iItem))
-				{
-					pCode.Items[iItem] = (pCode.Items.ContainsKey(iItem) ? pCode.Items[iItem] : 0) + 1;
-				}
+				pCode.Items[iItem] = (pCode.Items.ContainsKey(iItem) ? pCode.Items[iItem] : 0) + 1;
 			}
 			m_Treasure[szCode] = pCode;
 			m_listTreasureCode.Add(szCode);

@@ -26,7 +26,6 @@ namespace GameServerStandIn
 			}
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
-			StageData pRow = m_Tables.Stage(iStage);
 			StageRecord pRecord;
 			List<int> listSoldier = new List<int>();
 			int iValid = 0;
@@ -42,7 +41,8 @@ namespace GameServerStandIn
 				}
 			}
 			ENUM_Result eResult = ENUM_Result.ENUM_Result_Stage_Success;
-			if (!m_Tables.IsStage(iStage) || iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
+			StageData pRow = m_Tables.Stage(iStage);
+			if (!pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_Close;
 			}
@@ -69,7 +69,7 @@ namespace GameServerStandIn
 				return;
 			}
 
-			pPlayer.iEnergy -= Math.Max(0, pRow.iEngry);
+			pPlayer.iEnergy -= pRow.iEngry;
 			BattleState pBattle = new BattleState();
 			pBattle.iStage = iStage;
 			pBattle.iDifficult = iDiff;
@@ -90,7 +90,7 @@ namespace GameServerStandIn
 				pPlayer.FightUsed[pFriend.iGUID] = Now;
 			}
 
-			int iMod = (pRow.iMod >= 1 && pRow.iMod <= 7) ? pRow.iMod : 1;
+			int iMod = pRow.iMod;
 			List<int> listMonster = AddStagePackets(iStage, iDiff, iMod, pRow, listReply);
 			foreach (int iMonster in listMonster)
 			{
@@ -114,7 +114,7 @@ namespace GameServerStandIn
 					listUnit.Add(iSoldier - 100);
 				}
 			}
-			foreach (int iSoldier in IronSoldiers(iStage, pRow)[0])
+			foreach (int iSoldier in pRow.iSID)
 			{
 				listUnit.Add(iSoldier);
 			}
@@ -161,7 +161,7 @@ namespace GameServerStandIn
 				// The fortress (mode 3) and the escort (mode 4) are unit 20 with HP =
 				// castle HP / its own HP (ActorInfo): the castle HP carries their HP.
 				C_Pkt_LStoCL_DBFSoldier pFortress = SoldierPacket(Rules.SoldierFortress);
-				long lUnitHP = Math.Max(1, pFortress.m_iHP);
+				long lUnitHP = pFortress.m_iHP;
 				long lTopHP = (long)(lUnitHP * Math.Pow(1 + pFortress.m_fHPGrowA, 29) + 29 * pFortress.m_fHPGrowB);
 				lCastleHP = Math.Max(lCastleHP * lUnitHP, lTopHP);
 			}
@@ -185,7 +185,7 @@ namespace GameServerStandIn
 
 			int iWaveCount = 3 + (iStage - 1) / 10;
 			C_Pkt_LStoCL_DBFStage pStage = new C_Pkt_LStoCL_DBFStage();
-			pStage.m_iCastleHP = (int)Math.Min(int.MaxValue / 2, lCastleHP);
+			pStage.m_iCastleHP = (int)lCastleHP;
 			pStage.m_fCastleDis = fDis;
 			pStage.m_iMoney = pRow.iMoney;
 			pStage.m_iMod = iMod;
@@ -200,11 +200,10 @@ namespace GameServerStandIn
 			pChallage.m_iC_Food = 40 + iStage;
 			listReply.Add(pChallage);
 
-			int[][] Iron = IronSoldiers(iStage, pRow);
 			C_Pkt_LStoCL_DBFStageIron pIron = new C_Pkt_LStoCL_DBFStageIron();
 			pIron.m_iI_Food = 100 + 4 * iStage;
-			pIron.m_I_Soldier = Iron[0];
-			pIron.m_I_SLv = Iron[1];
+			pIron.m_I_Soldier = pRow.iSID;
+			pIron.m_I_SLv = IronLevels(pRow);
 			listReply.Add(pIron);
 
 			List<int> listMonster = new List<int>();
@@ -242,96 +241,42 @@ namespace GameServerStandIn
 			return listMonster;
 		}
 
-		/// <summary>
-		/// Six Iron soldiers and levels from Stage.iI_SID0..5 / Lv0..5; a stage without any gets
-		/// soldiers 1-6 at a level that grows with the stage.
-		/// </summary>
-		private int[][] IronSoldiers(int iStage, StageData pRow)
+		/// <summary>Six Iron soldiers and levels from Stage.iI_SID0..5 / Lv0..5 (level 1 at least).</summary>
+		private static int[] IronLevels(StageData pRow)
 		{
-			int[] iSoldier = new int[6];
 			int[] iLevel = new int[6];
-			bool bAny = false;
 			for (int i = 0; i < 6; ++i)
 			{
-				iSoldier[i] = pRow.iSID[i];
 				iLevel[i] = Math.Max(1, pRow.iSLv[i]);
-				bAny |= iSoldier[i] > 0;
 			}
-			if (!bAny)
-			{
-				for (int i = 0; i < 6; ++i)
-				{
-					iSoldier[i] = i + 1;
-					iLevel[i] = Math.Min(Rules.MaxTelentLevel, 1 + iStage / 5);
-				}
-			}
-			return new int[][] { iSoldier, iLevel };
+			return iLevel;
 		}
 		#endregion
 
 		#region Unit stats
-		/// <summary>
-		/// The client's Soldier row (an evolved soldier without a row uses its base row); attack
-		/// skill = base soldier id (20/21 their own id).
-		/// </summary>
+		/// <summary>The client's Soldier row; attack skill = base soldier id (20/21 their own id).</summary>
 		private C_Pkt_LStoCL_DBFSoldier SoldierPacket(int iSoldier)
 		{
 			SoldierData pRow = m_Tables.Soldier(iSoldier);
-			if (pRow == null && iSoldier > 100 && iSoldier < 200)
-			{
-				pRow = m_Tables.Soldier(iSoldier - 100);
-			}
-			int iBase = iSoldier % 100;
 			C_Pkt_LStoCL_DBFSoldier pPacket = new C_Pkt_LStoCL_DBFSoldier();
 			pPacket.m_iSoldierID = iSoldier;
-			if (pRow != null)
-			{
-				pPacket.m_iHP = pRow.iHP;
-				pPacket.m_fHPGrowA = pRow.fHPGrowA;
-				pPacket.m_fHPGrowB = pRow.fHPGrowB;
-				pPacket.m_fAtk = pRow.fAtk;
-				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
-				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
-				pPacket.m_fAtkRange = pRow.fAtkRange;
-				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
-				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
-				pPacket.m_fAERange = pRow.fAERange;
-				pPacket.m_bIsFly = pRow.bIsFly;
-				pPacket.m_bAtkF = pRow.bAtkF;
-				pPacket.m_bAtkG = pRow.bAtkG;
-				pPacket.m_iSkillID = pRow.iSkillID;
-				pPacket.m_iFood = pRow.iFood;
-				pPacket.m_iCost = pRow.iCost;
-			}
-			else
-			{
-				bool bRanged = iBase % 3 == 0;
-				pPacket.m_iHP = 100 + 15 * iBase;
-				pPacket.m_fHPGrowA = 0.1f;
-				pPacket.m_fHPGrowB = 5f;
-				pPacket.m_fAtk = 10 + 2 * iBase;
-				pPacket.m_fAtkGrowA = 0.08f;
-				pPacket.m_fAtkGrowB = 1f;
-				pPacket.m_fAtkRange = bRanged ? 3.5f : 0.8f;
-				pPacket.m_fAtkSpeed = 1.2f;
-				pPacket.m_fMoveSpeed = 4f;
-				pPacket.m_bAtkF = bRanged;
-				pPacket.m_bAtkG = true;
-				pPacket.m_iFood = 2 + iBase / 2;
-				pPacket.m_iCost = 1 + iBase % 5;
-			}
-			if (iSoldier == Rules.SoldierFortress || iSoldier == Rules.SoldierWolf)
-			{
-				pPacket.m_iAtkID = iSoldier;
-			}
-			else if (iBase >= 1 && iBase <= 11)
-			{
-				pPacket.m_iAtkID = iBase;
-			}
-			else
-			{
-				pPacket.m_iAtkID = pRow != null && pRow.iAtkID > 0 ? pRow.iAtkID : iSoldier;
-			}
+			pPacket.m_iHP = pRow.iHP;
+			pPacket.m_fHPGrowA = pRow.fHPGrowA;
+			pPacket.m_fHPGrowB = pRow.fHPGrowB;
+			pPacket.m_fAtk = pRow.fAtk;
+			pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+			pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+			pPacket.m_fAtkRange = pRow.fAtkRange;
+			pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+			pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+			pPacket.m_fAERange = pRow.fAERange;
+			pPacket.m_bIsFly = pRow.bIsFly;
+			pPacket.m_bAtkF = pRow.bAtkF;
+			pPacket.m_bAtkG = pRow.bAtkG;
+			pPacket.m_iSkillID = pRow.iSkillID;
+			pPacket.m_iFood = pRow.iFood;
+			pPacket.m_iCost = pRow.iCost;
+			pPacket.m_iAtkID = iSoldier % 100;
 			return pPacket;
 		}
 
@@ -343,48 +288,25 @@ namespace GameServerStandIn
 			C_Pkt_LStoCL_DBFHero pPacket = new C_Pkt_LStoCL_DBFHero();
 			pPacket.m_iHeroID = iHero;
 			pPacket.m_iAtkID = 3000 + iIndex;
-			if (pRow != null)
-			{
-				pPacket.m_iHP = pRow.iHP;
-				pPacket.m_fHPGrowA = pRow.fHPGrowA;
-				pPacket.m_fHPGrowB = pRow.fHPGrowB;
-				pPacket.m_fAtk = pRow.fAtk;
-				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
-				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
-				pPacket.m_fAtkRange = pRow.fAtkRange;
-				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
-				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
-				pPacket.m_fAERange = pRow.fAERange;
-				pPacket.m_bIsFly = pRow.bIsFly;
-				pPacket.m_bAtkF = pRow.bAtkFly;
-				pPacket.m_bAtkG = pRow.bAtkGround;
-				pPacket.m_iSkillID = pRow.iSkillID > 0 ? pRow.iSkillID : 400000 + iIndex;
-				pPacket.m_fHeroCD = pRow.fHeroCD;
-				pPacket.m_iCost = pRow.iCost;
-				pPacket.m_iSecCost = pRow.iSecCost;
-				pPacket.m_iSkillCost = pRow.iSkillCost;
-				pPacket.m_iCastleSkill = pRow.iCastleSkill;
-			}
-			else
-			{
-				pPacket.m_iHP = 600 + 50 * iIndex;
-				pPacket.m_fHPGrowA = 0.05f;
-				pPacket.m_fHPGrowB = 20f;
-				pPacket.m_fAtk = 40 + 5 * iIndex;
-				pPacket.m_fAtkGrowA = 0.05f;
-				pPacket.m_fAtkGrowB = 3f;
-				pPacket.m_fAtkRange = iIndex % 2 == 0 ? 3f : 1f;
-				pPacket.m_fAtkSpeed = 1.5f;
-				pPacket.m_fMoveSpeed = 4f;
-				pPacket.m_fAERange = 1f;
-				pPacket.m_bAtkF = iIndex % 2 == 0;
-				pPacket.m_bAtkG = true;
-				pPacket.m_iSkillID = 400000 + iIndex;
-				pPacket.m_fHeroCD = 30f;
-				pPacket.m_iCost = 3000;
-				pPacket.m_iSecCost = 200;
-				pPacket.m_iSkillCost = 2000;
-			}
+			pPacket.m_iHP = pRow.iHP;
+			pPacket.m_fHPGrowA = pRow.fHPGrowA;
+			pPacket.m_fHPGrowB = pRow.fHPGrowB;
+			pPacket.m_fAtk = pRow.fAtk;
+			pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+			pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+			pPacket.m_fAtkRange = pRow.fAtkRange;
+			pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+			pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+			pPacket.m_fAERange = pRow.fAERange;
+			pPacket.m_bIsFly = pRow.bIsFly;
+			pPacket.m_bAtkF = pRow.bAtkFly;
+			pPacket.m_bAtkG = pRow.bAtkGround;
+			pPacket.m_iSkillID = pRow.iSkillID;
+			pPacket.m_fHeroCD = pRow.fHeroCD;
+			pPacket.m_iCost = pRow.iCost;
+			pPacket.m_iSecCost = pRow.iSecCost;
+			pPacket.m_iSkillCost = pRow.iSkillCost;
+			pPacket.m_iCastleSkill = pRow.iCastleSkill;
 			return pPacket;
 		}
 
@@ -407,7 +329,7 @@ namespace GameServerStandIn
 			pPacket.m_bAtkG = true;
 			if (iMonster == Rules.MonsterTarget)
 			{
-				pPacket.m_iHP = Math.Max(1, pBase.m_iHP * 12);
+				pPacket.m_iHP = pBase.m_iHP * 12;
 				pPacket.m_fAtk = Round(pBase.m_fAtk * 2);
 				pPacket.m_fAtkRange = 1f;
 				pPacket.m_fAtkSpeed = 1.5f;
@@ -419,7 +341,7 @@ namespace GameServerStandIn
 			}
 			bool bRanged = iIndex % 3 == 0;
 			bool bFly = iIndex == 5 || iIndex == 8;
-			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
+			pPacket.m_iHP = (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0));
 			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.5f + 0.1f * iIndex));
 			pPacket.m_fAtkRange = bRanged ? 3f : (bFly ? 1.5f : Math.Max(0.5f, pBase.m_fAtkRange));
 			pPacket.m_fAtkSpeed = Round(1.0f + 0.1f * (iIndex % 4));
@@ -531,7 +453,7 @@ namespace GameServerStandIn
 			{
 				pRecord.Status[2] = 1;
 			}
-			if (m_Tables.IsStage(iStage + 1) && !pPlayer.Stages.ContainsKey(iStage + 1))
+			if (m_Tables.Stage(iStage + 1) != null && !pPlayer.Stages.ContainsKey(iStage + 1))
 			{
 				pPlayer.Stages[iStage + 1] = new StageRecord();
 			}
@@ -546,23 +468,18 @@ namespace GameServerStandIn
 			}
 
 			List<int> listReward = new List<int>();
-			int iMaterial = Rules.Materials[(iStage + iDiff) % Rules.Materials.Length];
-			if (m_Tables.IsItem(iMaterial))
-			{
-				listReward.Add(iMaterial);
-			}
-			if (pResult.m_iScoreOld == 0 && m_Tables.IsItem(Rules.Item_FriendTicket))
+			listReward.Add(Rules.Materials[(iStage + iDiff) % Rules.Materials.Length]);
+			if (pResult.m_iScoreOld == 0)
 			{
 				listReward.Add(Rules.Item_FriendTicket);
 			}
-			if (iStar == 3 && pResult.m_iStarOld < 3 && m_Tables.IsItem(Rules.Item_DiamondTicket))
+			if (iStar == 3 && pResult.m_iStarOld < 3)
 			{
 				listReward.Add(Rules.Item_DiamondTicket);
 			}
-			int iWarItem = Rules.WarItems[iStage % Rules.WarItems.Length];
-			if (iDiff > 0 && m_Tables.IsItem(iWarItem))
+			if (iDiff > 0)
 			{
-				listReward.Add(iWarItem);
+				listReward.Add(Rules.WarItems[iStage % Rules.WarItems.Length]);
 			}
 			foreach (int iItem in listReward)
 			{

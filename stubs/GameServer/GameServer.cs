@@ -27,7 +27,7 @@ namespace GameServerStandIn
 		private readonly List<TcpClient> m_listClient = new List<TcpClient>();
 		private volatile bool m_bRunning;
 
-		private readonly ServerTables m_Tables;
+		private readonly ServerTables m_Tables = new ServerTables();
 		private readonly Random m_Random;
 		private int m_iNextGUID = 1000;
 		private readonly SortedDictionary<int, PlayerState> m_Players = new SortedDictionary<int, PlayerState>();
@@ -40,22 +40,18 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Public
-		/// <summary>Tables from Resources/DBF beside the program; seed 1.</summary>
+		/// <summary>Seed 1.</summary>
 		public GameServer()
-			: this(null, 1)
+			: this(1)
 		{
 		}
 
-		/// <summary>
-		/// szDBFFolder: the folder of the client's tables (null = Resources/DBF beside the program).
-		/// iSeed: seeds the draws, upgrade chances, invite and treasure codes, so runs repeat.
-		/// </summary>
-		public GameServer(string szDBFFolder, int iSeed)
+		/// <summary>iSeed seeds the draws, upgrade chances, invite and treasure codes, so runs repeat.</summary>
+		public GameServer(int iSeed)
 		{
 			Clock = () => DateTime.Now;
-			m_Tables = new ServerTables(ServerTables.FindFolder(szDBFFolder));
 			m_Random = new Random(iSeed);
-			CreateWorld(iSeed);
+			CreateWorld();
 		}
 
 		/// <summary>The port listened on, 0 before Start.</summary>
@@ -66,11 +62,6 @@ namespace GameServerStandIn
 
 		/// <summary>The server's clock (cooldowns, energy regeneration, gift times).</summary>
 		public Func<DateTime> Clock { get; set; }
-
-		public ServerTables Tables
-		{
-			get { return m_Tables; }
-		}
 
 		/// <summary>The valid treasure codes made at start, each good once per player.</summary>
 		public IList<string> TreasureCodes
@@ -119,10 +110,6 @@ namespace GameServerStandIn
 			m_ccAccept.IsBackground = true;
 			m_ccAccept.Name = "GameServer accept";
 			m_ccAccept.Start();
-			foreach (string szProblem in m_Tables.Problems)
-			{
-				Note("table " + szProblem);
-			}
 			return Port;
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the console program. Usage:
-//   GameServer [port] [--seed N] [--dbf FOLDER] [--forever]
+//   GameServer [port] [--seed N] [--forever]
 // port 0 (the default) takes any free port. It prints "GameServer listening on 127.0.0.1:<port>"
 // and the treasure codes, logs one line per request to standard error, and runs until standard
 // input closes or Ctrl-C (with --forever: until Ctrl-C or SIGTERM only, for a start with no input).
@@ -14,7 +14,6 @@ namespace GameServerStandIn
 		{
 			int iPort = 0;
 			int iSeed = 1;
-			string szDBF = null;
 			bool bForever = false;
 			for (int i = 0; i < args.Length; ++i)
 			{
@@ -22,26 +21,21 @@ namespace GameServerStandIn
 				{
 					iSeed = int.Parse(args[++i]);
 				}
-				else if (args[i] == "--dbf" && i + 1 < args.Length)
-				{
-					szDBF = args[++i];
-				}
 				else if (args[i] == "--forever")
 				{
 					bForever = true;
 				}
 				else if (!int.TryParse(args[i], out iPort))
 				{
-					Console.Error.WriteLine("usage: GameServer [port] [--seed N] [--dbf FOLDER] [--forever]");
+					Console.Error.WriteLine("usage: GameServer [port] [--seed N] [--forever]");
 					return 2;
 				}
 			}
 
-			GameServer pServer = new GameServer(szDBF, iSeed);
+			GameServer pServer = new GameServer(iSeed);
 			pServer.Log = Console.Error;
 			int iListen = pServer.Start(iPort);
 			Console.Out.WriteLine("GameServer listening on 127.0.0.1:" + iListen);
-			Console.Out.WriteLine("Tables: " + pServer.Tables.Folder + (pServer.Tables.Problems.Count > 0 ? " (" + pServer.Tables.Problems.Count + " not read, see standard error)" : string.Empty));
 			foreach (string szCode in pServer.TreasureCodes)
 			{
 				Console.Out.WriteLine("Treasure code " + szCode + ": " + pServer.DescribeTreasure(szCode));
