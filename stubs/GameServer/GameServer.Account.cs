@@ -156,13 +156,13 @@ namespace GameServerStandIn
 		/// Login_Create, the client forgets it and logs in anew. A GUID bound to Facebook:
 		/// Login_KickFilter, that account is reached through Facebook login only.
 		/// </summary>
-		private void OnLoginGUID(C_Pkt_CLtoLS_LoginGUID pRequest, List<C_Packet> listReply)
+		private void OnLoginGUID(int iGUID, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if ((pPlayer == null && pRequest.m_iGUID != 0) || (pPlayer != null && pPlayer.szFBUserID.Length > 0))
+			PlayerState pPlayer = Find(iGUID);
+			if ((pPlayer == null && iGUID != 0) || (pPlayer != null && pPlayer.szFBUserID.Length > 0))
 			{
 				ENUM_Result eResult = pPlayer == null ? ENUM_Result.ENUM_Result_Login_Create : ENUM_Result.ENUM_Result_Login_KickFilter;
-				Note("1200 login GUID " + pRequest.m_iGUID + " -> " + eResult);
+				Note("1200 login GUID " + iGUID + " -> " + eResult);
 				Result(listReply, eResult);
 				return;
 			}
@@ -171,7 +171,7 @@ namespace GameServerStandIn
 			{
 				pPlayer = CreatePlayer(string.Empty, string.Empty);
 			}
-			Note("1200 login GUID " + pRequest.m_iGUID + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
+			Note("1200 login GUID " + iGUID + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
 			LoginReply(pPlayer, bFirst, listReply);
 		}
 
@@ -238,15 +238,8 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Data
-		private void OnData(C_Pkt_CLtoLS_Data pRequest, List<C_Packet> listReply)
+		private void OnData(PlayerState pPlayer, C_Pkt_CLtoLS_Data pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Note("1000 data " + pRequest.m_iData + " for unknown player " + pRequest.m_iGUID + " -> DataBase");
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			switch (pRequest.m_iData)
 			{
 				case Rules.Data_Player:
@@ -361,14 +354,8 @@ namespace GameServerStandIn
 		/// Soldier (1-11) and evolved soldier (101-111, base at level 10): Telent.iDiamond
 		/// diamonds. Castle talent (9001-9008): iLv1 gold. Unlocked at level 1.
 		/// </summary>
-		private void OnTelentUnlock(C_Pkt_CLtoLS_TelentUnlock pRequest, List<C_Packet> listReply)
+		private void OnTelentUnlock(PlayerState pPlayer, C_Pkt_CLtoLS_TelentUnlock pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iTelent = pRequest.m_iTelent;
 			TelentData pRow = m_Tables.Telent(iTelent);
 			int iResult;
@@ -417,14 +404,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>Level L to L+1 costs iLv{L+1} gold (iLv[L]); 10 is the top.</summary>
-		private void OnTelentUpgrade(C_Pkt_CLtoLS_TelentUpgrade pRequest, List<C_Packet> listReply)
+		private void OnTelentUpgrade(PlayerState pPlayer, C_Pkt_CLtoLS_TelentUpgrade pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iTelent = pRequest.m_iTelent;
 			TelentData pRow = m_Tables.Telent(iTelent);
 			int iLevel;
@@ -459,14 +440,8 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Gift
-		private void OnGiftSingle(C_Pkt_CLtoLS_GiftSingle pRequest, List<C_Packet> listReply)
+		private void OnGiftSingle(PlayerState pPlayer, C_Pkt_CLtoLS_GiftSingle pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iIndex = pPlayer.Gifts.FindIndex(pGift => pGift.iItem == pRequest.m_iItem);
 			if (iIndex < 0)
 			{
@@ -481,14 +456,8 @@ namespace GameServerStandIn
 			Note("1500 gift " + pRequest.m_iItem + " player " + pPlayer.iGUID + " -> Gift_Success");
 		}
 
-		private void OnGiftAll(C_Pkt_CLtoLS_GiftAll pRequest, List<C_Packet> listReply)
+		private void OnGiftAll(PlayerState pPlayer, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			if (pPlayer.Gifts.Count == 0)
 			{
 				Note("1501 all gifts player " + pPlayer.iGUID + ": none -> Gift_Limit");
@@ -554,14 +523,8 @@ namespace GameServerStandIn
 		/// reward and battle items (Type 10000+): one from the bag, else the diamond price; a
 		/// battle item also sends 1601 with its Type and iValue.
 		/// </summary>
-		private void OnItem(C_Pkt_CLtoLS_Item pRequest, List<C_Packet> listReply)
+		private void OnItem(PlayerState pPlayer, C_Pkt_CLtoLS_Item pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iItem = pRequest.m_iItem;
 			ItemData pRow = m_Tables.Item(iItem);
 			bool bWar = Array.IndexOf(Rules.WarItems, iItem) >= 0;
@@ -633,14 +596,8 @@ namespace GameServerStandIn
 		/// Materials of HeroQuality[q+1] (iItem0..4, iCount each) are used up; the quality rises with
 		/// the chance iUpChance/10000.
 		/// </summary>
-		private void OnHeroIncrease(C_Pkt_CLtoLS_HeroIncrease pRequest, List<C_Packet> listReply)
+		private void OnHeroIncrease(PlayerState pPlayer, C_Pkt_CLtoLS_HeroIncrease pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			HeroState pHero;
 			if (!pPlayer.Heroes.TryGetValue(pRequest.m_iHero, out pHero))
 			{
@@ -691,14 +648,8 @@ namespace GameServerStandIn
 		/// friend points. A hero of the Hero table at quality 1-4; a known hero gets the better
 		/// quality and exp.
 		/// </summary>
-		private void OnHeroDrawCard(C_Pkt_CLtoLS_HeroDrawCard pRequest, List<C_Packet> listReply)
+		private void OnHeroDrawCard(PlayerState pPlayer, C_Pkt_CLtoLS_HeroDrawCard pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iTicket;
 			bool bDiamond;
 			if (pRequest.m_iType == 2)
@@ -802,14 +753,8 @@ namespace GameServerStandIn
 		/// unknown, or a second code (the page hides the input once one is used, tip 567):
 		/// Invite_InviteCode (tip 164, "This invite code is not valid.").
 		/// </summary>
-		private void OnInvite(C_Pkt_CLtoLS_Invite pRequest, List<C_Packet> listReply)
+		private void OnInvite(PlayerState pPlayer, C_Pkt_CLtoLS_Invite pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			if (pPlayer.szFBUserID.Length == 0)
 			{
 				Note("2000 invite player " + pPlayer.iGUID + ": not bound to Facebook -> Invite_Facebook");
@@ -857,31 +802,25 @@ namespace GameServerStandIn
 
 		#region Purchases
 		/// <summary>A Facebook-bound player gets the diamonds named by the product id ("diamond_100" → 100).</summary>
-		private void OnPurchasesGoogle(C_Pkt_CLtoLS_PurchasesGoogle pRequest, List<C_Packet> listReply)
+		private void OnPurchasesGoogle(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesGoogle pRequest, List<C_Packet> listReply)
 		{
 			string szKey = "google:" + (Str(pRequest.m_szOrderID).Length > 0 ? Str(pRequest.m_szOrderID) : Str(pRequest.m_szPurchasesToken));
-			Purchase(pRequest.m_iGUID, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szProductID), szKey,
+			Purchase(pPlayer, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szProductID), szKey,
 				ENUM_Result.ENUM_Result_PurchasesGoogle_Success, ENUM_Result.ENUM_Result_PurchasesGoogle_FackbookBind,
 				ExtraResult.PurchasesGoogle_Invalid, ExtraResult.PurchasesGoogle_Used, listReply);
 		}
 
 		/// <summary>Apple sends only a token: the diamonds are the number in it.</summary>
-		private void OnPurchasesApple(C_Pkt_CLtoLS_PurchasesApple pRequest, List<C_Packet> listReply)
+		private void OnPurchasesApple(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesApple pRequest, List<C_Packet> listReply)
 		{
-			Purchase(pRequest.m_iGUID, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szPurchasesToken), "apple:" + Str(pRequest.m_szPurchasesToken),
+			Purchase(pPlayer, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szPurchasesToken), "apple:" + Str(pRequest.m_szPurchasesToken),
 				ENUM_Result.ENUM_Result_PurchasesApple_Success, ENUM_Result.ENUM_Result_PurchasesApple_FackbookBind,
 				ExtraResult.PurchasesApple_Invalid, ExtraResult.PurchasesApple_Used, listReply);
 		}
 
-		private void Purchase(int iGUID, string szToken, string szProduct, string szKey, ENUM_Result eSuccess, ENUM_Result eBind,
+		private void Purchase(PlayerState pPlayer, string szToken, string szProduct, string szKey, ENUM_Result eSuccess, ENUM_Result eBind,
 			int iInvalid, int iUsed, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iDiamond = LastNumber(szProduct);
 			int iResult;
 			if (pPlayer.szFBUserID.Length == 0)
@@ -933,14 +872,8 @@ namespace GameServerStandIn
 		/// (the client's tip 170 reads "Code redeemed! Check your gifts."), Treasure_Success.
 		/// Unknown: Treasure_Invalid; used before: Treasure_Used.
 		/// </summary>
-		private void OnTreasure(C_Pkt_CLtoLS_Treasure pRequest, List<C_Packet> listReply)
+		private void OnTreasure(PlayerState pPlayer, C_Pkt_CLtoLS_Treasure pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			string szCode = NormalizeCode(pRequest.m_szSerial);
 			TreasureCode pCode;
 			if (!m_Treasure.TryGetValue(szCode, out pCode))
@@ -967,26 +900,6 @@ namespace GameServerStandIn
 			listReply.Add(PlayerUpdate(pPlayer));
 			Note("2400 treasure " + szCode + " player " + pPlayer.iGUID + ": " + pCode.Describe());
 			Result(listReply, ENUM_Result.ENUM_Result_Treasure_Success);
-		}
-
-		/// <summary>The master tool's request: registers the code with its items, no reply.</summary>
-		private void OnTreasureCreate(C_Pkt_CLtoPS_TreasureCreate pRequest)
-		{
-			string szCode = NormalizeCode(pRequest.m_szSerial);
-			if (szCode.Length == 0 || m_Treasure.ContainsKey(szCode))
-			{
-				Note("2401 treasure create '" + pRequest.m_szSerial + "': empty or known, ignored");
-				return;
-			}
-			TreasureCode pCode = new TreasureCode();
-			pCode.szCode = szCode;
-			foreach (int iItem in Arr(pRequest.m_Item))
-			{
-				pCode.Items[iItem] = (pCode.Items.ContainsKey(iItem) ? pCode.Items[iItem] : 0) + 1;
-			}
-			m_Treasure[szCode] = pCode;
-			m_listTreasureCode.Add(szCode);
-			Note("2401 treasure create " + szCode + ": " + pCode.Describe());
 		}
 		#endregion
 	}

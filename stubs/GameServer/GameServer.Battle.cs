@@ -16,14 +16,8 @@ namespace GameServerStandIn
 		/// soldiers come from the stage) → Stage_SoldierCount. Then the energy is spent and
 		/// 1100, 1101, 1102, 1103×N, 1104×, 1105×, 1106×, [1004], 1002 and Stage_Success go out.
 		/// </summary>
-		private void OnStageEnter(C_Pkt_CLtoLS_StageEnter pRequest, List<C_Packet> listReply)
+		private void OnStageEnter(PlayerState pPlayer, C_Pkt_CLtoLS_StageEnter pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
 			StageRecord pRecord;
@@ -379,14 +373,8 @@ namespace GameServerStandIn
 		/// activity), rewards, soldiers this clear unlocks; 1002, 1006, 1003, 1005 and then 1302.
 		/// A restart's second StageOver (no StageEnter) is scored the same way.
 		/// </summary>
-		private void OnStageOver(C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
+		private void OnStageOver(PlayerState pPlayer, C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Note("1301 stage over for unknown player " + pRequest.m_iGUID + ", ignored");
-				return;
-			}
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
 			StageRecord pRecord;

@@ -16,14 +16,8 @@ namespace GameServerStandIn
 		/// used again (fight mode) or sent a point again (send mode), "" when now. Then
 		/// Friend_TimeFight or Friend_TimeFriendPoint.
 		/// </summary>
-		private void OnFriendTime(C_Pkt_CLtoLS_FriendTime pRequest, List<C_Packet> listReply)
+		private void OnFriendTime(PlayerState pPlayer, C_Pkt_CLtoLS_FriendTime pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			bool bFight = pRequest.m_iFriendTime == Rules.Time_Fight;
 			if (!bFight && pRequest.m_iFriendTime != Rules.Time_Send)
 			{
@@ -82,14 +76,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>The friend gets Rules.FriendPointGift points; once a day per friend.</summary>
-		private void OnFriendPoint(C_Pkt_CLtoLS_FriendPoint pRequest, List<C_Packet> listReply)
+		private void OnFriendPoint(PlayerState pPlayer, C_Pkt_CLtoLS_FriendPoint pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			PlayerState pFriend = Find(pRequest.m_iGUIDFriend);
 			if (pFriend == null || pFriend == pPlayer)
 			{
@@ -115,17 +103,12 @@ namespace GameServerStandIn
 
 		#region Facebook
 		/// <summary>Ties the Facebook id to the player; answers a Result in 8000-8999, which the client ignores.</summary>
-		private void OnFacebookBind(C_Pkt_CLtoLS_FacebookBind pRequest, List<C_Packet> listReply)
+		private void OnFacebookBind(PlayerState pPlayer, C_Pkt_CLtoLS_FacebookBind pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
 			string szFB = Str(pRequest.m_szFBUserID);
 			PlayerState pOwner;
 			int iResult;
-			if (pPlayer == null)
-			{
-				iResult = ExtraResult.FacebookBind_NoPlayer;
-			}
-			else if (szFB.Length == 0)
+			if (szFB.Length == 0)
 			{
 				iResult = ExtraResult.FacebookBind_NoID;
 			}
@@ -152,9 +135,8 @@ namespace GameServerStandIn
 		/// The ids asked for and the player's own that have a high score on the stage and
 		/// difficulty, best first, at most Rules.RankMax.
 		/// </summary>
-		private void OnFacebookRank(C_Pkt_CLtoLS_FacebookRank pRequest, List<C_Packet> listReply)
+		private void OnFacebookRank(PlayerState pPlayer, C_Pkt_CLtoLS_FacebookRank pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
 			List<string> listID = new List<string>();
 			foreach (string szFB in Arr(pRequest.m_FBUserID))
 			{
@@ -164,7 +146,7 @@ namespace GameServerStandIn
 					listID.Add(szID);
 				}
 			}
-			if (pPlayer != null && pPlayer.szFBUserID.Length > 0 && !listID.Contains(pPlayer.szFBUserID))
+			if (pPlayer.szFBUserID.Length > 0 && !listID.Contains(pPlayer.szFBUserID))
 			{
 				listID.Add(pPlayer.szFBUserID);
 			}

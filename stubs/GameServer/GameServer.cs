@@ -233,10 +233,9 @@ namespace GameServerStandIn
 			List<C_Packet> listReply = new List<C_Packet>();
 			try
 			{
-				PacketBase pHead = Json.ToObject<PacketBase>(szText);
 				lock (m_Lock)
 				{
-					Dispatch(pHead.p_idx, szText, listReply);
+					Dispatch(szText, listReply);
 				}
 			}
 			catch (Exception ccError)
@@ -259,45 +258,55 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Dispatch
-		private void Dispatch(int iPacket, string szText, List<C_Packet> listReply)
+		/// <summary>What every request carries: its packet id and, but for the logins, the player's GUID.</summary>
+		private class Request : PacketBase
 		{
-			switch (iPacket)
+			public int m_iGUID;
+		}
+
+		/// <summary>The logins make or find the player; every other request is of a known player, else DataBase.</summary>
+		private void Dispatch(string szText, List<C_Packet> listReply)
+		{
+			Request pHead = Json.ToObject<Request>(szText);
+			if (pHead.p_idx == 1200)
 			{
-				case 1000: OnData(Json.ToObject<C_Pkt_CLtoLS_Data>(szText), listReply); break;
-				case 1200: OnLoginGUID(Json.ToObject<C_Pkt_CLtoLS_LoginGUID>(szText), listReply); break;
-				case 1201: OnLoginFBID(Json.ToObject<C_Pkt_CLtoLS_LoginFBID>(szText), listReply); break;
-				case 1300: OnStageEnter(Json.ToObject<C_Pkt_CLtoLS_StageEnter>(szText), listReply); break;
-				case 1301: OnStageOver(Json.ToObject<C_Pkt_CLtoLS_StageOver>(szText), listReply); break;
-				case 1400: OnTelentUnlock(Json.ToObject<C_Pkt_CLtoLS_TelentUnlock>(szText), listReply); break;
-				case 1401: OnTelentUpgrade(Json.ToObject<C_Pkt_CLtoLS_TelentUpgrade>(szText), listReply); break;
-				case 1500: OnGiftSingle(Json.ToObject<C_Pkt_CLtoLS_GiftSingle>(szText), listReply); break;
-				case 1501: OnGiftAll(Json.ToObject<C_Pkt_CLtoLS_GiftAll>(szText), listReply); break;
-				case 1600: OnItem(Json.ToObject<C_Pkt_CLtoLS_Item>(szText), listReply); break;
-				case 1700: OnHeroIncrease(Json.ToObject<C_Pkt_CLtoLS_HeroIncrease>(szText), listReply); break;
-				case 1701: OnHeroDrawCard(Json.ToObject<C_Pkt_CLtoLS_HeroDrawCard>(szText), listReply); break;
-				case 1800: OnFacebookBind(Json.ToObject<C_Pkt_CLtoLS_FacebookBind>(szText), listReply); break;
-				case 1801: OnFacebookRank(Json.ToObject<C_Pkt_CLtoLS_FacebookRank>(szText), listReply); break;
-				case 1900: OnFriendTime(Json.ToObject<C_Pkt_CLtoLS_FriendTime>(szText), listReply); break;
-				case 1902: OnFriendPoint(Json.ToObject<C_Pkt_CLtoLS_FriendPoint>(szText), listReply); break;
-				case 2000: OnInvite(Json.ToObject<C_Pkt_CLtoLS_Invite>(szText), listReply); break;
-				case 2100: OnPurchasesGoogle(Json.ToObject<C_Pkt_CLtoLS_PurchasesGoogle>(szText), listReply); break;
-				case 2200: OnPurchasesApple(Json.ToObject<C_Pkt_CLtoLS_PurchasesApple>(szText), listReply); break;
-				case 2400: OnTreasure(Json.ToObject<C_Pkt_CLtoLS_Treasure>(szText), listReply); break;
-				case 2401: OnTreasureCreate(Json.ToObject<C_Pkt_CLtoPS_TreasureCreate>(szText)); break;
-				case 200:
-				case 204:
-				case 300:
-				case 301:
-				case 302:
-				case 304:
-				case 2300:
-				case 2302:
-				case 2304:
-					// Backend, bot and web payment tools: nothing the client uses.
-					Note(iPacket + " tool request, no reply");
-					break;
+				OnLoginGUID(pHead.m_iGUID, listReply);
+				return;
+			}
+			if (pHead.p_idx == 1201)
+			{
+				OnLoginFBID(Json.ToObject<C_Pkt_CLtoLS_LoginFBID>(szText), listReply);
+				return;
+			}
+			PlayerState pPlayer = Find(pHead.m_iGUID);
+			if (pPlayer == null)
+			{
+				Note(pHead.p_idx + " for unknown player " + pHead.m_iGUID + " -> DataBase");
+				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
+				return;
+			}
+			switch (pHead.p_idx)
+			{
+				case 1000: OnData(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Data>(szText), listReply); break;
+				case 1300: OnStageEnter(pPlayer, Json.ToObject<C_Pkt_CLtoLS_StageEnter>(szText), listReply); break;
+				case 1301: OnStageOver(pPlayer, Json.ToObject<C_Pkt_CLtoLS_StageOver>(szText), listReply); break;
+				case 1400: OnTelentUnlock(pPlayer, Json.ToObject<C_Pkt_CLtoLS_TelentUnlock>(szText), listReply); break;
+				case 1401: OnTelentUpgrade(pPlayer, Json.ToObject<C_Pkt_CLtoLS_TelentUpgrade>(szText), listReply); break;
+				case 1500: OnGiftSingle(pPlayer, Json.ToObject<C_Pkt_CLtoLS_GiftSingle>(szText), listReply); break;
+				case 1501: OnGiftAll(pPlayer, listReply); break;
+				case 1600: OnItem(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Item>(szText), listReply); break;
+				case 1700: OnHeroIncrease(pPlayer, Json.ToObject<C_Pkt_CLtoLS_HeroIncrease>(szText), listReply); break;
+				case 1701: OnHeroDrawCard(pPlayer, Json.ToObject<C_Pkt_CLtoLS_HeroDrawCard>(szText), listReply); break;
+				case 1800: OnFacebookBind(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FacebookBind>(szText), listReply); break;
+				case 1801: OnFacebookRank(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FacebookRank>(szText), listReply); break;
+				case 1900: OnFriendTime(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FriendTime>(szText), listReply); break;
+				case 1902: OnFriendPoint(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FriendPoint>(szText), listReply); break;
+				case 2000: OnInvite(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Invite>(szText), listReply); break;
+				case 2100: OnPurchasesGoogle(pPlayer, Json.ToObject<C_Pkt_CLtoLS_PurchasesGoogle>(szText), listReply); break;
+				case 2200: OnPurchasesApple(pPlayer, Json.ToObject<C_Pkt_CLtoLS_PurchasesApple>(szText), listReply); break;
+				case 2400: OnTreasure(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Treasure>(szText), listReply); break;
 				default:
-					Note(iPacket + " unknown packet, no reply");
+					Note(pHead.p_idx + " unknown packet, no reply");
 					break;
 			}
 		}
