@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace GameServerStandIn
 {
@@ -23,7 +24,7 @@ namespace GameServerStandIn
 			int[] iQuality = { 3, 2 };
 			for (int i = 0; i < 2; ++i)
 			{
-				PlayerState pHelper = CreatePlayer(string.Empty, string.Empty);
+				PlayerState pHelper = CreatePlayer(string.Empty);
 				pHelper.bHelper = true;
 				int iHero = listPick[m_Random.Next(listPick.Count)];
 				HeroState pHero = new HeroState();
@@ -92,13 +93,12 @@ namespace GameServerStandIn
 		/// 300002, soldier 1 (talent 1 at level 1), stage 1 open, the items the client reads
 		/// unguarded (22, war items, tickets, energy, materials) and two welcome gifts.
 		/// </summary>
-		private PlayerState CreatePlayer(string szFBUserID, string szFBAccount)
+		private PlayerState CreatePlayer(string szFBUserID)
 		{
 			DateTime Time = Now;
 			PlayerState pPlayer = new PlayerState();
 			pPlayer.iGUID = m_iNextGUID++;
 			pPlayer.szFBUserID = szFBUserID;
-			pPlayer.szFBAccount = szFBAccount;
 			pPlayer.iMoney = Rules.StartMoney;
 			pPlayer.iEnergy = Rules.MaxEnergy;
 			pPlayer.iDiamond = Rules.StartDiamond;
@@ -169,7 +169,7 @@ namespace GameServerStandIn
 			bool bFirst = pPlayer == null;
 			if (bFirst)
 			{
-				pPlayer = CreatePlayer(string.Empty, string.Empty);
+				pPlayer = CreatePlayer(string.Empty);
 			}
 			Note("1200 login GUID " + iGUID + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
 			LoginReply(pPlayer, bFirst, listReply);
@@ -177,8 +177,8 @@ namespace GameServerStandIn
 
 		private void OnLoginFBID(C_Pkt_CLtoLS_LoginFBID pRequest, List<C_Packet> listReply)
 		{
-			string szFB = Str(pRequest.m_szFBUserID);
-			if (szFB.Length == 0)
+			string szFB = pRequest.m_szFBUserID;
+			if (string.IsNullOrEmpty(szFB))
 			{
 				Note("1201 login with no Facebook id -> Login_FBBlock");
 				Result(listReply, ENUM_Result.ENUM_Result_Login_FBBlock);
@@ -188,15 +188,11 @@ namespace GameServerStandIn
 			bool bFirst = !m_PlayersByFB.TryGetValue(szFB, out pPlayer);
 			if (bFirst)
 			{
-				pPlayer = CreatePlayer(szFB, Str(pRequest.m_szFBAccount));
+				pPlayer = CreatePlayer(szFB);
 			}
 			else
 			{
 				pPlayer.RegenEnergy(Now);
-				if (Str(pRequest.m_szFBAccount).Length > 0)
-				{
-					pPlayer.szFBAccount = Str(pRequest.m_szFBAccount);
-				}
 			}
 			Note("1201 login Facebook " + szFB + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
 			LoginReply(pPlayer, bFirst, listReply);
@@ -252,12 +248,6 @@ namespace GameServerStandIn
 						listReply.Add(HeroCard(pPlayer, iHero));
 					}
 					Result(listReply, ENUM_Result.ENUM_Result_Data_SuccessHeroCards);
-					break;
-				case Rules.Data_Telent:
-					foreach (int iTelent in pPlayer.Telents.Keys)
-					{
-						listReply.Add(TelentPacket(pPlayer, iTelent));
-					}
 					break;
 				case Rules.Data_ItemBag:
 					foreach (int iItem in pPlayer.Items.Keys)
@@ -323,9 +313,6 @@ namespace GameServerStandIn
 						listReply.Add(pTier);
 					}
 					break;
-				default:
-					Note("1000 data code " + pRequest.m_iData + " unknown, no reply");
-					return;
 			}
 			Note("1000 data " + pRequest.m_iData + " player " + pPlayer.iGUID + ": " + listReply.Count + " packets");
 		}
@@ -358,46 +345,30 @@ namespace GameServerStandIn
 		{
 			int iTelent = pRequest.m_iTelent;
 			TelentData pRow = m_Tables.Telent(iTelent);
+			bool bCastle = iTelent >= Rules.CastleTelentStart;
 			int iResult;
-			if (pRow == null)
+			if (bCastle && pPlayer.iMoney < pRow.iLv[0])
 			{
-				iResult = ExtraResult.Telent_Unknown;
+				iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
 			}
-			else if (pPlayer.Telents.ContainsKey(iTelent))
-			{
-				iResult = ExtraResult.Telent_Already;
-			}
-			else if (iTelent > 100 && iTelent < Rules.CastleTelentStart
-				&& (!pPlayer.Telents.ContainsKey(iTelent - 100) || pPlayer.Telents[iTelent - 100] < Rules.MaxTelentLevel))
-			{
-				iResult = ExtraResult.Telent_Locked;
-			}
-			else if (iTelent >= Rules.CastleTelentStart)
-			{
-				if (pPlayer.iMoney < pRow.iLv[0])
-				{
-					iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
-				}
-				else
-				{
-					pPlayer.iMoney -= pRow.iLv[0];
-					iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
-				}
-			}
-			else if (pPlayer.iDiamond < pRow.iDiamond)
+			else if (!bCastle && pPlayer.iDiamond < pRow.iDiamond)
 			{
 				iResult = (int)ENUM_Result.ENUM_Result_Telent_Diamond;
 			}
 			else
 			{
-				pPlayer.iDiamond -= pRow.iDiamond;
-				iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
-			}
-			if (iResult == (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess)
-			{
+				if (bCastle)
+				{
+					pPlayer.iMoney -= pRow.iLv[0];
+				}
+				else
+				{
+					pPlayer.iDiamond -= pRow.iDiamond;
+				}
 				pPlayer.Telents[iTelent] = 1;
 				listReply.Add(TelentPacket(pPlayer, iTelent));
 				listReply.Add(PlayerUpdate(pPlayer));
+				iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
 			}
 			Note("1400 talent unlock " + iTelent + " player " + pPlayer.iGUID + " -> " + iResult);
 			Result(listReply, iResult);
@@ -408,21 +379,9 @@ namespace GameServerStandIn
 		{
 			int iTelent = pRequest.m_iTelent;
 			TelentData pRow = m_Tables.Telent(iTelent);
-			int iLevel;
+			int iLevel = pPlayer.Telents[iTelent];
 			int iResult;
-			if (pRow == null)
-			{
-				iResult = ExtraResult.Telent_Unknown;
-			}
-			else if (!pPlayer.Telents.TryGetValue(iTelent, out iLevel))
-			{
-				iResult = ExtraResult.Telent_Locked;
-			}
-			else if (iLevel >= Rules.MaxTelentLevel)
-			{
-				iResult = ExtraResult.Telent_MaxLevel;
-			}
-			else if (pPlayer.iMoney < pRow.iLv[iLevel])
+			if (pPlayer.iMoney < pRow.iLv[iLevel])
 			{
 				iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
 			}
@@ -508,12 +467,12 @@ namespace GameServerStandIn
 			if (!pPlayer.Heroes.TryGetValue(iHero, out pHero))
 			{
 				pHero = new HeroState();
-				pHero.iQuality = Math.Min(Rules.MaxQuality, iQuality);
+				pHero.iQuality = iQuality;
 				pHero.iExp = m_Tables.LevelExp(1);
 				pPlayer.Heroes[iHero] = pHero;
 				return;
 			}
-			pHero.iQuality = Math.Min(Rules.MaxQuality, Math.Max(pHero.iQuality, iQuality));
+			pHero.iQuality = Math.Max(pHero.iQuality, iQuality);
 		}
 		#endregion
 
@@ -598,27 +557,9 @@ namespace GameServerStandIn
 		/// </summary>
 		private void OnHeroIncrease(PlayerState pPlayer, C_Pkt_CLtoLS_HeroIncrease pRequest, List<C_Packet> listReply)
 		{
-			HeroState pHero;
-			if (!pPlayer.Heroes.TryGetValue(pRequest.m_iHero, out pHero))
-			{
-				Result(listReply, ExtraResult.HeroCard_NoHero);
-				return;
-			}
-			PowerUpData pRow = pHero.iQuality >= Rules.MaxQuality ? null : m_Tables.Quality(pHero.iQuality + 1);
-			if (pRow == null)
-			{
-				Result(listReply, ExtraResult.HeroCard_MaxQuality);
-				return;
-			}
-			SortedSet<int> listItem = new SortedSet<int>();
+			HeroState pHero = pPlayer.Heroes[pRequest.m_iHero];
+			PowerUpData pRow = m_Tables.Quality(pHero.iQuality + 1);
 			foreach (int iItem in pRow.iItemID)
-			{
-				if (iItem > 0)
-				{
-					listItem.Add(iItem);
-				}
-			}
-			foreach (int iItem in listItem)
 			{
 				if (pPlayer.ItemCount(iItem) < pRow.iCount)
 				{
@@ -627,7 +568,7 @@ namespace GameServerStandIn
 					return;
 				}
 			}
-			foreach (int iItem in listItem)
+			foreach (int iItem in pRow.iItemID)
 			{
 				AddItem(pPlayer, iItem, -pRow.iCount);
 				listReply.Add(ItemPacket(pPlayer, iItem));
@@ -650,23 +591,8 @@ namespace GameServerStandIn
 		/// </summary>
 		private void OnHeroDrawCard(PlayerState pPlayer, C_Pkt_CLtoLS_HeroDrawCard pRequest, List<C_Packet> listReply)
 		{
-			int iTicket;
-			bool bDiamond;
-			if (pRequest.m_iType == 2)
-			{
-				iTicket = Rules.Item_DiamondTicket;
-				bDiamond = true;
-			}
-			else if (pRequest.m_iType == 1)
-			{
-				iTicket = Rules.Item_FriendTicket;
-				bDiamond = false;
-			}
-			else
-			{
-				Result(listReply, ExtraResult.HeroCard_DrawType);
-				return;
-			}
+			bool bDiamond = pRequest.m_iType == 2;
+			int iTicket = bDiamond ? Rules.Item_DiamondTicket : Rules.Item_FriendTicket;
 			bool bTicket = pPlayer.ItemCount(iTicket) > 0;
 			int iPrice = m_Tables.Item(iTicket).iDiamond;
 			if (bTicket)
@@ -762,15 +688,9 @@ namespace GameServerStandIn
 				return;
 			}
 			PlayerState pOwner;
-			if (pPlayer.bUsedInvite)
+			if (pPlayer.bUsedInvite || !m_PlayersByInvite.TryGetValue(NormalizeCode(pRequest.m_szInviteCode), out pOwner) || pOwner == pPlayer)
 			{
-				Note("2000 invite player " + pPlayer.iGUID + ": used a code before -> Invite_InviteCode");
-				Result(listReply, ENUM_Result.ENUM_Result_Invite_InviteCode);
-				return;
-			}
-			if (!m_PlayersByInvite.TryGetValue(NormalizeCode(pRequest.m_szInviteCode), out pOwner) || pOwner == pPlayer)
-			{
-				Note("2000 invite player " + pPlayer.iGUID + ": code '" + pRequest.m_szInviteCode + "' not another's -> Invite_InviteCode");
+				Note("2000 invite player " + pPlayer.iGUID + ": code '" + pRequest.m_szInviteCode + "' used before, own or unknown -> Invite_InviteCode");
 				Result(listReply, ENUM_Result.ENUM_Result_Invite_InviteCode);
 				return;
 			}
@@ -804,65 +724,25 @@ namespace GameServerStandIn
 		/// <summary>A Facebook-bound player gets the diamonds named by the product id ("diamond_100" → 100).</summary>
 		private void OnPurchasesGoogle(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesGoogle pRequest, List<C_Packet> listReply)
 		{
-			string szKey = "google:" + (Str(pRequest.m_szOrderID).Length > 0 ? Str(pRequest.m_szOrderID) : Str(pRequest.m_szPurchasesToken));
-			Purchase(pPlayer, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szProductID), szKey,
-				ENUM_Result.ENUM_Result_PurchasesGoogle_Success, ENUM_Result.ENUM_Result_PurchasesGoogle_FackbookBind,
-				ExtraResult.PurchasesGoogle_Invalid, ExtraResult.PurchasesGoogle_Used, listReply);
+			Purchase(pPlayer, pRequest.m_szProductID, ENUM_Result.ENUM_Result_PurchasesGoogle_Success, ENUM_Result.ENUM_Result_PurchasesGoogle_FackbookBind, listReply);
 		}
 
-		/// <summary>Apple sends only a token: the diamonds are the number in it.</summary>
+		/// <summary>Apple sends only a token: the diamonds are the last number in it.</summary>
 		private void OnPurchasesApple(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesApple pRequest, List<C_Packet> listReply)
 		{
-			Purchase(pPlayer, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szPurchasesToken), "apple:" + Str(pRequest.m_szPurchasesToken),
-				ENUM_Result.ENUM_Result_PurchasesApple_Success, ENUM_Result.ENUM_Result_PurchasesApple_FackbookBind,
-				ExtraResult.PurchasesApple_Invalid, ExtraResult.PurchasesApple_Used, listReply);
+			Purchase(pPlayer, pRequest.m_szPurchasesToken, ENUM_Result.ENUM_Result_PurchasesApple_Success, ENUM_Result.ENUM_Result_PurchasesApple_FackbookBind, listReply);
 		}
 
-		private void Purchase(PlayerState pPlayer, string szToken, string szProduct, string szKey, ENUM_Result eSuccess, ENUM_Result eBind,
-			int iInvalid, int iUsed, List<C_Packet> listReply)
+		private void Purchase(PlayerState pPlayer, string szProduct, ENUM_Result eSuccess, ENUM_Result eBind, List<C_Packet> listReply)
 		{
-			int iDiamond = LastNumber(szProduct);
-			int iResult;
-			if (pPlayer.szFBUserID.Length == 0)
+			ENUM_Result eResult = eBind;
+			if (pPlayer.szFBUserID.Length > 0)
 			{
-				iResult = (int)eBind;
+				pPlayer.iDiamond += int.Parse(Regex.Match(szProduct, @"(\d+)\D*$").Groups[1].Value);
+				eResult = eSuccess;
 			}
-			else if (szToken.Length == 0 || iDiamond <= 0)
-			{
-				iResult = iInvalid;
-			}
-			else if (m_UsedPurchase.Contains(szKey))
-			{
-				iResult = iUsed;
-			}
-			else
-			{
-				m_UsedPurchase.Add(szKey);
-				pPlayer.iDiamond += iDiamond;
-				iResult = (int)eSuccess;
-			}
-			Note("purchase '" + szProduct + "' player " + pPlayer.iGUID + " -> " + iResult);
-			Result(listReply, iResult);
-		}
-
-		private static int LastNumber(string szText)
-		{
-			int iEnd = szText.Length - 1;
-			while (iEnd >= 0 && !char.IsDigit(szText[iEnd]))
-			{
-				--iEnd;
-			}
-			if (iEnd < 0)
-			{
-				return 0;
-			}
-			int iStart = iEnd;
-			while (iStart > 0 && char.IsDigit(szText[iStart - 1]))
-			{
-				--iStart;
-			}
-			int iValue;
-			return int.TryParse(szText.Substring(iStart, Math.Min(9, iEnd - iStart + 1)), out iValue) ? iValue : 0;
+			Note("purchase '" + szProduct + "' player " + pPlayer.iGUID + " -> " + eResult);
+			Result(listReply, eResult);
 		}
 		#endregion
 

@@ -20,22 +20,14 @@ namespace GameServerStandIn
 		{
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
-			StageRecord pRecord;
-			List<int> listSoldier = new List<int>();
-			int iValid = 0;
-			foreach (int iSoldier in Arr(pRequest.m_Soldier))
+			bool bSoldier = false;
+			foreach (int iSoldier in pRequest.m_Soldier)
 			{
-				if (iSoldier > 0 && !listSoldier.Contains(iSoldier))
-				{
-					listSoldier.Add(iSoldier);
-					if (pPlayer.Telents.ContainsKey(iSoldier))
-					{
-						++iValid;
-					}
-				}
+				bSoldier |= pPlayer.Telents.ContainsKey(iSoldier);
 			}
-			ENUM_Result eResult = ENUM_Result.ENUM_Result_Stage_Success;
 			StageData pRow = m_Tables.Stage(iStage);
+			StageRecord pRecord;
+			ENUM_Result eResult = ENUM_Result.ENUM_Result_Stage_Success;
 			if (!pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_Close;
@@ -52,7 +44,7 @@ namespace GameServerStandIn
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_HeroDef;
 			}
-			else if (iDiff != 2 && iValid == 0)
+			else if (iDiff != 2 && !bSoldier)
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_SoldierCount;
 			}
@@ -73,19 +65,14 @@ namespace GameServerStandIn
 			pBattle.iGUIDFriend = pRequest.m_iGUIDFriend;
 			pPlayer.Battle = pBattle;
 
-			PlayerState pFriend = pRequest.m_iGUIDFriend > 0 ? Find(pRequest.m_iGUIDFriend) : null;
-			if (pFriend == pPlayer)
-			{
-				pFriend = null;
-			}
+			PlayerState pFriend = Find(pRequest.m_iGUIDFriend);
 			if (pFriend != null)
 			{
 				pFriend.iFriendPoint += Rules.FriendHelpPoint;
 				pPlayer.FightUsed[pFriend.iGUID] = Now;
 			}
 
-			int iMod = pRow.iMod;
-			List<int> listMonster = AddStagePackets(iStage, iDiff, iMod, pRow, listReply);
+			List<int> listMonster = AddStagePackets(iStage, iDiff, pRow, listReply);
 			foreach (int iMonster in listMonster)
 			{
 				listReply.Add(MonsterPacket(iMonster));
@@ -100,7 +87,7 @@ namespace GameServerStandIn
 				}
 			}
 			List<int> listUnit = new List<int>();
-			foreach (int iSoldier in listSoldier)
+			foreach (int iSoldier in pRequest.m_Soldier)
 			{
 				listUnit.Add(iSoldier);
 				if (iSoldier > 100 && iSoldier < 200)
@@ -123,7 +110,7 @@ namespace GameServerStandIn
 					listReply.Add(SoldierPacket(iSoldier));
 				}
 			}
-			if ((pRequest.m_iGUIDFriend > 0 || pRequest.m_iHeroFriend > 0) && pRequest.m_iHeroFriend > Rules.HeroStart)
+			if (pRequest.m_iHeroFriend > Rules.HeroStart)
 			{
 				HeroState pHero = null;
 				if (pFriend == null || !pFriend.Heroes.TryGetValue(pRequest.m_iHeroFriend, out pHero))
@@ -139,15 +126,16 @@ namespace GameServerStandIn
 				listReply.Add(pFriendHero);
 			}
 			listReply.Add(PlayerUpdate(pPlayer));
-			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
+			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + pRow.iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
 				+ ", " + listMonster.Count + " monsters, " + listHero.Count + " heroes, " + listSent.Count + " soldiers; team: heroes " + pRequest.m_iHeroAtk + "/" + pRequest.m_iHeroDef
-				+ ", friend " + pRequest.m_iGUIDFriend + " hero " + pRequest.m_iHeroFriend + ", soldiers " + string.Join(",", listSoldier) + " -> Stage_Success");
+				+ ", friend " + pRequest.m_iGUIDFriend + " hero " + pRequest.m_iHeroFriend + ", soldiers " + string.Join(",", Array.FindAll(pRequest.m_Soldier, iSoldier => iSoldier > 0)) + " -> Stage_Success");
 			Result(listReply, ENUM_Result.ENUM_Result_Stage_Success);
 		}
 
 		/// <summary>1100, 1101, 1102 and the waves; gives the monsters of the waves in order.</summary>
-		private List<int> AddStagePackets(int iStage, int iDiff, int iMod, StageData pRow, List<C_Packet> listReply)
+		private List<int> AddStagePackets(int iStage, int iDiff, StageData pRow, List<C_Packet> listReply)
 		{
+			int iMod = pRow.iMod;
 			float fDis = (float)Math.Round(16.0 + 0.2 * iStage, 1);
 			long lCastleHP = (600L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
 			if (iMod == 3 || iMod == 4)
@@ -371,18 +359,14 @@ namespace GameServerStandIn
 		/// difficulty, stars, challenge/iron opened, next stage opened), gold paid (doubled by the
 		/// double-reward item and by a gold activity), hero exp Score/10 (doubled by an exp
 		/// activity), rewards, soldiers this clear unlocks; 1002, 1006, 1003, 1005 and then 1302.
-		/// A restart's second StageOver (no StageEnter) is scored the same way.
+		/// A restart's second StageOver (no StageEnter) is scored the same way; one with no StageEnter
+		/// of that stage before it (the tests' shortcut) gets no double reward and no hero exp.
 		/// </summary>
 		private void OnStageOver(PlayerState pPlayer, C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
 		{
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
-			StageRecord pRecord;
-			if (iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
-			{
-				Note("1301 stage over " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + ": stage or difficulty not open, ignored");
-				return;
-			}
+			StageRecord pRecord = pPlayer.Stages[iStage];
 			if (!pRequest.m_bWinLose)
 			{
 				++pRecord.iLose;
@@ -396,16 +380,16 @@ namespace GameServerStandIn
 			{
 				pBattle = null;
 			}
-			int iSecond = Math.Max(0, pRequest.m_iTime / 1000);
+			int iSecond = pRequest.m_iTime / 1000;
 			int iSoldierCount = 0;
-			foreach (int iCount in Arr(pRequest.m_SoldierCount))
+			foreach (int iCount in pRequest.m_SoldierCount)
 			{
-				iSoldierCount += Math.Max(0, iCount);
+				iSoldierCount += iCount;
 			}
 			int iKill = 0;
-			foreach (int iCount in Arr(pRequest.m_KillCount))
+			foreach (int iCount in pRequest.m_KillCount)
 			{
-				iKill += Math.Max(0, iCount);
+				iKill += iCount;
 			}
 			int iScore = (pRequest.m_bTarget ? pRow.iMoney : 0)
 				+ Math.Max(0, pRow.iPastTime - iSecond) * 10
@@ -433,13 +417,9 @@ namespace GameServerStandIn
 			++pRecord.iWin;
 			pRecord.HighScore[iDiff] = Math.Max(pRecord.HighScore[iDiff], iScore);
 			pRecord.iStar = Math.Max(pRecord.iStar, iStar);
-			if (iDiff == 0)
+			if (iDiff < 2)
 			{
-				pRecord.Status[1] = 1;
-			}
-			else if (iDiff == 1)
-			{
-				pRecord.Status[2] = 1;
+				pRecord.Status[iDiff + 1] = 1;
 			}
 			if (m_Tables.Stage(iStage + 1) != null && !pPlayer.Stages.ContainsKey(iStage + 1))
 			{
@@ -476,18 +456,7 @@ namespace GameServerStandIn
 			pResult.m_Item = listReward.ToArray();
 
 			int iHero = pBattle != null ? pBattle.iHeroAtk : 0;
-			if (pBattle == null)
-			{
-				foreach (int iUsed in Arr(pRequest.m_HeroID))
-				{
-					if (pPlayer.Heroes.ContainsKey(iUsed))
-					{
-						iHero = iUsed;
-						break;
-					}
-				}
-			}
-			bool bHero = iHero > 0 && pPlayer.Heroes.ContainsKey(iHero);
+			bool bHero = pPlayer.Heroes.ContainsKey(iHero);
 			if (bHero)
 			{
 				m_Tables.AddExp(pPlayer.Heroes[iHero], iScore / 10 * (bExpDay ? 2 : 1));

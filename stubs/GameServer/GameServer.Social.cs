@@ -19,17 +19,11 @@ namespace GameServerStandIn
 		private void OnFriendTime(PlayerState pPlayer, C_Pkt_CLtoLS_FriendTime pRequest, List<C_Packet> listReply)
 		{
 			bool bFight = pRequest.m_iFriendTime == Rules.Time_Fight;
-			if (!bFight && pRequest.m_iFriendTime != Rules.Time_Send)
-			{
-				Note("1900 friend list mode " + pRequest.m_iFriendTime + " unknown");
-				Result(listReply, ExtraResult.Friend_BadMode);
-				return;
-			}
 			List<PlayerState> listFriend = new List<PlayerState>();
-			foreach (string szFB in Arr(pRequest.m_FriendFBUserID))
+			foreach (string szFB in pRequest.m_FriendFBUserID)
 			{
 				PlayerState pFriend;
-				if (szFB != null && m_PlayersByFB.TryGetValue(szFB.Trim(), out pFriend) && pFriend != pPlayer && !listFriend.Contains(pFriend))
+				if (m_PlayersByFB.TryGetValue(szFB, out pFriend) && pFriend != pPlayer)
 				{
 					listFriend.Add(pFriend);
 				}
@@ -37,7 +31,7 @@ namespace GameServerStandIn
 			List<PlayerState> listHelper = new List<PlayerState>();
 			foreach (PlayerState pOther in m_Players.Values)
 			{
-				if (pOther != pPlayer && pOther.szFBUserID.Length == 0 && pOther.Heroes.Count > 0 && !listFriend.Contains(pOther))
+				if (pOther != pPlayer && pOther.szFBUserID.Length == 0)
 				{
 					listHelper.Add(pOther);
 				}
@@ -79,12 +73,6 @@ namespace GameServerStandIn
 		private void OnFriendPoint(PlayerState pPlayer, C_Pkt_CLtoLS_FriendPoint pRequest, List<C_Packet> listReply)
 		{
 			PlayerState pFriend = Find(pRequest.m_iGUIDFriend);
-			if (pFriend == null || pFriend == pPlayer)
-			{
-				Note("1902 friend point player " + pPlayer.iGUID + " to " + pRequest.m_iGUIDFriend + ": no such friend");
-				Result(listReply, ExtraResult.Friend_NoFriend);
-				return;
-			}
 			DateTime Time = Now;
 			DateTime Last;
 			if (pPlayer.PointSent.TryGetValue(pFriend.iGUID, out Last) && Last.AddHours(Rules.FriendSendCooldownHours) > Time)
@@ -96,7 +84,7 @@ namespace GameServerStandIn
 			pFriend.iFriendPoint += Rules.FriendPointGift;
 			pPlayer.PointSent[pFriend.iGUID] = Time;
 			listReply.Add(PlayerUpdate(pPlayer));
-			Note("1902 friend point player " + pPlayer.iGUID + " (" + Str(pRequest.m_szName) + ") to " + pFriend.iGUID + ": now " + pFriend.iFriendPoint);
+			Note("1902 friend point player " + pPlayer.iGUID + " (" + pRequest.m_szName + ") to " + pFriend.iGUID + ": now " + pFriend.iFriendPoint);
 			Result(listReply, ENUM_Result.ENUM_Result_Friend_FriendPointSuccess);
 		}
 		#endregion
@@ -105,14 +93,10 @@ namespace GameServerStandIn
 		/// <summary>Ties the Facebook id to the player; answers a Result in 8000-8999, which the client ignores.</summary>
 		private void OnFacebookBind(PlayerState pPlayer, C_Pkt_CLtoLS_FacebookBind pRequest, List<C_Packet> listReply)
 		{
-			string szFB = Str(pRequest.m_szFBUserID);
+			string szFB = pRequest.m_szFBUserID;
 			PlayerState pOwner;
 			int iResult;
-			if (szFB.Length == 0)
-			{
-				iResult = ExtraResult.FacebookBind_NoID;
-			}
-			else if (m_PlayersByFB.TryGetValue(szFB, out pOwner) && pOwner != pPlayer)
+			if (m_PlayersByFB.TryGetValue(szFB, out pOwner) && pOwner != pPlayer)
 			{
 				iResult = ExtraResult.FacebookBind_Taken;
 			}
@@ -123,7 +107,6 @@ namespace GameServerStandIn
 					m_PlayersByFB.Remove(pPlayer.szFBUserID);
 				}
 				pPlayer.szFBUserID = szFB;
-				pPlayer.szFBAccount = Str(pRequest.m_szFBAccount);
 				m_PlayersByFB[szFB] = pPlayer;
 				iResult = ExtraResult.FacebookBind_Success;
 			}
@@ -137,31 +120,20 @@ namespace GameServerStandIn
 		/// </summary>
 		private void OnFacebookRank(PlayerState pPlayer, C_Pkt_CLtoLS_FacebookRank pRequest, List<C_Packet> listReply)
 		{
-			List<string> listID = new List<string>();
-			foreach (string szFB in Arr(pRequest.m_FBUserID))
-			{
-				string szID = Str(szFB);
-				if (szID.Length > 0 && !listID.Contains(szID))
-				{
-					listID.Add(szID);
-				}
-			}
+			List<string> listID = new List<string>(pRequest.m_FBUserID);
 			if (pPlayer.szFBUserID.Length > 0 && !listID.Contains(pPlayer.szFBUserID))
 			{
 				listID.Add(pPlayer.szFBUserID);
 			}
 			List<KeyValuePair<string, int>> listScore = new List<KeyValuePair<string, int>>();
-			if (pRequest.m_iDifficult >= 0 && pRequest.m_iDifficult <= 2)
+			foreach (string szID in listID)
 			{
-				foreach (string szID in listID)
+				PlayerState pFriend;
+				StageRecord pRecord;
+				if (m_PlayersByFB.TryGetValue(szID, out pFriend) && pFriend.Stages.TryGetValue(pRequest.m_iStage, out pRecord)
+					&& pRecord.HighScore[pRequest.m_iDifficult] > 0)
 				{
-					PlayerState pFriend;
-					StageRecord pRecord;
-					if (m_PlayersByFB.TryGetValue(szID, out pFriend) && pFriend.Stages.TryGetValue(pRequest.m_iStage, out pRecord)
-						&& pRecord.HighScore[pRequest.m_iDifficult] > 0)
-					{
-						listScore.Add(new KeyValuePair<string, int>(szID, pRecord.HighScore[pRequest.m_iDifficult]));
-					}
+					listScore.Add(new KeyValuePair<string, int>(szID, pRecord.HighScore[pRequest.m_iDifficult]));
 				}
 			}
 			listScore.Sort((pA, pB) => pA.Value != pB.Value ? pB.Value.CompareTo(pA.Value) : string.CompareOrdinal(pA.Key, pB.Key));

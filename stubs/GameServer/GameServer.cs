@@ -36,7 +36,6 @@ namespace GameServerStandIn
 		private readonly Dictionary<string, TreasureCode> m_Treasure = new Dictionary<string, TreasureCode>();
 		private readonly List<string> m_listTreasureCode = new List<string>();
 		private readonly List<ActivityState> m_listActivity = new List<ActivityState>();
-		private readonly HashSet<string> m_UsedPurchase = new HashSet<string>();
 		#endregion
 
 		#region Public
@@ -98,10 +97,6 @@ namespace GameServerStandIn
 
 		public int Start(int iPort)
 		{
-			if (m_bRunning)
-			{
-				throw new InvalidOperationException("GameServer already started");
-			}
 			m_ccListener = new TcpListener(IPAddress.Loopback, iPort);
 			m_ccListener.Start();
 			Port = ((IPEndPoint)m_ccListener.LocalEndpoint).Port;
@@ -261,7 +256,7 @@ namespace GameServerStandIn
 		/// <summary>What every request carries: its packet id and, but for the logins, the player's GUID.</summary>
 		private class Request : PacketBase
 		{
-			public int m_iGUID;
+			public int m_iGUID = 0;
 		}
 
 		/// <summary>The logins make or find the player; every other request is of a known player, else DataBase.</summary>
@@ -343,24 +338,9 @@ namespace GameServerStandIn
 			return pPlayer;
 		}
 
-		private static int[] Arr(int[] Array)
-		{
-			return Array ?? new int[0];
-		}
-
-		private static string[] Arr(string[] Array)
-		{
-			return Array ?? new string[0];
-		}
-
-		private static string Str(string szText)
-		{
-			return szText == null ? string.Empty : szText.Trim();
-		}
-
 		private static string NormalizeCode(string szCode)
 		{
-			return Str(szCode).Replace("-", string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
+			return szCode.Trim().Replace("-", string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
 		}
 
 		private static string TimeText(DateTime Time)

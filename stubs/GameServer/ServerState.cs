@@ -12,33 +12,11 @@ namespace GameServerStandIn
 	/// </summary>
 	public static class ExtraResult
 	{
-		// 5000-5999: talents (tip 383).
-		public const int Telent_Already = 5004;			// unlock of a talent that is unlocked
-		public const int Telent_Unknown = 5005;			// no such talent in the Telent table
-		public const int Telent_MaxLevel = 5006;		// upgrade of a talent at level 10
-		public const int Telent_Locked = 5007;			// upgrade of a locked talent, evolve below level 10
-		// 7000-7999: items (tip 545).
-		public const int Item_EnergyFull = 7003;		// energy bought at 100
-		// 8000-8999: acks the client ignores.
-		public const int FacebookBind_Success = 8000;
+		public const int Item_EnergyFull = 7003;		// energy bought at 100 (tip 545)
+		public const int FacebookBind_Success = 8000;	// 8000-8999: acks the client ignores
 		public const int FacebookBind_Taken = 8001;		// the Facebook id belongs to another player
-		public const int FacebookBind_NoPlayer = 8002;
-		public const int FacebookBind_NoID = 8003;
-		// 9000-9999: hero cards (tip 546).
-		public const int HeroCard_NoHero = 9005;		// increase of a hero not owned
-		public const int HeroCard_MaxQuality = 9006;	// increase at quality 12, or no next quality row
-		public const int HeroCard_DrawType = 9007;		// draw type neither 1 nor 2
-		// 10000-11999: friends (tip 551).
-		public const int Friend_TooSoon = 10003;		// a point was sent to this friend recently
-		public const int Friend_NoFriend = 10004;		// unknown friend, or oneself
-		public const int Friend_BadMode = 10005;		// m_iFriendTime neither Fight nor Send
-		// 13000-15999: purchases (no tip).
-		public const int PurchasesGoogle_Invalid = 13002;	// empty token or no amount in the product id
-		public const int PurchasesGoogle_Used = 13003;		// order or token already credited
-		public const int PurchasesApple_Invalid = 14002;
-		public const int PurchasesApple_Used = 14003;
-		// 16000 and above: treasure codes (tip 416).
-		public const int Treasure_Invalid = 16001;		// no such code
+		public const int Friend_TooSoon = 10003;		// a point was sent to this friend recently (tip 551)
+		public const int Treasure_Invalid = 16001;		// no such code (tip 416)
 		public const int Treasure_Used = 16002;			// this player has redeemed it already
 	}
 
@@ -48,18 +26,16 @@ namespace GameServerStandIn
 	/// </summary>
 	public static class Rules
 	{
-		// Send_Data m_iData codes (GameSystemConfig.cs; 3, 5 and 6 have no member there).
+		// Send_Data m_iData codes (GameSystemConfig.cs; 5 and 6 have no member there).
 		public const int Data_Player = (int)GameSystemConfig.Protocol.CsOpenFun;
 		public const int Data_HeroCards = (int)NetName.HERO_DATA;
-		public const int Data_Telent = 3;
 		public const int Data_ItemBag = (int)NetName.ITEM_DATA;
 		public const int Data_Stage = 5;
 		public const int Data_Activity = 6;
 		public const int Data_Gift = eCL2LS_PacketID.eCL2LS_GiftData;
 		public const int Data_Invite = eCL2LS_PacketID.eCL2LS_InviteData;
-		// Send_FriendTime m_iFriendTime.
+		// Send_FriendTime m_iFriendTime: Fight, else Send.
 		public const int Time_Fight = (int)eTimeList.Fight;
-		public const int Time_Send = (int)eTimeList.Send;
 		// Item ids: energy, double reward, draw tickets, battle items, hero materials.
 		public const int Item_Energy = (int)Bag.Energy;
 		public const int Item_Double = 22;
@@ -67,7 +43,6 @@ namespace GameServerStandIn
 		public const int Item_FriendTicket = GameDefine.ITEM_ID_FRIEND;
 		public static readonly int[] WarItems = { 11, 12, 13, 14, 15, 16, 17 };
 		public static readonly int[] Materials = { 41, 42, 43, 44, 45 };
-		public const int WarItemType = 10000;			// Item.Type 10000 + eWarItemType
 		public const int HeroCardType = 20000;			// Item.Type 20000..20011, quality = Type - 19999
 		// Units.
 		public const int HeroStart = 300000;
@@ -79,12 +54,8 @@ namespace GameServerStandIn
 		public const int SoldierFortress = GameDefine.iEscort;
 		public const int SoldierWolf = 21;
 		public const int CastleTelentStart = 9001;
-		public const int CastleTelentEnd = 9008;
-		public const int MaxTelentLevel = 10;
-		public const int MaxQuality = GameDefine.MAX_HEROQUELITY;
 		public const int LevelsPerQuality = GameDefine.MAX_HEROLV;
 		public const int MaxHeroLevel = 60;
-		public const int MaxStage = GameDefine.MAX_STAGE;
 		// Balance.
 		public const int MaxEnergy = GameDefine.MAX_Engry;
 		public const int EnergyRegenSeconds = 360;		// one energy every 6 minutes below 100
@@ -146,7 +117,6 @@ namespace GameServerStandIn
 	{
 		public int iGUID;
 		public string szFBUserID = string.Empty;
-		public string szFBAccount = string.Empty;
 		public bool bHelper;
 		public int iMoney;
 		public int iEnergy;
