@@ -32,7 +32,6 @@ namespace GameServerStandIn
 				pHero.iLevel = m_Tables.LevelCap(pHero.iQuality) - 3 - i;
 				pHero.iExp = m_Tables.LevelExp(pHero.iLevel);
 				pHelper.Heroes[iHero] = pHero;
-				pHelper.Gifts.Clear();
 			}
 
 			// Two of the first ten stages.
@@ -67,13 +66,7 @@ namespace GameServerStandIn
 
 		private void AddTreasure(TreasureCode pCode)
 		{
-			string szCode;
-			do
-			{
-				szCode = NewCode(12);
-			}
-			while (m_Treasure.ContainsKey(szCode));
-			pCode.szCode = szCode;
+			string szCode = NewCode(12);
 			m_Treasure[szCode] = pCode;
 			m_listTreasureCode.Add(szCode);
 		}
@@ -95,7 +88,6 @@ namespace GameServerStandIn
 		/// </summary>
 		private PlayerState CreatePlayer(string szFBUserID)
 		{
-			DateTime Time = Now;
 			PlayerState pPlayer = new PlayerState();
 			pPlayer.iGUID = m_iNextGUID++;
 			pPlayer.szFBUserID = szFBUserID;
@@ -103,13 +95,10 @@ namespace GameServerStandIn
 			pPlayer.iEnergy = Rules.MaxEnergy;
 			pPlayer.iDiamond = Rules.StartDiamond;
 			pPlayer.iFriendPoint = Rules.StartFriendPoint;
-			pPlayer.EnergyTime = Time;
-			pPlayer.LastLogin = DateTime.MinValue;
+			pPlayer.EnergyTime = Now;
 			foreach (int iHero in new int[] { Rules.HeroAttack, Rules.HeroGuard })
 			{
-				HeroState pHero = new HeroState();
-				pHero.iExp = m_Tables.LevelExp(1);
-				pPlayer.Heroes[iHero] = pHero;
+				pPlayer.Heroes[iHero] = new HeroState();
 			}
 			pPlayer.Telents[1] = 1;
 
@@ -133,14 +122,8 @@ namespace GameServerStandIn
 			AddGift(pPlayer, 50, "Welcome gift");
 			AddGift(pPlayer, Rules.Item_FriendTicket, "Welcome gift");
 
-			string szInvite;
-			do
-			{
-				szInvite = NewCode(16);
-			}
-			while (m_PlayersByInvite.ContainsKey(szInvite));
-			pPlayer.szInviteCode = szInvite;
-			m_PlayersByInvite[szInvite] = pPlayer;
+			pPlayer.szInviteCode = NewCode(16);
+			m_PlayersByInvite[pPlayer.szInviteCode] = pPlayer;
 			m_Players[pPlayer.iGUID] = pPlayer;
 			if (szFBUserID.Length > 0)
 			{
@@ -468,7 +451,6 @@ namespace GameServerStandIn
 			{
 				pHero = new HeroState();
 				pHero.iQuality = iQuality;
-				pHero.iExp = m_Tables.LevelExp(1);
 				pPlayer.Heroes[iHero] = pHero;
 				return;
 			}
@@ -650,7 +632,6 @@ namespace GameServerStandIn
 			{
 				pHero = new HeroState();
 				pHero.iQuality = iQualityDraw;
-				pHero.iExp = m_Tables.LevelExp(1);
 				pPlayer.Heroes[iHero] = pHero;
 			}
 			pResult.m_iQualityNew = pHero.iQuality;

@@ -60,9 +60,6 @@ namespace GameServerStandIn
 			pBattle.iStage = iStage;
 			pBattle.iDifficult = iDiff;
 			pBattle.iHeroAtk = pRequest.m_iHeroAtk;
-			pBattle.iHeroDef = pRequest.m_iHeroDef;
-			pBattle.iHeroFriend = pRequest.m_iHeroFriend;
-			pBattle.iGUIDFriend = pRequest.m_iGUIDFriend;
 			pPlayer.Battle = pBattle;
 
 			PlayerState pFriend = Find(pRequest.m_iGUIDFriend);
@@ -116,7 +113,6 @@ namespace GameServerStandIn
 				if (pFriend == null || !pFriend.Heroes.TryGetValue(pRequest.m_iHeroFriend, out pHero))
 				{
 					pHero = new HeroState();
-					pHero.iExp = m_Tables.LevelExp(1);
 				}
 				C_Pkt_LStoCL_DataHeroCardsFriend pFriendHero = new C_Pkt_LStoCL_DataHeroCardsFriend();
 				pFriendHero.m_iHero = pRequest.m_iHeroFriend;

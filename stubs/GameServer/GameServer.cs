@@ -137,10 +137,7 @@ namespace GameServerStandIn
 				}
 				m_listClient.Clear();
 			}
-			if (m_ccAccept != null && m_ccAccept != Thread.CurrentThread)
-			{
-				m_ccAccept.Join(2000);
-			}
+			m_ccAccept.Join(2000);
 		}
 		#endregion
 
@@ -221,10 +218,6 @@ namespace GameServerStandIn
 		private void Handle(NetworkStream ccStream, byte[] cMessage)
 		{
 			string szText = Encoding.UTF8.GetString(cMessage).Trim();
-			if (szText.Length == 0)
-			{
-				return;
-			}
 			List<C_Packet> listReply = new List<C_Packet>();
 			try
 			{
@@ -236,10 +229,6 @@ namespace GameServerStandIn
 			catch (Exception ccError)
 			{
 				Note("bad request (" + ccError.GetBaseException().Message + "): " + szText);
-				return;
-			}
-			if (listReply.Count == 0)
-			{
 				return;
 			}
 			StringBuilder strSend = new StringBuilder();
@@ -399,7 +388,7 @@ namespace GameServerStandIn
 
 		private static void AddItem(PlayerState pPlayer, int iItem, int iCount)
 		{
-			pPlayer.Items[iItem] = Math.Max(0, pPlayer.ItemCount(iItem) + iCount);
+			pPlayer.Items[iItem] = pPlayer.ItemCount(iItem) + iCount;
 		}
 		#endregion
 	}

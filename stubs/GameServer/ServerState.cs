@@ -107,9 +107,6 @@ namespace GameServerStandIn
 		public int iStage;
 		public int iDifficult;
 		public int iHeroAtk;
-		public int iHeroDef;
-		public int iHeroFriend;
-		public int iGUIDFriend;
 		public bool bDouble;
 	}
 
@@ -190,7 +187,6 @@ namespace GameServerStandIn
 
 	public class TreasureCode
 	{
-		public string szCode = string.Empty;
 		public int iDiamond;
 		/// <summary>Item id → count.</summary>
 		public SortedDictionary<int, int> Items = new SortedDictionary<int, int>();
