@@ -15,7 +15,7 @@ namespace GameServerStandIn
 		#region World
 		/// <summary>
 		/// Two helper players (so the friend list is never empty), the map activities and the
-		/// treasure codes, all drawn from the seed.
+		/// treasure codes, all drawn from the seeded Random.
 		/// </summary>
 		private void CreateWorld()
 		{
@@ -34,19 +34,10 @@ namespace GameServerStandIn
 				pHelper.Heroes[iHero] = pHero;
 			}
 
-			// Two of the first ten stages.
+			// Double exp on one of the first ten stages, double gold on the next one.
 			int iExpStage = 1 + m_Random.Next(10);
-			int iMoneyStage = 1 + iExpStage % 10;
-			ActivityState pExp = new ActivityState();
-			pExp.iID = 1;
-			pExp.iType = 2;
-			pExp.iStage = iExpStage;
-			m_listActivity.Add(pExp);
-			ActivityState pMoney = new ActivityState();
-			pMoney.iID = 2;
-			pMoney.iType = 3;
-			pMoney.iStage = iMoneyStage;
-			m_listActivity.Add(pMoney);
+			AddActivity(1, 2, iExpStage);
+			AddActivity(2, 3, 1 + iExpStage % 10);
 
 			TreasureCode pDiamond = new TreasureCode();
 			pDiamond.iDiamond = 50 + 10 * m_Random.Next(1, 6);
@@ -62,6 +53,15 @@ namespace GameServerStandIn
 			}
 			pMaterial.Items[Rules.Item_Double] = 1;
 			AddTreasure(pMaterial);
+		}
+
+		private void AddActivity(int iID, int iType, int iStage)
+		{
+			ActivityState pActivity = new ActivityState();
+			pActivity.iID = iID;
+			pActivity.iType = iType;
+			pActivity.iStage = iStage;
+			m_listActivity.Add(pActivity);
 		}
 
 		private void AddTreasure(TreasureCode pCode)

@@ -102,10 +102,7 @@ namespace GameServerStandIn
 			}
 			else
 			{
-				if (pPlayer.szFBUserID.Length > 0 && pPlayer.szFBUserID != szFB)
-				{
-					m_PlayersByFB.Remove(pPlayer.szFBUserID);
-				}
+				m_PlayersByFB.Remove(pPlayer.szFBUserID);
 				pPlayer.szFBUserID = szFB;
 				m_PlayersByFB[szFB] = pPlayer;
 				iResult = ExtraResult.FacebookBind_Success;

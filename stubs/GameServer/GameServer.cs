@@ -28,7 +28,8 @@ namespace GameServerStandIn
 		private volatile bool m_bRunning;
 
 		private readonly ServerTables m_Tables = new ServerTables();
-		private readonly Random m_Random;
+		/// <summary>Seeded, so the draws, upgrade chances, invite and treasure codes repeat from run to run.</summary>
+		private readonly Random m_Random = new Random(1);
 		private int m_iNextGUID = 1000;
 		private readonly SortedDictionary<int, PlayerState> m_Players = new SortedDictionary<int, PlayerState>();
 		private readonly Dictionary<string, PlayerState> m_PlayersByFB = new Dictionary<string, PlayerState>();
@@ -39,17 +40,9 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Public
-		/// <summary>Seed 1.</summary>
 		public GameServer()
-			: this(1)
-		{
-		}
-
-		/// <summary>iSeed seeds the draws, upgrade chances, invite and treasure codes, so runs repeat.</summary>
-		public GameServer(int iSeed)
 		{
 			Clock = () => DateTime.Now;
-			m_Random = new Random(iSeed);
 			CreateWorld();
 		}
 
@@ -115,13 +108,7 @@ namespace GameServerStandIn
 				return;
 			}
 			m_bRunning = false;
-			try
-			{
-				m_ccListener.Stop();
-			}
-			catch (Exception)
-			{
-			}
+			m_ccListener.Stop();
 			lock (m_listClient)
 			{
 				foreach (TcpClient ccClient in m_listClient)

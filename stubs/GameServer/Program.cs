@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the console program. Usage:
-//   GameServer [port] [--seed N] [--forever]
+//   GameServer [port] [--forever]
 // port 0 (the default) takes any free port. It prints "GameServer listening on 127.0.0.1:<port>"
 // and the treasure codes, logs one line per request to standard error, and runs until standard
 // input closes or Ctrl-C (with --forever: until Ctrl-C or SIGTERM only, for a start with no input).
@@ -13,26 +13,21 @@ namespace GameServerStandIn
 		public static int Main(string[] args)
 		{
 			int iPort = 0;
-			int iSeed = 1;
 			bool bForever = false;
-			for (int i = 0; i < args.Length; ++i)
+			foreach (string szArg in args)
 			{
-				if (args[i] == "--seed" && i + 1 < args.Length)
-				{
-					iSeed = int.Parse(args[++i]);
-				}
-				else if (args[i] == "--forever")
+				if (szArg == "--forever")
 				{
 					bForever = true;
 				}
-				else if (!int.TryParse(args[i], out iPort))
+				else if (!int.TryParse(szArg, out iPort))
 				{
-					Console.Error.WriteLine("usage: GameServer [port] [--seed N] [--forever]");
+					Console.Error.WriteLine("usage: GameServer [port] [--forever]");
 					return 2;
 				}
 			}
 
-			GameServer pServer = new GameServer(iSeed);
+			GameServer pServer = new GameServer();
 			pServer.Log = Console.Error;
 			int iListen = pServer.Start(iPort);
 			Console.Out.WriteLine("GameServer listening on 127.0.0.1:" + iListen);
