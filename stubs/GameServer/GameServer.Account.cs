@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace GameServerStandIn
 {
@@ -14,84 +15,58 @@ namespace GameServerStandIn
 		#region World
 		/// <summary>
 		/// Two helper players (so the friend list is never empty), the map activities and the
-		/// treasure codes, all drawn from the seed.
+		/// treasure codes, all drawn from the seeded Random.
 		/// </summary>
-		private void CreateWorld(int iSeed)
+		private void CreateWorld()
 		{
-			List<int> listHero = m_Tables.HeroIds();
-			List<int> listPick = new List<int>();
-			foreach (int iHero in listHero)
-			{
-				if (iHero != Rules.HeroAttack && iHero != Rules.HeroGuard && iHero != Rules.HeroTutorialFriend)
-				{
-					listPick.Add(iHero);
-				}
-			}
-			if (listPick.Count == 0)
-			{
-				listPick.AddRange(listHero);
-			}
+			List<int> listPick = m_Tables.HeroIds();
+			listPick.RemoveAll(iHero => iHero == Rules.HeroAttack || iHero == Rules.HeroGuard || iHero == Rules.HeroTutorialFriend);
 			int[] iQuality = { 3, 2 };
 			for (int i = 0; i < 2; ++i)
 			{
-				PlayerState pHelper = CreatePlayer(string.Empty, string.Empty);
+				PlayerState pHelper = CreatePlayer(string.Empty);
 				pHelper.bHelper = true;
 				int iHero = listPick[m_Random.Next(listPick.Count)];
 				HeroState pHero = new HeroState();
 				pHero.iQuality = iQuality[i];
-				pHero.iLevel = Math.Max(1, m_Tables.LevelCap(pHero.iQuality) - 3 - i);
+				pHero.iLevel = m_Tables.LevelCap(pHero.iQuality) - 3 - i;
 				pHero.iExp = m_Tables.LevelExp(pHero.iLevel);
 				pHelper.Heroes[iHero] = pHero;
-				pHelper.Gifts.Clear();
 			}
 
-			int iSpan = Math.Max(1, Math.Min(10, m_Tables.StageCount));
-			int iExpStage = 1 + m_Random.Next(iSpan);
-			int iMoneyStage = iSpan > 1 ? 1 + (iExpStage % iSpan) : iExpStage;
-			ActivityState pExp = new ActivityState();
-			pExp.iID = 1;
-			pExp.iType = 2;
-			pExp.iStage = iExpStage;
-			m_listActivity.Add(pExp);
-			ActivityState pMoney = new ActivityState();
-			pMoney.iID = 2;
-			pMoney.iType = 3;
-			pMoney.iStage = iMoneyStage;
-			m_listActivity.Add(pMoney);
+			// Double exp on one of the first ten stages, double gold on the next one.
+			int iExpStage = 1 + m_Random.Next(10);
+			AddActivity(1, 2, iExpStage);
+			AddActivity(2, 3, 1 + iExpStage % 10);
 
 			TreasureCode pDiamond = new TreasureCode();
 			pDiamond.iDiamond = 50 + 10 * m_Random.Next(1, 6);
 			AddTreasure(pDiamond);
 			TreasureCode pTicket = new TreasureCode();
-			AddTreasureItem(pTicket, Rules.Item_DiamondTicket, 2);
-			AddTreasureItem(pTicket, Rules.Item_FriendTicket, 2);
+			pTicket.Items[Rules.Item_DiamondTicket] = 2;
+			pTicket.Items[Rules.Item_FriendTicket] = 2;
 			AddTreasure(pTicket);
 			TreasureCode pMaterial = new TreasureCode();
 			foreach (int iItem in Rules.Materials)
 			{
-				AddTreasureItem(pMaterial, iItem, 5);
+				pMaterial.Items[iItem] = 5;
 			}
-			AddTreasureItem(pMaterial, Rules.Item_Double, 1);
+			pMaterial.Items[Rules.Item_Double] = 1;
 			AddTreasure(pMaterial);
 		}
 
-		private void AddTreasureItem(TreasureCode pCode, int iItem, int iCount)
+		private void AddActivity(int iID, int iType, int iStage)
 		{
-			if (m_Tables.IsItem(iItem))
-			{
-				pCode.Items[iItem] = iCount;
-			}
+			ActivityState pActivity = new ActivityState();
+			pActivity.iID = iID;
+			pActivity.iType = iType;
+			pActivity.iStage = iStage;
+			m_listActivity.Add(pActivity);
 		}
 
 		private void AddTreasure(TreasureCode pCode)
 		{
-			string szCode;
-			do
-			{
-				szCode = NewCode(12);
-			}
-			while (m_Treasure.ContainsKey(szCode));
-			pCode.szCode = szCode;
+			string szCode = NewCode(12);
 			m_Treasure[szCode] = pCode;
 			m_listTreasureCode.Add(szCode);
 		}
@@ -111,24 +86,19 @@ namespace GameServerStandIn
 		/// 300002, soldier 1 (talent 1 at level 1), stage 1 open, the items the client reads
 		/// unguarded (22, war items, tickets, energy, materials) and two welcome gifts.
 		/// </summary>
-		private PlayerState CreatePlayer(string szFBUserID, string szFBAccount)
+		private PlayerState CreatePlayer(string szFBUserID)
 		{
-			DateTime Time = Now;
 			PlayerState pPlayer = new PlayerState();
 			pPlayer.iGUID = m_iNextGUID++;
 			pPlayer.szFBUserID = szFBUserID;
-			pPlayer.szFBAccount = szFBAccount;
 			pPlayer.iMoney = Rules.StartMoney;
 			pPlayer.iEnergy = Rules.MaxEnergy;
 			pPlayer.iDiamond = Rules.StartDiamond;
 			pPlayer.iFriendPoint = Rules.StartFriendPoint;
-			pPlayer.EnergyTime = Time;
-			pPlayer.LastLogin = DateTime.MinValue;
+			pPlayer.EnergyTime = Now;
 			foreach (int iHero in new int[] { Rules.HeroAttack, Rules.HeroGuard })
 			{
-				HeroState pHero = new HeroState();
-				pHero.iExp = m_Tables.LevelExp(1);
-				pPlayer.Heroes[iHero] = pHero;
+				pPlayer.Heroes[iHero] = new HeroState();
 			}
 			pPlayer.Telents[1] = 1;
 
@@ -142,47 +112,18 @@ namespace GameServerStandIn
 			}
 			// Enough of each material for one try at quality 2.
 			PowerUpData pNext = m_Tables.Quality(2);
-			int iMaterial = pNext != null ? pNext.iCount : 1;
-			foreach (int iItem in Rules.Materials)
+			foreach (int iItem in pNext.iItemID)
 			{
-				pPlayer.Items[iItem] = 0;
-			}
-			if (pNext != null)
-			{
-				foreach (int iItem in pNext.iItemID)
-				{
-					if (iItem > 0)
-					{
-						pPlayer.Items[iItem] = iMaterial;
-					}
-				}
-			}
-			else
-			{
-				foreach (int iItem in Rules.Materials)
-				{
-					pPlayer.Items[iItem] = iMaterial;
-				}
+				pPlayer.Items[iItem] = pNext.iCount;
 			}
 
 			pPlayer.Stages[1] = new StageRecord();
 
-			foreach (int iItem in new int[] { 50, Rules.Item_FriendTicket })
-			{
-				if (m_Tables.IsItem(iItem))
-				{
-					AddGift(pPlayer, iItem, "Welcome gift");
-				}
-			}
+			AddGift(pPlayer, 50, "Welcome gift");
+			AddGift(pPlayer, Rules.Item_FriendTicket, "Welcome gift");
 
-			string szInvite;
-			do
-			{
-				szInvite = NewCode(16);
-			}
-			while (m_PlayersByInvite.ContainsKey(szInvite));
-			pPlayer.szInviteCode = szInvite;
-			m_PlayersByInvite[szInvite] = pPlayer;
+			pPlayer.szInviteCode = NewCode(16);
+			m_PlayersByInvite[pPlayer.szInviteCode] = pPlayer;
 			m_Players[pPlayer.iGUID] = pPlayer;
 			if (szFBUserID.Length > 0)
 			{
@@ -198,29 +139,29 @@ namespace GameServerStandIn
 		/// Login_Create, the client forgets it and logs in anew. A GUID bound to Facebook:
 		/// Login_KickFilter, that account is reached through Facebook login only.
 		/// </summary>
-		private void OnLoginGUID(C_Pkt_CLtoLS_LoginGUID pRequest, List<C_Packet> listReply)
+		private void OnLoginGUID(int iGUID, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if ((pPlayer == null && pRequest.m_iGUID != 0) || (pPlayer != null && pPlayer.szFBUserID.Length > 0))
+			PlayerState pPlayer = Find(iGUID);
+			if ((pPlayer == null && iGUID != 0) || (pPlayer != null && pPlayer.szFBUserID.Length > 0))
 			{
 				ENUM_Result eResult = pPlayer == null ? ENUM_Result.ENUM_Result_Login_Create : ENUM_Result.ENUM_Result_Login_KickFilter;
-				Note("1200 login GUID " + pRequest.m_iGUID + " -> " + eResult);
+				Note("1200 login GUID " + iGUID + " -> " + eResult);
 				Result(listReply, eResult);
 				return;
 			}
 			bool bFirst = pPlayer == null;
 			if (bFirst)
 			{
-				pPlayer = CreatePlayer(string.Empty, string.Empty);
+				pPlayer = CreatePlayer(string.Empty);
 			}
-			Note("1200 login GUID " + pRequest.m_iGUID + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
+			Note("1200 login GUID " + iGUID + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
 			LoginReply(pPlayer, bFirst, listReply);
 		}
 
 		private void OnLoginFBID(C_Pkt_CLtoLS_LoginFBID pRequest, List<C_Packet> listReply)
 		{
-			string szFB = Str(pRequest.m_szFBUserID);
-			if (szFB.Length == 0)
+			string szFB = pRequest.m_szFBUserID;
+			if (string.IsNullOrEmpty(szFB))
 			{
 				Note("1201 login with no Facebook id -> Login_FBBlock");
 				Result(listReply, ENUM_Result.ENUM_Result_Login_FBBlock);
@@ -230,15 +171,11 @@ namespace GameServerStandIn
 			bool bFirst = !m_PlayersByFB.TryGetValue(szFB, out pPlayer);
 			if (bFirst)
 			{
-				pPlayer = CreatePlayer(szFB, Str(pRequest.m_szFBAccount));
+				pPlayer = CreatePlayer(szFB);
 			}
 			else
 			{
 				pPlayer.RegenEnergy(Now);
-				if (Str(pRequest.m_szFBAccount).Length > 0)
-				{
-					pPlayer.szFBAccount = Str(pRequest.m_szFBAccount);
-				}
 			}
 			Note("1201 login Facebook " + szFB + " -> player " + pPlayer.iGUID + (bFirst ? " (new)" : string.Empty));
 			LoginReply(pPlayer, bFirst, listReply);
@@ -280,15 +217,8 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Data
-		private void OnData(C_Pkt_CLtoLS_Data pRequest, List<C_Packet> listReply)
+		private void OnData(PlayerState pPlayer, C_Pkt_CLtoLS_Data pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Note("1000 data " + pRequest.m_iData + " for unknown player " + pRequest.m_iGUID + " -> DataBase");
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			switch (pRequest.m_iData)
 			{
 				case Rules.Data_Player:
@@ -301,12 +231,6 @@ namespace GameServerStandIn
 						listReply.Add(HeroCard(pPlayer, iHero));
 					}
 					Result(listReply, ENUM_Result.ENUM_Result_Data_SuccessHeroCards);
-					break;
-				case Rules.Data_Telent:
-					foreach (int iTelent in pPlayer.Telents.Keys)
-					{
-						listReply.Add(TelentPacket(pPlayer, iTelent));
-					}
 					break;
 				case Rules.Data_ItemBag:
 					foreach (int iItem in pPlayer.Items.Keys)
@@ -366,18 +290,12 @@ namespace GameServerStandIn
 					listReply.Add(pInvite);
 					for (int i = 0; i < Rules.InviteTiers.GetLength(0); ++i)
 					{
-						if (m_Tables.IsItem(Rules.InviteTiers[i, 1]))
-						{
-							C_Pkt_LStoCL_DBFInvite pTier = new C_Pkt_LStoCL_DBFInvite();
-							pTier.m_iCount = Rules.InviteTiers[i, 0];
-							pTier.m_iItem = Rules.InviteTiers[i, 1];
-							listReply.Add(pTier);
-						}
+						C_Pkt_LStoCL_DBFInvite pTier = new C_Pkt_LStoCL_DBFInvite();
+						pTier.m_iCount = Rules.InviteTiers[i, 0];
+						pTier.m_iItem = Rules.InviteTiers[i, 1];
+						listReply.Add(pTier);
 					}
 					break;
-				default:
-					Note("1000 data code " + pRequest.m_iData + " unknown, no reply");
-					return;
 			}
 			Note("1000 data " + pRequest.m_iData + " player " + pPlayer.iGUID + ": " + listReply.Count + " packets");
 		}
@@ -406,87 +324,47 @@ namespace GameServerStandIn
 		/// Soldier (1-11) and evolved soldier (101-111, base at level 10): Telent.iDiamond
 		/// diamonds. Castle talent (9001-9008): iLv1 gold. Unlocked at level 1.
 		/// </summary>
-		private void OnTelentUnlock(C_Pkt_CLtoLS_TelentUnlock pRequest, List<C_Packet> listReply)
+		private void OnTelentUnlock(PlayerState pPlayer, C_Pkt_CLtoLS_TelentUnlock pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iTelent = pRequest.m_iTelent;
-			TelentData pRow = TelentRow(iTelent);
+			TelentData pRow = m_Tables.Telent(iTelent);
+			bool bCastle = iTelent >= Rules.CastleTelentStart;
 			int iResult;
-			if (pRow == null)
+			if (bCastle && pPlayer.iMoney < pRow.iLv[0])
 			{
-				iResult = ExtraResult.Telent_Unknown;
+				iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
 			}
-			else if (pPlayer.Telents.ContainsKey(iTelent))
-			{
-				iResult = ExtraResult.Telent_Already;
-			}
-			else if (iTelent > 100 && iTelent < Rules.CastleTelentStart
-				&& (!pPlayer.Telents.ContainsKey(iTelent - 100) || pPlayer.Telents[iTelent - 100] < Rules.MaxTelentLevel))
-			{
-				iResult = ExtraResult.Telent_Locked;
-			}
-			else if (iTelent >= Rules.CastleTelentStart)
-			{
-				if (pPlayer.iMoney < pRow.iLv[0])
-				{
-					iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
-				}
-				else
-				{
-					pPlayer.iMoney -= pRow.iLv[0];
-					iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
-				}
-			}
-			else if (pPlayer.iDiamond < pRow.iDiamond)
+			else if (!bCastle && pPlayer.iDiamond < pRow.iDiamond)
 			{
 				iResult = (int)ENUM_Result.ENUM_Result_Telent_Diamond;
 			}
 			else
 			{
-				pPlayer.iDiamond -= pRow.iDiamond;
-				iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
-			}
-			if (iResult == (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess)
-			{
+				if (bCastle)
+				{
+					pPlayer.iMoney -= pRow.iLv[0];
+				}
+				else
+				{
+					pPlayer.iDiamond -= pRow.iDiamond;
+				}
 				pPlayer.Telents[iTelent] = 1;
 				listReply.Add(TelentPacket(pPlayer, iTelent));
 				listReply.Add(PlayerUpdate(pPlayer));
+				iResult = (int)ENUM_Result.ENUM_Result_Telent_UnlockSuccess;
 			}
 			Note("1400 talent unlock " + iTelent + " player " + pPlayer.iGUID + " -> " + iResult);
 			Result(listReply, iResult);
 		}
 
 		/// <summary>Level L to L+1 costs iLv{L+1} gold (iLv[L]); 10 is the top.</summary>
-		private void OnTelentUpgrade(C_Pkt_CLtoLS_TelentUpgrade pRequest, List<C_Packet> listReply)
+		private void OnTelentUpgrade(PlayerState pPlayer, C_Pkt_CLtoLS_TelentUpgrade pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iTelent = pRequest.m_iTelent;
-			TelentData pRow = TelentRow(iTelent);
-			int iLevel;
+			TelentData pRow = m_Tables.Telent(iTelent);
+			int iLevel = pPlayer.Telents[iTelent];
 			int iResult;
-			if (pRow == null)
-			{
-				iResult = ExtraResult.Telent_Unknown;
-			}
-			else if (!pPlayer.Telents.TryGetValue(iTelent, out iLevel))
-			{
-				iResult = ExtraResult.Telent_Locked;
-			}
-			else if (iLevel >= Rules.MaxTelentLevel)
-			{
-				iResult = ExtraResult.Telent_MaxLevel;
-			}
-			else if (pPlayer.iMoney < pRow.iLv[iLevel])
+			if (pPlayer.iMoney < pRow.iLv[iLevel])
 			{
 				iResult = (int)ENUM_Result.ENUM_Result_Telent_Money;
 			}
@@ -501,41 +379,11 @@ namespace GameServerStandIn
 			Note("1401 talent upgrade " + iTelent + " player " + pPlayer.iGUID + " -> " + iResult);
 			Result(listReply, iResult);
 		}
-
-		/// <summary>The Telent row; without a Telent table, plain prices for the known id ranges.</summary>
-		private TelentData TelentRow(int iTelent)
-		{
-			TelentData pRow = m_Tables.Telent(iTelent);
-			if (pRow != null || m_Tables.Has("Telent"))
-			{
-				return pRow;
-			}
-			bool bKnown = (iTelent >= 1 && iTelent <= 11) || (iTelent >= 101 && iTelent <= 111)
-				|| (iTelent >= Rules.CastleTelentStart && iTelent <= Rules.CastleTelentEnd);
-			if (!bKnown)
-			{
-				return null;
-			}
-			pRow = new TelentData();
-			pRow.iStage = -1;
-			pRow.iDiamond = iTelent > 100 ? 100 : 30;
-			for (int i = 0; i < 10; ++i)
-			{
-				pRow.iLv[i] = 100 * (i + 1);
-			}
-			return pRow;
-		}
 		#endregion
 
 		#region Gift
-		private void OnGiftSingle(C_Pkt_CLtoLS_GiftSingle pRequest, List<C_Packet> listReply)
+		private void OnGiftSingle(PlayerState pPlayer, C_Pkt_CLtoLS_GiftSingle pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iIndex = pPlayer.Gifts.FindIndex(pGift => pGift.iItem == pRequest.m_iItem);
 			if (iIndex < 0)
 			{
@@ -550,14 +398,8 @@ namespace GameServerStandIn
 			Note("1500 gift " + pRequest.m_iItem + " player " + pPlayer.iGUID + " -> Gift_Success");
 		}
 
-		private void OnGiftAll(C_Pkt_CLtoLS_GiftAll pRequest, List<C_Packet> listReply)
+		private void OnGiftAll(PlayerState pPlayer, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			if (pPlayer.Gifts.Count == 0)
 			{
 				Note("1501 all gifts player " + pPlayer.iGUID + ": none -> Gift_Limit");
@@ -577,12 +419,11 @@ namespace GameServerStandIn
 			SortedSet<int> listHero = new SortedSet<int>();
 			foreach (GiftState pGift in listGift)
 			{
-				int iHero = m_Tables.IsHeroCard(pGift.iItem) ? m_Tables.ItemValue(pGift.iItem) : 0;
-				if (iHero > 0 && m_Tables.IsHero(iHero))
+				ItemData pItem = m_Tables.Item(pGift.iItem);
+				if (pItem.iType >= Rules.HeroCardType)
 				{
-					int iQuality = Math.Max(1, m_Tables.ItemType(pGift.iItem) - (Rules.HeroCardType - 1));
-					GiveHero(pPlayer, iHero, iQuality);
-					listHero.Add(iHero);
+					GiveHero(pPlayer, pItem.iValue, pItem.iType - (Rules.HeroCardType - 1));
+					listHero.Add(pItem.iValue);
 				}
 				else
 				{
@@ -609,12 +450,11 @@ namespace GameServerStandIn
 			if (!pPlayer.Heroes.TryGetValue(iHero, out pHero))
 			{
 				pHero = new HeroState();
-				pHero.iQuality = Math.Min(Rules.MaxQuality, iQuality);
-				pHero.iExp = m_Tables.LevelExp(1);
+				pHero.iQuality = iQuality;
 				pPlayer.Heroes[iHero] = pHero;
 				return;
 			}
-			pHero.iQuality = Math.Min(Rules.MaxQuality, Math.Max(pHero.iQuality, iQuality));
+			pHero.iQuality = Math.Max(pHero.iQuality, iQuality);
 		}
 		#endregion
 
@@ -624,38 +464,26 @@ namespace GameServerStandIn
 		/// reward and battle items (Type 10000+): one from the bag, else the diamond price; a
 		/// battle item also sends 1601 with its Type and iValue.
 		/// </summary>
-		private void OnItem(C_Pkt_CLtoLS_Item pRequest, List<C_Packet> listReply)
+		private void OnItem(PlayerState pPlayer, C_Pkt_CLtoLS_Item pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iItem = pRequest.m_iItem;
-			int iType = m_Tables.ItemType(iItem);
-			bool bWar = iType >= Rules.WarItemType && iType < Rules.WarItemType + 100;
-			int iPrice = m_Tables.ItemPrice(iItem);
+			ItemData pRow = m_Tables.Item(iItem);
+			bool bWar = Array.IndexOf(Rules.WarItems, iItem) >= 0;
 			int iResult;
-			if (!m_Tables.IsItem(iItem))
-			{
-				iResult = (int)ENUM_Result.ENUM_Result_Item_Item;
-			}
-			else if (iItem == Rules.Item_Energy)
+			if (iItem == Rules.Item_Energy)
 			{
 				if (pPlayer.iEnergy >= Rules.MaxEnergy)
 				{
 					iResult = ExtraResult.Item_EnergyFull;
 				}
-				else if (pPlayer.iDiamond < iPrice)
+				else if (pPlayer.iDiamond < pRow.iDiamond)
 				{
 					iResult = (int)ENUM_Result.ENUM_Result_Item_PayDiamond;
 				}
 				else
 				{
-					pPlayer.iDiamond -= iPrice;
-					int iValue = m_Tables.ItemValue(iItem);
-					pPlayer.iEnergy = Math.Min(Rules.MaxEnergy, pPlayer.iEnergy + (iValue > 0 ? iValue : Rules.MaxEnergy));
+					pPlayer.iDiamond -= pRow.iDiamond;
+					pPlayer.iEnergy = Math.Min(Rules.MaxEnergy, pPlayer.iEnergy + pRow.iValue);
 					pPlayer.EnergyTime = Now;
 					listReply.Add(PlayerUpdate(pPlayer));
 					iResult = (int)ENUM_Result.ENUM_Result_Item_Success;
@@ -664,7 +492,7 @@ namespace GameServerStandIn
 			else if (iItem == Rules.Item_Double || bWar)
 			{
 				bool bFromBag = pPlayer.ItemCount(iItem) > 0;
-				if (!bFromBag && pPlayer.iDiamond < iPrice)
+				if (!bFromBag && pPlayer.iDiamond < pRow.iDiamond)
 				{
 					iResult = (int)ENUM_Result.ENUM_Result_Item_PayDiamond;
 				}
@@ -676,14 +504,14 @@ namespace GameServerStandIn
 					}
 					else
 					{
-						pPlayer.iDiamond -= iPrice;
+						pPlayer.iDiamond -= pRow.iDiamond;
 					}
 					if (bWar)
 					{
 						C_Pkt_LStoCL_Item pUse = new C_Pkt_LStoCL_Item();
 						pUse.m_iItem = iItem;
-						pUse.m_iType = iType;
-						pUse.m_iParam = m_Tables.ItemValue(iItem);
+						pUse.m_iType = pRow.iType;
+						pUse.m_iParam = pRow.iValue;
 						listReply.Add(pUse);
 					}
 					else if (pPlayer.Battle != null)
@@ -709,35 +537,11 @@ namespace GameServerStandIn
 		/// Materials of HeroQuality[q+1] (iItem0..4, iCount each) are used up; the quality rises with
 		/// the chance iUpChance/10000.
 		/// </summary>
-		private void OnHeroIncrease(C_Pkt_CLtoLS_HeroIncrease pRequest, List<C_Packet> listReply)
+		private void OnHeroIncrease(PlayerState pPlayer, C_Pkt_CLtoLS_HeroIncrease pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
-			HeroState pHero;
-			if (!pPlayer.Heroes.TryGetValue(pRequest.m_iHero, out pHero))
-			{
-				Result(listReply, ExtraResult.HeroCard_NoHero);
-				return;
-			}
-			PowerUpData pRow = pHero.iQuality >= Rules.MaxQuality ? null : QualityRow(pHero.iQuality + 1);
-			if (pRow == null)
-			{
-				Result(listReply, ExtraResult.HeroCard_MaxQuality);
-				return;
-			}
-			SortedSet<int> listItem = new SortedSet<int>();
+			HeroState pHero = pPlayer.Heroes[pRequest.m_iHero];
+			PowerUpData pRow = m_Tables.Quality(pHero.iQuality + 1);
 			foreach (int iItem in pRow.iItemID)
-			{
-				if (iItem > 0)
-				{
-					listItem.Add(iItem);
-				}
-			}
-			foreach (int iItem in listItem)
 			{
 				if (pPlayer.ItemCount(iItem) < pRow.iCount)
 				{
@@ -746,7 +550,7 @@ namespace GameServerStandIn
 					return;
 				}
 			}
-			foreach (int iItem in listItem)
+			foreach (int iItem in pRow.iItemID)
 			{
 				AddItem(pPlayer, iItem, -pRow.iCount);
 				listReply.Add(ItemPacket(pPlayer, iItem));
@@ -762,57 +566,17 @@ namespace GameServerStandIn
 			Result(listReply, bSuccess ? ENUM_Result.ENUM_Result_HeroCard_IncreaseSuccess : ENUM_Result.ENUM_Result_HeroCard_IncreaseFailed);
 		}
 
-		/// <summary>The HeroQuality row; without the table, the five materials, q of each, falling chances.</summary>
-		private PowerUpData QualityRow(int iQuality)
-		{
-			PowerUpData pRow = m_Tables.Quality(iQuality);
-			if (pRow != null || m_Tables.Has("HeroQuality"))
-			{
-				return pRow;
-			}
-			pRow = new PowerUpData();
-			pRow.iQuality = iQuality;
-			for (int i = 0; i < 5; ++i)
-			{
-				pRow.iItemID[i] = Rules.Materials[i];
-			}
-			pRow.iCount = iQuality - 1;
-			pRow.iUpChance = Math.Max(1000, 10000 - 800 * (iQuality - 1));
-			return pRow;
-		}
-
 		/// <summary>
 		/// Type 2: ticket 34, else Item[34].iDiamond diamonds. Type 1: ticket 35, else Item[35].iDiamond
 		/// friend points. A hero of the Hero table at quality 1-4; a known hero gets the better
 		/// quality and exp.
 		/// </summary>
-		private void OnHeroDrawCard(C_Pkt_CLtoLS_HeroDrawCard pRequest, List<C_Packet> listReply)
+		private void OnHeroDrawCard(PlayerState pPlayer, C_Pkt_CLtoLS_HeroDrawCard pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
-			int iTicket;
-			bool bDiamond;
-			if (pRequest.m_iType == 2)
-			{
-				iTicket = Rules.Item_DiamondTicket;
-				bDiamond = true;
-			}
-			else if (pRequest.m_iType == 1)
-			{
-				iTicket = Rules.Item_FriendTicket;
-				bDiamond = false;
-			}
-			else
-			{
-				Result(listReply, ExtraResult.HeroCard_DrawType);
-				return;
-			}
+			bool bDiamond = pRequest.m_iType == 2;
+			int iTicket = bDiamond ? Rules.Item_DiamondTicket : Rules.Item_FriendTicket;
 			bool bTicket = pPlayer.ItemCount(iTicket) > 0;
-			int iPrice = m_Tables.ItemPrice(iTicket);
+			int iPrice = m_Tables.Item(iTicket).iDiamond;
 			if (bTicket)
 			{
 				AddItem(pPlayer, iTicket, -1);
@@ -868,7 +632,6 @@ namespace GameServerStandIn
 			{
 				pHero = new HeroState();
 				pHero.iQuality = iQualityDraw;
-				pHero.iExp = m_Tables.LevelExp(1);
 				pPlayer.Heroes[iHero] = pHero;
 			}
 			pResult.m_iQualityNew = pHero.iQuality;
@@ -897,14 +660,8 @@ namespace GameServerStandIn
 		/// unknown, or a second code (the page hides the input once one is used, tip 567):
 		/// Invite_InviteCode (tip 164, "This invite code is not valid.").
 		/// </summary>
-		private void OnInvite(C_Pkt_CLtoLS_Invite pRequest, List<C_Packet> listReply)
+		private void OnInvite(PlayerState pPlayer, C_Pkt_CLtoLS_Invite pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			if (pPlayer.szFBUserID.Length == 0)
 			{
 				Note("2000 invite player " + pPlayer.iGUID + ": not bound to Facebook -> Invite_Facebook");
@@ -912,15 +669,9 @@ namespace GameServerStandIn
 				return;
 			}
 			PlayerState pOwner;
-			if (pPlayer.bUsedInvite)
+			if (pPlayer.bUsedInvite || !m_PlayersByInvite.TryGetValue(NormalizeCode(pRequest.m_szInviteCode), out pOwner) || pOwner == pPlayer)
 			{
-				Note("2000 invite player " + pPlayer.iGUID + ": used a code before -> Invite_InviteCode");
-				Result(listReply, ENUM_Result.ENUM_Result_Invite_InviteCode);
-				return;
-			}
-			if (!m_PlayersByInvite.TryGetValue(NormalizeCode(pRequest.m_szInviteCode), out pOwner) || pOwner == pPlayer)
-			{
-				Note("2000 invite player " + pPlayer.iGUID + ": code '" + pRequest.m_szInviteCode + "' not another's -> Invite_InviteCode");
+				Note("2000 invite player " + pPlayer.iGUID + ": code '" + pRequest.m_szInviteCode + "' used before, own or unknown -> Invite_InviteCode");
 				Result(listReply, ENUM_Result.ENUM_Result_Invite_InviteCode);
 				return;
 			}
@@ -930,7 +681,7 @@ namespace GameServerStandIn
 			++pOwner.iInviteCount;
 			for (int i = 0; i < Rules.InviteTiers.GetLength(0); ++i)
 			{
-				if (Rules.InviteTiers[i, 0] == pOwner.iInviteCount && m_Tables.IsItem(Rules.InviteTiers[i, 1]))
+				if (Rules.InviteTiers[i, 0] == pOwner.iInviteCount)
 				{
 					AddGift(pOwner, Rules.InviteTiers[i, 1], "Invite reward: " + pOwner.iInviteCount + " friends");
 				}
@@ -952,73 +703,27 @@ namespace GameServerStandIn
 
 		#region Purchases
 		/// <summary>A Facebook-bound player gets the diamonds named by the product id ("diamond_100" → 100).</summary>
-		private void OnPurchasesGoogle(C_Pkt_CLtoLS_PurchasesGoogle pRequest, List<C_Packet> listReply)
+		private void OnPurchasesGoogle(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesGoogle pRequest, List<C_Packet> listReply)
 		{
-			string szKey = "google:" + (Str(pRequest.m_szOrderID).Length > 0 ? Str(pRequest.m_szOrderID) : Str(pRequest.m_szPurchasesToken));
-			Purchase(pRequest.m_iGUID, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szProductID), szKey,
-				ENUM_Result.ENUM_Result_PurchasesGoogle_Success, ENUM_Result.ENUM_Result_PurchasesGoogle_FackbookBind,
-				ExtraResult.PurchasesGoogle_Invalid, ExtraResult.PurchasesGoogle_Used, listReply);
+			Purchase(pPlayer, pRequest.m_szProductID, ENUM_Result.ENUM_Result_PurchasesGoogle_Success, ENUM_Result.ENUM_Result_PurchasesGoogle_FackbookBind, listReply);
 		}
 
-		/// <summary>Apple sends only a token: the diamonds are the number in it.</summary>
-		private void OnPurchasesApple(C_Pkt_CLtoLS_PurchasesApple pRequest, List<C_Packet> listReply)
+		/// <summary>Apple sends only a token: the diamonds are the last number in it.</summary>
+		private void OnPurchasesApple(PlayerState pPlayer, C_Pkt_CLtoLS_PurchasesApple pRequest, List<C_Packet> listReply)
 		{
-			Purchase(pRequest.m_iGUID, Str(pRequest.m_szPurchasesToken), Str(pRequest.m_szPurchasesToken), "apple:" + Str(pRequest.m_szPurchasesToken),
-				ENUM_Result.ENUM_Result_PurchasesApple_Success, ENUM_Result.ENUM_Result_PurchasesApple_FackbookBind,
-				ExtraResult.PurchasesApple_Invalid, ExtraResult.PurchasesApple_Used, listReply);
+			Purchase(pPlayer, pRequest.m_szPurchasesToken, ENUM_Result.ENUM_Result_PurchasesApple_Success, ENUM_Result.ENUM_Result_PurchasesApple_FackbookBind, listReply);
 		}
 
-		private void Purchase(int iGUID, string szToken, string szProduct, string szKey, ENUM_Result eSuccess, ENUM_Result eBind,
-			int iInvalid, int iUsed, List<C_Packet> listReply)
+		private void Purchase(PlayerState pPlayer, string szProduct, ENUM_Result eSuccess, ENUM_Result eBind, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(iGUID);
-			if (pPlayer == null)
+			ENUM_Result eResult = eBind;
+			if (pPlayer.szFBUserID.Length > 0)
 			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
+				pPlayer.iDiamond += int.Parse(Regex.Match(szProduct, @"(\d+)\D*$").Groups[1].Value);
+				eResult = eSuccess;
 			}
-			int iDiamond = LastNumber(szProduct);
-			int iResult;
-			if (pPlayer.szFBUserID.Length == 0)
-			{
-				iResult = (int)eBind;
-			}
-			else if (szToken.Length == 0 || iDiamond <= 0)
-			{
-				iResult = iInvalid;
-			}
-			else if (m_UsedPurchase.Contains(szKey))
-			{
-				iResult = iUsed;
-			}
-			else
-			{
-				m_UsedPurchase.Add(szKey);
-				pPlayer.iDiamond += iDiamond;
-				iResult = (int)eSuccess;
-			}
-			Note("purchase '" + szProduct + "' player " + pPlayer.iGUID + " -> " + iResult);
-			Result(listReply, iResult);
-		}
-
-		private static int LastNumber(string szText)
-		{
-			int iEnd = szText.Length - 1;
-			while (iEnd >= 0 && !char.IsDigit(szText[iEnd]))
-			{
-				--iEnd;
-			}
-			if (iEnd < 0)
-			{
-				return 0;
-			}
-			int iStart = iEnd;
-			while (iStart > 0 && char.IsDigit(szText[iStart - 1]))
-			{
-				--iStart;
-			}
-			int iValue;
-			return int.TryParse(szText.Substring(iStart, Math.Min(9, iEnd - iStart + 1)), out iValue) ? iValue : 0;
+			Note("purchase '" + szProduct + "' player " + pPlayer.iGUID + " -> " + eResult);
+			Result(listReply, eResult);
 		}
 		#endregion
 
@@ -1028,14 +733,8 @@ namespace GameServerStandIn
 		/// (the client's tip 170 reads "Code redeemed! Check your gifts."), Treasure_Success.
 		/// Unknown: Treasure_Invalid; used before: Treasure_Used.
 		/// </summary>
-		private void OnTreasure(C_Pkt_CLtoLS_Treasure pRequest, List<C_Packet> listReply)
+		private void OnTreasure(PlayerState pPlayer, C_Pkt_CLtoLS_Treasure pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			string szCode = NormalizeCode(pRequest.m_szSerial);
 			TreasureCode pCode;
 			if (!m_Treasure.TryGetValue(szCode, out pCode))
@@ -1062,29 +761,6 @@ namespace GameServerStandIn
 			listReply.Add(PlayerUpdate(pPlayer));
 			Note("2400 treasure " + szCode + " player " + pPlayer.iGUID + ": " + pCode.Describe());
 			Result(listReply, ENUM_Result.ENUM_Result_Treasure_Success);
-		}
-
-		/// <summary>The master tool's request: registers the code with its items, no reply.</summary>
-		private void OnTreasureCreate(C_Pkt_CLtoPS_TreasureCreate pRequest)
-		{
-			string szCode = NormalizeCode(pRequest.m_szSerial);
-			if (szCode.Length == 0 || m_Treasure.ContainsKey(szCode))
-			{
-				Note("2401 treasure create '" + pRequest.m_szSerial + "': empty or known, ignored");
-				return;
-			}
-			TreasureCode pCode = new TreasureCode();
-			pCode.szCode = szCode;
-			foreach (int iItem in Arr(pRequest.m_Item))
-			{
-				if (m_Tables.IsItem(iItem))
-				{
-					pCode.Items[iItem] = (pCode.Items.ContainsKey(iItem) ? pCode.Items[iItem] : 0) + 1;
-				}
-			}
-			m_Treasure[szCode] = pCode;
-			m_listTreasureCode.Add(szCode);
-			Note("2401 treasure create " + szCode + ": " + pCode.Describe());
 		}
 		#endregion
 	}

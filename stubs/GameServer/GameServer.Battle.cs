@@ -16,33 +16,19 @@ namespace GameServerStandIn
 		/// soldiers come from the stage) → Stage_SoldierCount. Then the energy is spent and
 		/// 1100, 1101, 1102, 1103×N, 1104×, 1105×, 1106×, [1004], 1002 and Stage_Success go out.
 		/// </summary>
-		private void OnStageEnter(C_Pkt_CLtoLS_StageEnter pRequest, List<C_Packet> listReply)
+		private void OnStageEnter(PlayerState pPlayer, C_Pkt_CLtoLS_StageEnter pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
-				return;
-			}
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
+			bool bSoldier = false;
+			foreach (int iSoldier in pRequest.m_Soldier)
+			{
+				bSoldier |= pPlayer.Telents.ContainsKey(iSoldier);
+			}
 			StageData pRow = m_Tables.Stage(iStage);
 			StageRecord pRecord;
-			List<int> listSoldier = new List<int>();
-			int iValid = 0;
-			foreach (int iSoldier in Arr(pRequest.m_Soldier))
-			{
-				if (iSoldier > 0 && !listSoldier.Contains(iSoldier))
-				{
-					listSoldier.Add(iSoldier);
-					if (pPlayer.Telents.ContainsKey(iSoldier))
-					{
-						++iValid;
-					}
-				}
-			}
 			ENUM_Result eResult = ENUM_Result.ENUM_Result_Stage_Success;
-			if (!m_Tables.IsStage(iStage) || iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
+			if (!pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_Close;
 			}
@@ -58,7 +44,7 @@ namespace GameServerStandIn
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_HeroDef;
 			}
-			else if (iDiff != 2 && iValid == 0)
+			else if (iDiff != 2 && !bSoldier)
 			{
 				eResult = ENUM_Result.ENUM_Result_Stage_SoldierCount;
 			}
@@ -69,29 +55,21 @@ namespace GameServerStandIn
 				return;
 			}
 
-			pPlayer.iEnergy -= Math.Max(0, pRow.iEngry);
+			pPlayer.iEnergy -= pRow.iEngry;
 			BattleState pBattle = new BattleState();
 			pBattle.iStage = iStage;
 			pBattle.iDifficult = iDiff;
 			pBattle.iHeroAtk = pRequest.m_iHeroAtk;
-			pBattle.iHeroDef = pRequest.m_iHeroDef;
-			pBattle.iHeroFriend = pRequest.m_iHeroFriend;
-			pBattle.iGUIDFriend = pRequest.m_iGUIDFriend;
 			pPlayer.Battle = pBattle;
 
-			PlayerState pFriend = pRequest.m_iGUIDFriend > 0 ? Find(pRequest.m_iGUIDFriend) : null;
-			if (pFriend == pPlayer)
-			{
-				pFriend = null;
-			}
+			PlayerState pFriend = Find(pRequest.m_iGUIDFriend);
 			if (pFriend != null)
 			{
 				pFriend.iFriendPoint += Rules.FriendHelpPoint;
 				pPlayer.FightUsed[pFriend.iGUID] = Now;
 			}
 
-			int iMod = (pRow.iMod >= 1 && pRow.iMod <= 7) ? pRow.iMod : 1;
-			List<int> listMonster = AddStagePackets(iStage, iDiff, iMod, pRow, listReply);
+			List<int> listMonster = AddStagePackets(iStage, iDiff, pRow, listReply);
 			foreach (int iMonster in listMonster)
 			{
 				listReply.Add(MonsterPacket(iMonster));
@@ -106,7 +84,7 @@ namespace GameServerStandIn
 				}
 			}
 			List<int> listUnit = new List<int>();
-			foreach (int iSoldier in listSoldier)
+			foreach (int iSoldier in pRequest.m_Soldier)
 			{
 				listUnit.Add(iSoldier);
 				if (iSoldier > 100 && iSoldier < 200)
@@ -114,7 +92,7 @@ namespace GameServerStandIn
 					listUnit.Add(iSoldier - 100);
 				}
 			}
-			foreach (int iSoldier in IronSoldiers(iStage, pRow)[0])
+			foreach (int iSoldier in pRow.iSID)
 			{
 				listUnit.Add(iSoldier);
 			}
@@ -129,13 +107,12 @@ namespace GameServerStandIn
 					listReply.Add(SoldierPacket(iSoldier));
 				}
 			}
-			if ((pRequest.m_iGUIDFriend > 0 || pRequest.m_iHeroFriend > 0) && pRequest.m_iHeroFriend > Rules.HeroStart)
+			if (pRequest.m_iHeroFriend > Rules.HeroStart)
 			{
 				HeroState pHero = null;
 				if (pFriend == null || !pFriend.Heroes.TryGetValue(pRequest.m_iHeroFriend, out pHero))
 				{
 					pHero = new HeroState();
-					pHero.iExp = m_Tables.LevelExp(1);
 				}
 				C_Pkt_LStoCL_DataHeroCardsFriend pFriendHero = new C_Pkt_LStoCL_DataHeroCardsFriend();
 				pFriendHero.m_iHero = pRequest.m_iHeroFriend;
@@ -145,15 +122,16 @@ namespace GameServerStandIn
 				listReply.Add(pFriendHero);
 			}
 			listReply.Add(PlayerUpdate(pPlayer));
-			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
+			Note("1300 stage enter " + iStage + "/" + iDiff + " mode " + pRow.iMod + " player " + pPlayer.iGUID + ": energy " + pPlayer.iEnergy
 				+ ", " + listMonster.Count + " monsters, " + listHero.Count + " heroes, " + listSent.Count + " soldiers; team: heroes " + pRequest.m_iHeroAtk + "/" + pRequest.m_iHeroDef
-				+ ", friend " + pRequest.m_iGUIDFriend + " hero " + pRequest.m_iHeroFriend + ", soldiers " + string.Join(",", listSoldier) + " -> Stage_Success");
+				+ ", friend " + pRequest.m_iGUIDFriend + " hero " + pRequest.m_iHeroFriend + ", soldiers " + string.Join(",", Array.FindAll(pRequest.m_Soldier, iSoldier => iSoldier > 0)) + " -> Stage_Success");
 			Result(listReply, ENUM_Result.ENUM_Result_Stage_Success);
 		}
 
 		/// <summary>1100, 1101, 1102 and the waves; gives the monsters of the waves in order.</summary>
-		private List<int> AddStagePackets(int iStage, int iDiff, int iMod, StageData pRow, List<C_Packet> listReply)
+		private List<int> AddStagePackets(int iStage, int iDiff, StageData pRow, List<C_Packet> listReply)
 		{
+			int iMod = pRow.iMod;
 			float fDis = (float)Math.Round(16.0 + 0.2 * iStage, 1);
 			long lCastleHP = (600L + 150L * (iStage - 1)) * (4 + iDiff) / 4;
 			if (iMod == 3 || iMod == 4)
@@ -161,7 +139,7 @@ namespace GameServerStandIn
 				// The fortress (mode 3) and the escort (mode 4) are unit 20 with HP =
 				// castle HP / its own HP (ActorInfo): the castle HP carries their HP.
 				C_Pkt_LStoCL_DBFSoldier pFortress = SoldierPacket(Rules.SoldierFortress);
-				long lUnitHP = Math.Max(1, pFortress.m_iHP);
+				long lUnitHP = pFortress.m_iHP;
 				long lTopHP = (long)(lUnitHP * Math.Pow(1 + pFortress.m_fHPGrowA, 29) + 29 * pFortress.m_fHPGrowB);
 				lCastleHP = Math.Max(lCastleHP * lUnitHP, lTopHP);
 			}
@@ -185,7 +163,7 @@ namespace GameServerStandIn
 
 			int iWaveCount = 3 + (iStage - 1) / 10;
 			C_Pkt_LStoCL_DBFStage pStage = new C_Pkt_LStoCL_DBFStage();
-			pStage.m_iCastleHP = (int)Math.Min(int.MaxValue / 2, lCastleHP);
+			pStage.m_iCastleHP = (int)lCastleHP;
 			pStage.m_fCastleDis = fDis;
 			pStage.m_iMoney = pRow.iMoney;
 			pStage.m_iMod = iMod;
@@ -200,11 +178,10 @@ namespace GameServerStandIn
 			pChallage.m_iC_Food = 40 + iStage;
 			listReply.Add(pChallage);
 
-			int[][] Iron = IronSoldiers(iStage, pRow);
 			C_Pkt_LStoCL_DBFStageIron pIron = new C_Pkt_LStoCL_DBFStageIron();
 			pIron.m_iI_Food = 100 + 4 * iStage;
-			pIron.m_I_Soldier = Iron[0];
-			pIron.m_I_SLv = Iron[1];
+			pIron.m_I_Soldier = pRow.iSID;
+			pIron.m_I_SLv = IronLevels(pRow);
 			listReply.Add(pIron);
 
 			List<int> listMonster = new List<int>();
@@ -242,96 +219,42 @@ namespace GameServerStandIn
 			return listMonster;
 		}
 
-		/// <summary>
-		/// Six Iron soldiers and levels from Stage.iI_SID0..5 / Lv0..5; a stage without any gets
-		/// soldiers 1-6 at a level that grows with the stage.
-		/// </summary>
-		private int[][] IronSoldiers(int iStage, StageData pRow)
+		/// <summary>Six Iron soldiers and levels from Stage.iI_SID0..5 / Lv0..5 (level 1 at least).</summary>
+		private static int[] IronLevels(StageData pRow)
 		{
-			int[] iSoldier = new int[6];
 			int[] iLevel = new int[6];
-			bool bAny = false;
 			for (int i = 0; i < 6; ++i)
 			{
-				iSoldier[i] = pRow.iSID[i];
 				iLevel[i] = Math.Max(1, pRow.iSLv[i]);
-				bAny |= iSoldier[i] > 0;
 			}
-			if (!bAny)
-			{
-				for (int i = 0; i < 6; ++i)
-				{
-					iSoldier[i] = i + 1;
-					iLevel[i] = Math.Min(Rules.MaxTelentLevel, 1 + iStage / 5);
-				}
-			}
-			return new int[][] { iSoldier, iLevel };
+			return iLevel;
 		}
 		#endregion
 
 		#region Unit stats
-		/// <summary>
-		/// The client's Soldier row (an evolved soldier without a row uses its base row); attack
-		/// skill = base soldier id (20/21 their own id).
-		/// </summary>
+		/// <summary>The client's Soldier row; attack skill = base soldier id (20/21 their own id).</summary>
 		private C_Pkt_LStoCL_DBFSoldier SoldierPacket(int iSoldier)
 		{
 			SoldierData pRow = m_Tables.Soldier(iSoldier);
-			if (pRow == null && iSoldier > 100 && iSoldier < 200)
-			{
-				pRow = m_Tables.Soldier(iSoldier - 100);
-			}
-			int iBase = iSoldier % 100;
 			C_Pkt_LStoCL_DBFSoldier pPacket = new C_Pkt_LStoCL_DBFSoldier();
 			pPacket.m_iSoldierID = iSoldier;
-			if (pRow != null)
-			{
-				pPacket.m_iHP = pRow.iHP;
-				pPacket.m_fHPGrowA = pRow.fHPGrowA;
-				pPacket.m_fHPGrowB = pRow.fHPGrowB;
-				pPacket.m_fAtk = pRow.fAtk;
-				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
-				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
-				pPacket.m_fAtkRange = pRow.fAtkRange;
-				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
-				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
-				pPacket.m_fAERange = pRow.fAERange;
-				pPacket.m_bIsFly = pRow.bIsFly;
-				pPacket.m_bAtkF = pRow.bAtkF;
-				pPacket.m_bAtkG = pRow.bAtkG;
-				pPacket.m_iSkillID = pRow.iSkillID;
-				pPacket.m_iFood = pRow.iFood;
-				pPacket.m_iCost = pRow.iCost;
-			}
-			else
-			{
-				bool bRanged = iBase % 3 == 0;
-				pPacket.m_iHP = 100 + 15 * iBase;
-				pPacket.m_fHPGrowA = 0.1f;
-				pPacket.m_fHPGrowB = 5f;
-				pPacket.m_fAtk = 10 + 2 * iBase;
-				pPacket.m_fAtkGrowA = 0.08f;
-				pPacket.m_fAtkGrowB = 1f;
-				pPacket.m_fAtkRange = bRanged ? 3.5f : 0.8f;
-				pPacket.m_fAtkSpeed = 1.2f;
-				pPacket.m_fMoveSpeed = 4f;
-				pPacket.m_bAtkF = bRanged;
-				pPacket.m_bAtkG = true;
-				pPacket.m_iFood = 2 + iBase / 2;
-				pPacket.m_iCost = 1 + iBase % 5;
-			}
-			if (iSoldier == Rules.SoldierFortress || iSoldier == Rules.SoldierWolf)
-			{
-				pPacket.m_iAtkID = iSoldier;
-			}
-			else if (iBase >= 1 && iBase <= 11)
-			{
-				pPacket.m_iAtkID = iBase;
-			}
-			else
-			{
-				pPacket.m_iAtkID = pRow != null && pRow.iAtkID > 0 ? pRow.iAtkID : iSoldier;
-			}
+			pPacket.m_iHP = pRow.iHP;
+			pPacket.m_fHPGrowA = pRow.fHPGrowA;
+			pPacket.m_fHPGrowB = pRow.fHPGrowB;
+			pPacket.m_fAtk = pRow.fAtk;
+			pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+			pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+			pPacket.m_fAtkRange = pRow.fAtkRange;
+			pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+			pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+			pPacket.m_fAERange = pRow.fAERange;
+			pPacket.m_bIsFly = pRow.bIsFly;
+			pPacket.m_bAtkF = pRow.bAtkF;
+			pPacket.m_bAtkG = pRow.bAtkG;
+			pPacket.m_iSkillID = pRow.iSkillID;
+			pPacket.m_iFood = pRow.iFood;
+			pPacket.m_iCost = pRow.iCost;
+			pPacket.m_iAtkID = iSoldier % 100;
 			return pPacket;
 		}
 
@@ -343,48 +266,25 @@ namespace GameServerStandIn
 			C_Pkt_LStoCL_DBFHero pPacket = new C_Pkt_LStoCL_DBFHero();
 			pPacket.m_iHeroID = iHero;
 			pPacket.m_iAtkID = 3000 + iIndex;
-			if (pRow != null)
-			{
-				pPacket.m_iHP = pRow.iHP;
-				pPacket.m_fHPGrowA = pRow.fHPGrowA;
-				pPacket.m_fHPGrowB = pRow.fHPGrowB;
-				pPacket.m_fAtk = pRow.fAtk;
-				pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
-				pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
-				pPacket.m_fAtkRange = pRow.fAtkRange;
-				pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
-				pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
-				pPacket.m_fAERange = pRow.fAERange;
-				pPacket.m_bIsFly = pRow.bIsFly;
-				pPacket.m_bAtkF = pRow.bAtkFly;
-				pPacket.m_bAtkG = pRow.bAtkGround;
-				pPacket.m_iSkillID = pRow.iSkillID > 0 ? pRow.iSkillID : 400000 + iIndex;
-				pPacket.m_fHeroCD = pRow.fHeroCD;
-				pPacket.m_iCost = pRow.iCost;
-				pPacket.m_iSecCost = pRow.iSecCost;
-				pPacket.m_iSkillCost = pRow.iSkillCost;
-				pPacket.m_iCastleSkill = pRow.iCastleSkill;
-			}
-			else
-			{
-				pPacket.m_iHP = 600 + 50 * iIndex;
-				pPacket.m_fHPGrowA = 0.05f;
-				pPacket.m_fHPGrowB = 20f;
-				pPacket.m_fAtk = 40 + 5 * iIndex;
-				pPacket.m_fAtkGrowA = 0.05f;
-				pPacket.m_fAtkGrowB = 3f;
-				pPacket.m_fAtkRange = iIndex % 2 == 0 ? 3f : 1f;
-				pPacket.m_fAtkSpeed = 1.5f;
-				pPacket.m_fMoveSpeed = 4f;
-				pPacket.m_fAERange = 1f;
-				pPacket.m_bAtkF = iIndex % 2 == 0;
-				pPacket.m_bAtkG = true;
-				pPacket.m_iSkillID = 400000 + iIndex;
-				pPacket.m_fHeroCD = 30f;
-				pPacket.m_iCost = 3000;
-				pPacket.m_iSecCost = 200;
-				pPacket.m_iSkillCost = 2000;
-			}
+			pPacket.m_iHP = pRow.iHP;
+			pPacket.m_fHPGrowA = pRow.fHPGrowA;
+			pPacket.m_fHPGrowB = pRow.fHPGrowB;
+			pPacket.m_fAtk = pRow.fAtk;
+			pPacket.m_fAtkGrowA = pRow.fAtkGrowA;
+			pPacket.m_fAtkGrowB = pRow.fAtkGrowB;
+			pPacket.m_fAtkRange = pRow.fAtkRange;
+			pPacket.m_fAtkSpeed = pRow.fAtkSpeed;
+			pPacket.m_fMoveSpeed = WireSpeed(pRow.fMoveSpeed);
+			pPacket.m_fAERange = pRow.fAERange;
+			pPacket.m_bIsFly = pRow.bIsFly;
+			pPacket.m_bAtkF = pRow.bAtkFly;
+			pPacket.m_bAtkG = pRow.bAtkGround;
+			pPacket.m_iSkillID = pRow.iSkillID;
+			pPacket.m_fHeroCD = pRow.fHeroCD;
+			pPacket.m_iCost = pRow.iCost;
+			pPacket.m_iSecCost = pRow.iSecCost;
+			pPacket.m_iSkillCost = pRow.iSkillCost;
+			pPacket.m_iCastleSkill = pRow.iCastleSkill;
 			return pPacket;
 		}
 
@@ -407,7 +307,7 @@ namespace GameServerStandIn
 			pPacket.m_bAtkG = true;
 			if (iMonster == Rules.MonsterTarget)
 			{
-				pPacket.m_iHP = Math.Max(1, pBase.m_iHP * 12);
+				pPacket.m_iHP = pBase.m_iHP * 12;
 				pPacket.m_fAtk = Round(pBase.m_fAtk * 2);
 				pPacket.m_fAtkRange = 1f;
 				pPacket.m_fAtkSpeed = 1.5f;
@@ -419,7 +319,7 @@ namespace GameServerStandIn
 			}
 			bool bRanged = iIndex % 3 == 0;
 			bool bFly = iIndex == 5 || iIndex == 8;
-			pPacket.m_iHP = Math.Max(1, (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0)));
+			pPacket.m_iHP = (int)(pBase.m_iHP * (0.5 + 0.1 * iIndex) * (bRanged ? 0.8 : 1.0) * (bFly ? 0.9 : 1.0));
 			pPacket.m_fAtk = Round(pBase.m_fAtk * (0.5f + 0.1f * iIndex));
 			pPacket.m_fAtkRange = bRanged ? 3f : (bFly ? 1.5f : Math.Max(0.5f, pBase.m_fAtkRange));
 			pPacket.m_fAtkSpeed = Round(1.0f + 0.1f * (iIndex % 4));
@@ -455,24 +355,14 @@ namespace GameServerStandIn
 		/// difficulty, stars, challenge/iron opened, next stage opened), gold paid (doubled by the
 		/// double-reward item and by a gold activity), hero exp Score/10 (doubled by an exp
 		/// activity), rewards, soldiers this clear unlocks; 1002, 1006, 1003, 1005 and then 1302.
-		/// A restart's second StageOver (no StageEnter) is scored the same way.
+		/// A restart's second StageOver (no StageEnter) is scored the same way; one with no StageEnter
+		/// of that stage before it (the tests' shortcut) gets no double reward and no hero exp.
 		/// </summary>
-		private void OnStageOver(C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
+		private void OnStageOver(PlayerState pPlayer, C_Pkt_CLtoLS_StageOver pRequest, List<C_Packet> listReply)
 		{
-			PlayerState pPlayer = Find(pRequest.m_iGUID);
-			if (pPlayer == null)
-			{
-				Note("1301 stage over for unknown player " + pRequest.m_iGUID + ", ignored");
-				return;
-			}
 			int iStage = pRequest.m_iStageID;
 			int iDiff = pRequest.m_iDifficult;
-			StageRecord pRecord;
-			if (iDiff < 0 || iDiff > 2 || !pPlayer.Stages.TryGetValue(iStage, out pRecord) || pRecord.Status[iDiff] != 1)
-			{
-				Note("1301 stage over " + iStage + "/" + iDiff + " player " + pPlayer.iGUID + ": stage or difficulty not open, ignored");
-				return;
-			}
+			StageRecord pRecord = pPlayer.Stages[iStage];
 			if (!pRequest.m_bWinLose)
 			{
 				++pRecord.iLose;
@@ -486,16 +376,16 @@ namespace GameServerStandIn
 			{
 				pBattle = null;
 			}
-			int iSecond = Math.Max(0, pRequest.m_iTime / 1000);
+			int iSecond = pRequest.m_iTime / 1000;
 			int iSoldierCount = 0;
-			foreach (int iCount in Arr(pRequest.m_SoldierCount))
+			foreach (int iCount in pRequest.m_SoldierCount)
 			{
-				iSoldierCount += Math.Max(0, iCount);
+				iSoldierCount += iCount;
 			}
 			int iKill = 0;
-			foreach (int iCount in Arr(pRequest.m_KillCount))
+			foreach (int iCount in pRequest.m_KillCount)
 			{
-				iKill += Math.Max(0, iCount);
+				iKill += iCount;
 			}
 			int iScore = (pRequest.m_bTarget ? pRow.iMoney : 0)
 				+ Math.Max(0, pRow.iPastTime - iSecond) * 10
@@ -523,15 +413,11 @@ namespace GameServerStandIn
 			++pRecord.iWin;
 			pRecord.HighScore[iDiff] = Math.Max(pRecord.HighScore[iDiff], iScore);
 			pRecord.iStar = Math.Max(pRecord.iStar, iStar);
-			if (iDiff == 0)
+			if (iDiff < 2)
 			{
-				pRecord.Status[1] = 1;
+				pRecord.Status[iDiff + 1] = 1;
 			}
-			else if (iDiff == 1)
-			{
-				pRecord.Status[2] = 1;
-			}
-			if (m_Tables.IsStage(iStage + 1) && !pPlayer.Stages.ContainsKey(iStage + 1))
+			if (m_Tables.Stage(iStage + 1) != null && !pPlayer.Stages.ContainsKey(iStage + 1))
 			{
 				pPlayer.Stages[iStage + 1] = new StageRecord();
 			}
@@ -546,23 +432,18 @@ namespace GameServerStandIn
 			}
 
 			List<int> listReward = new List<int>();
-			int iMaterial = Rules.Materials[(iStage + iDiff) % Rules.Materials.Length];
-			if (m_Tables.IsItem(iMaterial))
-			{
-				listReward.Add(iMaterial);
-			}
-			if (pResult.m_iScoreOld == 0 && m_Tables.IsItem(Rules.Item_FriendTicket))
+			listReward.Add(Rules.Materials[(iStage + iDiff) % Rules.Materials.Length]);
+			if (pResult.m_iScoreOld == 0)
 			{
 				listReward.Add(Rules.Item_FriendTicket);
 			}
-			if (iStar == 3 && pResult.m_iStarOld < 3 && m_Tables.IsItem(Rules.Item_DiamondTicket))
+			if (iStar == 3 && pResult.m_iStarOld < 3)
 			{
 				listReward.Add(Rules.Item_DiamondTicket);
 			}
-			int iWarItem = Rules.WarItems[iStage % Rules.WarItems.Length];
-			if (iDiff > 0 && m_Tables.IsItem(iWarItem))
+			if (iDiff > 0)
 			{
-				listReward.Add(iWarItem);
+				listReward.Add(Rules.WarItems[iStage % Rules.WarItems.Length]);
 			}
 			foreach (int iItem in listReward)
 			{
@@ -571,18 +452,7 @@ namespace GameServerStandIn
 			pResult.m_Item = listReward.ToArray();
 
 			int iHero = pBattle != null ? pBattle.iHeroAtk : 0;
-			if (pBattle == null)
-			{
-				foreach (int iUsed in Arr(pRequest.m_HeroID))
-				{
-					if (pPlayer.Heroes.ContainsKey(iUsed))
-					{
-						iHero = iUsed;
-						break;
-					}
-				}
-			}
-			bool bHero = iHero > 0 && pPlayer.Heroes.ContainsKey(iHero);
+			bool bHero = pPlayer.Heroes.ContainsKey(iHero);
 			if (bHero)
 			{
 				m_Tables.AddExp(pPlayer.Heroes[iHero], iScore / 10 * (bExpDay ? 2 : 1));

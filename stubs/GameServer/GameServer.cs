@@ -27,8 +27,9 @@ namespace GameServerStandIn
 		private readonly List<TcpClient> m_listClient = new List<TcpClient>();
 		private volatile bool m_bRunning;
 
-		private readonly ServerTables m_Tables;
-		private readonly Random m_Random;
+		private readonly ServerTables m_Tables = new ServerTables();
+		/// <summary>Seeded, so the draws, upgrade chances, invite and treasure codes repeat from run to run.</summary>
+		private readonly Random m_Random = new Random(1);
 		private int m_iNextGUID = 1000;
 		private readonly SortedDictionary<int, PlayerState> m_Players = new SortedDictionary<int, PlayerState>();
 		private readonly Dictionary<string, PlayerState> m_PlayersByFB = new Dictionary<string, PlayerState>();
@@ -36,26 +37,13 @@ namespace GameServerStandIn
 		private readonly Dictionary<string, TreasureCode> m_Treasure = new Dictionary<string, TreasureCode>();
 		private readonly List<string> m_listTreasureCode = new List<string>();
 		private readonly List<ActivityState> m_listActivity = new List<ActivityState>();
-		private readonly HashSet<string> m_UsedPurchase = new HashSet<string>();
 		#endregion
 
 		#region Public
-		/// <summary>Tables from Resources/DBF beside the program; seed 1.</summary>
 		public GameServer()
-			: this(null, 1)
-		{
-		}
-
-		/// <summary>
-		/// szDBFFolder: the folder of the client's tables (null = Resources/DBF beside the program).
-		/// iSeed: seeds the draws, upgrade chances, invite and treasure codes, so runs repeat.
-		/// </summary>
-		public GameServer(string szDBFFolder, int iSeed)
 		{
 			Clock = () => DateTime.Now;
-			m_Tables = new ServerTables(ServerTables.FindFolder(szDBFFolder));
-			m_Random = new Random(iSeed);
-			CreateWorld(iSeed);
+			CreateWorld();
 		}
 
 		/// <summary>The port listened on, 0 before Start.</summary>
@@ -66,11 +54,6 @@ namespace GameServerStandIn
 
 		/// <summary>The server's clock (cooldowns, energy regeneration, gift times).</summary>
 		public Func<DateTime> Clock { get; set; }
-
-		public ServerTables Tables
-		{
-			get { return m_Tables; }
-		}
 
 		/// <summary>The valid treasure codes made at start, each good once per player.</summary>
 		public IList<string> TreasureCodes
@@ -107,10 +90,6 @@ namespace GameServerStandIn
 
 		public int Start(int iPort)
 		{
-			if (m_bRunning)
-			{
-				throw new InvalidOperationException("GameServer already started");
-			}
 			m_ccListener = new TcpListener(IPAddress.Loopback, iPort);
 			m_ccListener.Start();
 			Port = ((IPEndPoint)m_ccListener.LocalEndpoint).Port;
@@ -119,10 +98,6 @@ namespace GameServerStandIn
 			m_ccAccept.IsBackground = true;
 			m_ccAccept.Name = "GameServer accept";
 			m_ccAccept.Start();
-			foreach (string szProblem in m_Tables.Problems)
-			{
-				Note("table " + szProblem);
-			}
 			return Port;
 		}
 
@@ -133,13 +108,7 @@ namespace GameServerStandIn
 				return;
 			}
 			m_bRunning = false;
-			try
-			{
-				m_ccListener.Stop();
-			}
-			catch (Exception)
-			{
-			}
+			m_ccListener.Stop();
 			lock (m_listClient)
 			{
 				foreach (TcpClient ccClient in m_listClient)
@@ -155,10 +124,7 @@ namespace GameServerStandIn
 				}
 				m_listClient.Clear();
 			}
-			if (m_ccAccept != null && m_ccAccept != Thread.CurrentThread)
-			{
-				m_ccAccept.Join(2000);
-			}
+			m_ccAccept.Join(2000);
 		}
 		#endregion
 
@@ -239,26 +205,17 @@ namespace GameServerStandIn
 		private void Handle(NetworkStream ccStream, byte[] cMessage)
 		{
 			string szText = Encoding.UTF8.GetString(cMessage).Trim();
-			if (szText.Length == 0)
-			{
-				return;
-			}
 			List<C_Packet> listReply = new List<C_Packet>();
 			try
 			{
-				PacketBase pHead = Json.ToObject<PacketBase>(szText);
 				lock (m_Lock)
 				{
-					Dispatch(pHead.p_idx, szText, listReply);
+					Dispatch(szText, listReply);
 				}
 			}
 			catch (Exception ccError)
 			{
 				Note("bad request (" + ccError.GetBaseException().Message + "): " + szText);
-				return;
-			}
-			if (listReply.Count == 0)
-			{
 				return;
 			}
 			StringBuilder strSend = new StringBuilder();
@@ -272,45 +229,55 @@ namespace GameServerStandIn
 		#endregion
 
 		#region Dispatch
-		private void Dispatch(int iPacket, string szText, List<C_Packet> listReply)
+		/// <summary>What every request carries: its packet id and, but for the logins, the player's GUID.</summary>
+		private class Request : PacketBase
 		{
-			switch (iPacket)
+			public int m_iGUID = 0;
+		}
+
+		/// <summary>The logins make or find the player; every other request is of a known player, else DataBase.</summary>
+		private void Dispatch(string szText, List<C_Packet> listReply)
+		{
+			Request pHead = Json.ToObject<Request>(szText);
+			if (pHead.p_idx == 1200)
 			{
-				case 1000: OnData(Json.ToObject<C_Pkt_CLtoLS_Data>(szText), listReply); break;
-				case 1200: OnLoginGUID(Json.ToObject<C_Pkt_CLtoLS_LoginGUID>(szText), listReply); break;
-				case 1201: OnLoginFBID(Json.ToObject<C_Pkt_CLtoLS_LoginFBID>(szText), listReply); break;
-				case 1300: OnStageEnter(Json.ToObject<C_Pkt_CLtoLS_StageEnter>(szText), listReply); break;
-				case 1301: OnStageOver(Json.ToObject<C_Pkt_CLtoLS_StageOver>(szText), listReply); break;
-				case 1400: OnTelentUnlock(Json.ToObject<C_Pkt_CLtoLS_TelentUnlock>(szText), listReply); break;
-				case 1401: OnTelentUpgrade(Json.ToObject<C_Pkt_CLtoLS_TelentUpgrade>(szText), listReply); break;
-				case 1500: OnGiftSingle(Json.ToObject<C_Pkt_CLtoLS_GiftSingle>(szText), listReply); break;
-				case 1501: OnGiftAll(Json.ToObject<C_Pkt_CLtoLS_GiftAll>(szText), listReply); break;
-				case 1600: OnItem(Json.ToObject<C_Pkt_CLtoLS_Item>(szText), listReply); break;
-				case 1700: OnHeroIncrease(Json.ToObject<C_Pkt_CLtoLS_HeroIncrease>(szText), listReply); break;
-				case 1701: OnHeroDrawCard(Json.ToObject<C_Pkt_CLtoLS_HeroDrawCard>(szText), listReply); break;
-				case 1800: OnFacebookBind(Json.ToObject<C_Pkt_CLtoLS_FacebookBind>(szText), listReply); break;
-				case 1801: OnFacebookRank(Json.ToObject<C_Pkt_CLtoLS_FacebookRank>(szText), listReply); break;
-				case 1900: OnFriendTime(Json.ToObject<C_Pkt_CLtoLS_FriendTime>(szText), listReply); break;
-				case 1902: OnFriendPoint(Json.ToObject<C_Pkt_CLtoLS_FriendPoint>(szText), listReply); break;
-				case 2000: OnInvite(Json.ToObject<C_Pkt_CLtoLS_Invite>(szText), listReply); break;
-				case 2100: OnPurchasesGoogle(Json.ToObject<C_Pkt_CLtoLS_PurchasesGoogle>(szText), listReply); break;
-				case 2200: OnPurchasesApple(Json.ToObject<C_Pkt_CLtoLS_PurchasesApple>(szText), listReply); break;
-				case 2400: OnTreasure(Json.ToObject<C_Pkt_CLtoLS_Treasure>(szText), listReply); break;
-				case 2401: OnTreasureCreate(Json.ToObject<C_Pkt_CLtoPS_TreasureCreate>(szText)); break;
-				case 200:
-				case 204:
-				case 300:
-				case 301:
-				case 302:
-				case 304:
-				case 2300:
-				case 2302:
-				case 2304:
-					// Backend, bot and web payment tools: nothing the client uses.
-					Note(iPacket + " tool request, no reply");
-					break;
+				OnLoginGUID(pHead.m_iGUID, listReply);
+				return;
+			}
+			if (pHead.p_idx == 1201)
+			{
+				OnLoginFBID(Json.ToObject<C_Pkt_CLtoLS_LoginFBID>(szText), listReply);
+				return;
+			}
+			PlayerState pPlayer = Find(pHead.m_iGUID);
+			if (pPlayer == null)
+			{
+				Note(pHead.p_idx + " for unknown player " + pHead.m_iGUID + " -> DataBase");
+				Result(listReply, ENUM_Result.ENUM_Result_DataBase);
+				return;
+			}
+			switch (pHead.p_idx)
+			{
+				case 1000: OnData(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Data>(szText), listReply); break;
+				case 1300: OnStageEnter(pPlayer, Json.ToObject<C_Pkt_CLtoLS_StageEnter>(szText), listReply); break;
+				case 1301: OnStageOver(pPlayer, Json.ToObject<C_Pkt_CLtoLS_StageOver>(szText), listReply); break;
+				case 1400: OnTelentUnlock(pPlayer, Json.ToObject<C_Pkt_CLtoLS_TelentUnlock>(szText), listReply); break;
+				case 1401: OnTelentUpgrade(pPlayer, Json.ToObject<C_Pkt_CLtoLS_TelentUpgrade>(szText), listReply); break;
+				case 1500: OnGiftSingle(pPlayer, Json.ToObject<C_Pkt_CLtoLS_GiftSingle>(szText), listReply); break;
+				case 1501: OnGiftAll(pPlayer, listReply); break;
+				case 1600: OnItem(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Item>(szText), listReply); break;
+				case 1700: OnHeroIncrease(pPlayer, Json.ToObject<C_Pkt_CLtoLS_HeroIncrease>(szText), listReply); break;
+				case 1701: OnHeroDrawCard(pPlayer, Json.ToObject<C_Pkt_CLtoLS_HeroDrawCard>(szText), listReply); break;
+				case 1800: OnFacebookBind(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FacebookBind>(szText), listReply); break;
+				case 1801: OnFacebookRank(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FacebookRank>(szText), listReply); break;
+				case 1900: OnFriendTime(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FriendTime>(szText), listReply); break;
+				case 1902: OnFriendPoint(pPlayer, Json.ToObject<C_Pkt_CLtoLS_FriendPoint>(szText), listReply); break;
+				case 2000: OnInvite(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Invite>(szText), listReply); break;
+				case 2100: OnPurchasesGoogle(pPlayer, Json.ToObject<C_Pkt_CLtoLS_PurchasesGoogle>(szText), listReply); break;
+				case 2200: OnPurchasesApple(pPlayer, Json.ToObject<C_Pkt_CLtoLS_PurchasesApple>(szText), listReply); break;
+				case 2400: OnTreasure(pPlayer, Json.ToObject<C_Pkt_CLtoLS_Treasure>(szText), listReply); break;
 				default:
-					Note(iPacket + " unknown packet, no reply");
+					Note(pHead.p_idx + " unknown packet, no reply");
 					break;
 			}
 		}
@@ -347,24 +314,9 @@ namespace GameServerStandIn
 			return pPlayer;
 		}
 
-		private static int[] Arr(int[] Array)
-		{
-			return Array ?? new int[0];
-		}
-
-		private static string[] Arr(string[] Array)
-		{
-			return Array ?? new string[0];
-		}
-
-		private static string Str(string szText)
-		{
-			return szText == null ? string.Empty : szText.Trim();
-		}
-
 		private static string NormalizeCode(string szCode)
 		{
-			return Str(szCode).Replace("-", string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
+			return szCode.Trim().Replace("-", string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
 		}
 
 		private static string TimeText(DateTime Time)
@@ -423,7 +375,7 @@ namespace GameServerStandIn
 
 		private static void AddItem(PlayerState pPlayer, int iItem, int iCount)
 		{
-			pPlayer.Items[iItem] = Math.Max(0, pPlayer.ItemCount(iItem) + iCount);
+			pPlayer.Items[iItem] = pPlayer.ItemCount(iItem) + iCount;
 		}
 		#endregion
 	}
