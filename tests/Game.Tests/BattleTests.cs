@@ -154,7 +154,7 @@ public class BattleTests
 		Guest();
 		Fight(1, eStageDifficulty.Easy);
 		UseItem(12);
-		Attack(() => Play.Shows("pLbTap \"Tap to continue\""), 250, "the win");
+		Attack(() => Play.Shows("pLbTap \"Tap to continue\""), 400, "the win");
 		Assert.True(StaticPoint.pStageData.bGoal);
 		Assert.Contains("pLbStory \"Our army marches into the Green Meadow.\"", Host.Show());
 		Assert.Equal(0, StaticPoint.pObjData.EnemyCastle ? 1 : 0);

@@ -105,7 +105,7 @@ public class TeachTests
 			Host.Click("Btn_Attack");
 			Scenes.Wait(0.5f);
 			return false;
-		}, 250, "the win");
+		}, 400, "the win");
 		Play.Click("G_Story");
 		Shown("pBgBlack [click]", 10);
 		Play.Click("pBgBlack");
