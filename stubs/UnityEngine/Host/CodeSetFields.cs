@@ -38,29 +38,10 @@ namespace UnityEngine
 			if(all.Length == s_AssemblyCount)
 				return;
 			s_AssemblyCount = all.Length;
-			foreach(Assembly asm in all)
+			foreach(Type t in Placeholders.NewGameTypes(s_Scanned))
 			{
-				if(s_Scanned.Contains(asm))
-					continue;
-				s_Scanned.Add(asm);
-				if(asm.IsDynamic || !Placeholders.IsGameAssembly(asm))
-					continue;
-				Type[] types;
-				try
-				{
-					types = asm.GetTypes();
-				}
-				catch(ReflectionTypeLoadException ex)
-				{
-					types = ex.Types;
-				}
-				foreach(Type t in types)
-				{
-					if(t == null)
-						continue;
-					foreach(MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						Scan(m, t);
-				}
+				foreach(MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					Scan(m, t);
 			}
 		}
 

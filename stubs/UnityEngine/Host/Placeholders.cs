@@ -81,12 +81,22 @@ namespace UnityEngine
 
 		private static Type FindGameClass(string name)
 		{
+			foreach(Type t in NewGameTypes(s_Scanned))
+			{
+				if(!t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t) && !s_GameClasses.ContainsKey(t.Name))
+					s_GameClasses[t.Name] = t;
+			}
+			Type found;
+			s_GameClasses.TryGetValue(name, out found);
+			return found;
+		}
+
+		// The types of the game's assemblies loaded and not yet in the scanned set (which this adds them to).
+		internal static IEnumerable<Type> NewGameTypes(HashSet<Assembly> scanned)
+		{
 			foreach(Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				if(s_Scanned.Contains(asm))
-					continue;
-				s_Scanned.Add(asm);
-				if(asm.IsDynamic || !IsGameAssembly(asm))
+				if(!scanned.Add(asm) || asm.IsDynamic || !IsGameAssembly(asm))
 					continue;
 				Type[] types;
 				try
@@ -99,13 +109,10 @@ namespace UnityEngine
 				}
 				foreach(Type t in types)
 				{
-					if(!ReferenceEquals(t, null) && !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t) && !s_GameClasses.ContainsKey(t.Name))
-						s_GameClasses[t.Name] = t;
+					if(!ReferenceEquals(t, null))
+						yield return t;
 				}
 			}
-			Type found;
-			s_GameClasses.TryGetValue(name, out found);
-			return found;
 		}
 
 		// An assembly built against the stand-in (the game, the Player, tests), not the stand-in itself.
