@@ -13,16 +13,9 @@ public class UIButton : MonoBehaviour
 		set { m_DisabledColor = value; }
 	}
 
-	// Off when this component is disabled or the collider is off.
 	public bool isEnabled
 	{
-		get
-		{
-			if(!enabled)
-				return false;
-			Collider col = (Collider)Loop.FindComponent(gameObject, typeof(Collider));
-			return col == null || col.enabled;
-		}
+		get { return ButtonParts.IsEnabled(this); }
 		set
 		{
 			ButtonParts.EnsureCollider(gameObject).enabled = value;
@@ -54,13 +47,7 @@ public class UIImageButton : MonoBehaviour
 {
 	public bool isEnabled
 	{
-		get
-		{
-			if(!enabled)
-				return false;
-			Collider col = (Collider)Loop.FindComponent(gameObject, typeof(Collider));
-			return col == null || col.enabled;
-		}
+		get { return ButtonParts.IsEnabled(this); }
 		set { ButtonParts.EnsureCollider(gameObject).enabled = value; }
 	}
 
@@ -72,6 +59,15 @@ public class UIImageButton : MonoBehaviour
 
 internal static class ButtonParts
 {
+	// Off when the button component is disabled or the collider is off.
+	internal static bool IsEnabled(MonoBehaviour button)
+	{
+		if(!button.enabled)
+			return false;
+		Collider col = (Collider)Loop.FindComponent(button.gameObject, typeof(Collider));
+		return col == null || col.enabled;
+	}
+
 	// A button takes taps through its collider.
 	internal static Collider EnsureCollider(GameObject go)
 	{
