@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the server stand-in on a free port and the Player against it; type commands on standard
 # input (click NAME, type NAME TEXT, drag NAME DX DY, wait SECONDS, show, quit). Settings after the
-# script name go to the Player (e.g. --prefs FILE, --fb-user ID,NAME,EMAIL, --fb-friend ID,NAME).
+# script name go to the Player (e.g. --prefs FILE, --fb-user ID,NAME,EMAIL, --fb-friend ID,NAME[,STAGE]).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Player -nologo -v q >/dev/null || dotnet build Player -nologo -v q >&2

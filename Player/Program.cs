@@ -16,7 +16,12 @@ public static class Program
 				case "--server": strServer = args[i + 1]; break;
 				case "--prefs": Host.PrefsFile = args[i + 1]; break;
 				case "--fb-user": string[] listUser = args[i + 1].Split(','); FB.SetAccount(listUser[0], listUser[1], listUser[2]); break;
-				case "--fb-friend": string[] listFriend = args[i + 1].Split(','); FB.AddFriend(listFriend[0], listFriend[1]); break;
+				case "--fb-friend":
+					string[] listFriend = args[i + 1].Split(',');
+					FB.AddFriend(listFriend[0], listFriend[1]);
+					if (listFriend.Length > 2)
+						FB.SetFriendScore(listFriend[0], int.Parse(listFriend[2]));
+					break;
 				default: Console.Error.WriteLine("unknown setting " + args[i]); return 2;
 			}
 		}

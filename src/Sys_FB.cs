@@ -76,6 +76,8 @@ public class Sys_FB : MonoBehaviour
 			return;
 		}
 
+		// The friends and their stages, for the map and the friend page.
+		UpdateFriend();
 		LibUnity.JsonData pMe = LibUnity.Json.ToJsonData(pResult.Text);
 		PlayerData.m_FBData.id = (string)pMe.Get("id");
 		PlayerData.m_FBData.name = (string)pMe.Get("name");

@@ -143,18 +143,16 @@ public class MapTests
 			Play.Until(() => PlayerData.iGUID != 0, 5, "Bob's account");
 			int iBobScore = Clear(PlayerData.iGUID, 1, 0);
 
-			FB.SetAccount("fb-rank-ann", "Ann", "ann@example.org");
-			FB.AddFriend("fb-rank-bob", "Bob");
-			FB.SetFriendScore("fb-rank-bob", 2);
+			// Bob has reached stage 2.
 			string strAnn = Play.NewInstall();
-			Play.Start(strAnn);
+			Play.Player("--prefs", strAnn, "--fb-user", "fb-rank-ann,Ann,ann@example.org", "--fb-friend", "fb-rank-bob,Bob,2");
 			Play.Click("Btn_FaceBook");
 			Play.Until(() => PlayerData.iGUID != 0, 5, "Ann's account");
 			Play.Start(strAnn);
-			Play.Click("Btn_FaceBook");
-			Play.Until(() => FB.IsLoggedIn, 5, "the Facebook session");
 			Play.Click("Btn_Guest");
 			Play.Until(() => Play.OnMain(), 5, "the main page");
+			Play.Click("Btn_Menu_Social");
+			Play.Until(() => Play.Shows("Lb_Name \"Bob\""), 5, "Bob on the friend page");
 			OpenMap();
 			Assert.NotNull(Host.Find("Stage02/S_BgFB"));
 			Assert.Null(Host.Find("Stage01/S_BgFB"));

@@ -101,7 +101,14 @@ public class MenuTests
 			Play.Until(() => Play.OnMain(), 5, "the main page");
 			Assert.Equal(iGUID, PlayerData.iGUID);
 
-			// The guest's saved GUID is refused and forgotten.
+			// The first device's next start is still signed in to Facebook.
+			Play.Start(strPrefs);
+			Play.Click("Btn_Guest");
+			Play.Until(() => Play.OnMain(), 5, "the main page again");
+			Assert.Equal(iGUID, PlayerData.iGUID);
+
+			// Signed out, the guest's saved GUID is refused and forgotten.
+			FB.Logout();
 			Play.Start(strPrefs);
 			Play.Click("Btn_Guest");
 			Play.Until(() => PlayerData.iGUID == 0, 5, "the kick");

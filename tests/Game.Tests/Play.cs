@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -49,6 +50,24 @@ public static class Play
 		Host.PrefsFile = strPrefs;
 		Scenes.Start();
 		Scenes.Wait(0.5f);
+	}
+
+	/// <summary>
+	/// Starts the Player program with these settings after the server's address, with no commands.
+	/// </summary>
+	public static void Player(params string[] listSetting)
+	{
+		TextReader pInput = Console.In;
+		Console.SetIn(new StringReader(string.Empty));
+		try
+		{
+			string[] listArg = new string[] { "--server", "127.0.0.1:" + GameFixture.Server.Port };
+			Assert.Equal(0, Program.Main(listArg.Concat(listSetting).ToArray()));
+		}
+		finally
+		{
+			Console.SetIn(pInput);
+		}
 	}
 
 	/// <summary>

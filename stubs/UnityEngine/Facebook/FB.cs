@@ -54,8 +54,8 @@ public static class FB
 	private static readonly List<Person> s_Friends = new List<Person>();
 	private static readonly Dictionary<string, int> s_FriendScores = new Dictionary<string, int>();
 
-	// Session (cleared by Host.Reset).
-	private static bool s_LoggedIn;
+	// Session (cleared by Host.Reset); the signed-in account is kept on the device, in the saved settings, until Logout.
+	private const string SessionKey = "FB.SignedIn";
 	private static int? s_UserScore;
 
 	private static readonly JsonSerializerOptions s_Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -85,19 +85,18 @@ public static class FB
 
 	internal static void ResetSession()
 	{
-		s_LoggedIn = false;
 		s_UserScore = null;
 	}
 	#endregion
 
 	public static bool IsLoggedIn
 	{
-		get { return s_LoggedIn; }
+		get { return s_Account != null && PlayerPrefs.HasKey(SessionKey) && PlayerPrefs.GetString(SessionKey) == s_Account.Id; }
 	}
 
 	public static string UserId
 	{
-		get { return s_LoggedIn && s_Account != null ? s_Account.Id : string.Empty; }
+		get { return IsLoggedIn ? s_Account.Id : string.Empty; }
 	}
 
 	public static void Init(InitDelegate onInitComplete)
@@ -121,19 +120,19 @@ public static class FB
 			Answer(callback, Json(new Dictionary<string, object> { { "is_logged_in", false }, { "cancelled", true } }), "login cancelled");
 			return;
 		}
-		s_LoggedIn = true;
+		PlayerPrefs.SetString(SessionKey, s_Account.Id);
 		Answer(callback, Json(new Dictionary<string, object> { { "is_logged_in", true }, { "user_id", s_Account.Id } }), null);
 	}
 
 	public static void Logout()
 	{
-		s_LoggedIn = false;
+		PlayerPrefs.DeleteKey(SessionKey);
 	}
 
 	// Answers "/me", "/me/friends", "/me/scores" (POST stores formData["score"], GET reads it, DELETE clears it) and "/app/scores".
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
-		if(!s_LoggedIn || s_Account == null)
+		if(!IsLoggedIn)
 		{
 			Answer(callback, string.Empty, "not logged in");
 			return;
@@ -212,7 +211,7 @@ public static class FB
 		FacebookDelegate callback = null)
 	{
 		Console.Out.WriteLine("FB.Feed: " + linkName + " " + linkDescription);
-		if(!s_LoggedIn)
+		if(!IsLoggedIn)
 		{
 			Answer(callback, string.Empty, "not logged in");
 			return;

@@ -170,7 +170,7 @@ namespace UnityEngine
 			return ShowTree.Text();
 		}
 
-		// Destroys everything (kept objects too, with OnDestroy), resets the clock, timeScale, pending loads and sign-in/store sessions; registrations stay.
+		// Destroys everything (kept objects too, with OnDestroy), resets the clock, timeScale, pending loads, the sign-in's score and the store session; registrations and the saved sign-in stay.
 		public static void Reset()
 		{
 			Loop.ResetAll();
