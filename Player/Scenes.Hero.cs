@@ -72,6 +72,12 @@ public static partial class Scenes
 		P_DrawShow pShow = go.GetComponent<P_DrawShow>();
 		pShow.Obj_Pull = Child(go, "Obj_Pull");
 		pShow.pPull = Child(pShow.Obj_Pull, "G_Pull", typeof(G_Pull)).GetComponent<G_Pull>();
+		// A repeat draw's clip: the magic shows, the card takes the hero's new stats, the magic hides.
+		pShow.Ani_AllinOne = pShow.pPull.gameObject.AddComponent<Animation>();
+		pShow.Ani_AllinOne.clip = new AnimationClip();
+		string[] listEvent = { "ShowMagic", "RefreshCard", "HideMagic" };
+		for (int i = 0; i < listEvent.Length; i++)
+			pShow.Ani_AllinOne.clip.AddEvent(new AnimationEvent { time = 0.1f * (i + 1), functionName = listEvent[i] });
 		pShow.Obj_BtnPull = Host.Build("Obj_BtnPull", go, b => b.GetComponent<Btn_DrawPull>().m_Target = pShow.Obj_Pull.transform, typeof(Btn_DrawPull));
 		pShow.pDrawBg = Host.Build("G_DrawBg", go, b => b.GetComponent<G_DrawBg>().S_Light = new UISprite[2], typeof(G_DrawBg)).GetComponent<G_DrawBg>();
 		pShow.Obj_Light = Child(go, "Obj_Light");

@@ -88,6 +88,15 @@ namespace GameServerStandIn
 			}
 		}
 
+		/// <summary>Gives a player a hero at quality 1, as a hero card gift would; a draw of it is a repeat.</summary>
+		public void GiveHero(int iGUID, int iHero)
+		{
+			lock (m_Lock)
+			{
+				GiveHero(Find(iGUID), iHero, 1);
+			}
+		}
+
 		public int Start(int iPort)
 		{
 			m_ccListener = new TcpListener(IPAddress.Loopback, iPort);

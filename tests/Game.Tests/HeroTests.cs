@@ -116,12 +116,19 @@ public class HeroTests
 	public void DiamondDrawShowsTheHeroOncePulledDownFarEnough()
 	{
 		Play.ReturningGuest();
+		// Every hero is known, so the draw is a repeat: the card shows the level it gained.
+		for (int iHero = 300001; iHero <= 300012; iHero++)
+			GameFixture.Server.GiveHero(PlayerData.iGUID, iHero);
 		ClickUntil("Btn_Menu_Draw", "pLbCostName \"Tickets: 1\"");
-		ClickUntil("Btn_DiamondDraw", "HeroCardL");
+		ClickUntil("Btn_DiamondDraw", "HeroCardR");
 		Assert.True(Host.Drag("Obj_BtnPull", 0, -100));
 		Scenes.Wait(1);
 		Assert.DoesNotContain("G_DrawBg", Host.Show());
 		DragUntil("Obj_BtnPull", 0, -200, "Btn_RefreshDraw [click]");
+		G_HeroCard pCard = Host.Find("HeroCardL").GetComponent<G_HeroCard>();
+		C_Hero pHero = PlayerData.HeroInfo[pCard.iGUID];
+		Assert.True(pHero.m_iLevel > 1);
+		Assert.Equal(pHero.m_iLevel + "/" + pHero.m_iQuality * 5, pCard.Lb_LvValue.text);
 		Play.Click("Btn_RefreshDraw");
 		Play.Until(() => Play.Shows("pLbCostName \"Diamonds\""), 5, "the diamond price");
 		Assert.DoesNotContain("P_DrawShow", Host.Show());

@@ -576,6 +576,7 @@ namespace UnityEngine
 			CallAll(false);
 			Resume(Coroutine.Wait.Seconds);
 			Resume(Coroutine.Wait.NextFrame);
+			Animation.SendEvents();
 
 			// Destruction comes after the update loop and before the (absent) rendering; end-of-frame yields come after rendering.
 			ProcessDestroys();
