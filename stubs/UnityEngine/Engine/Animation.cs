@@ -61,16 +61,7 @@ namespace UnityEngine
 			{
 				while(a.m_Playing && a.m_Events != null && a.m_NextEvent < a.m_Events.Count && Loop.IsActive(a.gameObject)
 					&& a.m_Events[a.m_NextEvent].time < ClipLength && Loop.s_Time - a.m_Start + 1e-6 >= a.m_Events[a.m_NextEvent].time)
-				{
-					string name = a.m_Events[a.m_NextEvent++].functionName;
-					foreach(Component c in a.gameObject.m_Components.ToArray())
-					{
-						MonoBehaviour mb = c as MonoBehaviour;
-						System.Reflection.MethodInfo m = mb == null || mb.m_Destroyed ? null : Loop.FindMethod(mb.GetType(), name, System.Type.EmptyTypes);
-						if(m != null)
-							Loop.Send(mb, m, null);
-					}
-				}
+					Taps.SendToAll(a.gameObject, a.m_Events[a.m_NextEvent++].functionName, null);
 				if(!a.isPlaying || a.m_Events == null || a.m_NextEvent >= a.m_Events.Count)
 					s_WithEvents.Remove(a);
 			}

@@ -91,7 +91,7 @@ public static class FB
 
 	public static bool IsLoggedIn
 	{
-		get { return s_Account != null && PlayerPrefs.HasKey(SessionKey) && PlayerPrefs.GetString(SessionKey) == s_Account.Id; }
+		get { return s_Account != null && PlayerPrefs.GetString(SessionKey, null) == s_Account.Id; }
 	}
 
 	public static string UserId

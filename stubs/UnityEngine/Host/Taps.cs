@@ -62,7 +62,7 @@ namespace UnityEngine
 			return (Camera)Loop.FindComponent(s_DetachedCamera, typeof(Camera));
 		}
 
-		// Like SendMessage: every script on the object, enabled or not.
+		// Like SendMessage: every script on the object, enabled or not; a message other than the touch ones takes no argument.
 		internal static void SendToAll(GameObject go, string message, object arg)
 		{
 			foreach(Component c in go.m_Components.ToArray())
@@ -71,7 +71,7 @@ namespace UnityEngine
 				if(mb == null || mb.m_Destroyed)
 					continue;
 				Loop.Messages m = Loop.MessagesOf(mb.GetType());
-				MethodInfo mi = message == "OnClick" ? m.OnClick : message == "OnPress" ? m.OnPress : m.OnDrag;
+				MethodInfo mi = message == "OnClick" ? m.OnClick : message == "OnPress" ? m.OnPress : message == "OnDrag" ? m.OnDrag : Loop.FindMethod(mb.GetType(), message, System.Type.EmptyTypes);
 				if(mi != null)
 					Loop.Send(mb, mi, arg == null ? null : new object[] { arg });
 			}
