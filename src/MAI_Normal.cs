@@ -28,6 +28,15 @@ public class MAI_Normal : MonoBehaviour
         pMyInfo.SetTop(DBFData.m_DBFMonster.GetTop(pMyInfo.GetGUID()));
     }
 
+    /// <summary>
+    /// Shot down: no more walking, attacks or knockback; Update only checks HP for Act_Dead.
+    /// </summary>
+    public void StopAct()
+    {
+        StopAllCoroutines();
+        eNowAct = eAct.Act_Wait;
+    }
+
     // Use this for initialization
     void Start()
     {

@@ -57,11 +57,11 @@ public class Sys_Buff : MonoBehaviour {
 			GObj_Buff = StaticPoint.pObjCreater.CreateStay(gameObject, Ani_Name, fTop, fNewPosY);
 			if(BuffList[iBuffID].BuffType == eBuffType.NoFly)
 			{
-				// NoFly removes the unit's movement AI and plays the "nofly" animation, which
-				// leaves it in place.
+				// NoFly stops the unit's movement AI, which still turns its death into Act_Dead, and
+				// plays the "nofly" animation, which leaves it where it falls.
 				MAI_Normal tempAI = gameObject.GetComponent<MAI_Normal>();
 				if(tempAI)
-					Destroy(tempAI);
+					tempAI.StopAct();
 				ActorInfo pInfo = gameObject.GetComponent<ActorInfo>();
 				if(pInfo)
 					pInfo.AniPlay("nofly");

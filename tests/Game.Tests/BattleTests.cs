@@ -355,4 +355,30 @@ public class BattleTests
 		Assert.DoesNotContain(pFirst, StaticPoint.pObjData.m_M_OnScreen);
 		Assert.Equal(0, Soldiers());
 	}
+
+	[Fact]
+	public void AMonsterShotDownByTheHelpersSkillStillDies()
+	{
+		Play.ReturningGuest();
+		Play.Click("Btn_Menu_Maps");
+		Play.Until(() => Play.Shows("Stage01 [click]"), 5, "the map");
+		Play.Click("Stage01");
+		Play.Click("Btn_ToBattle");
+		Play.Until(() => Play.Shows("G_ToBattle(Clone) [click]"), 5, "the helpers");
+		Assert.Equal(300005, Host.Find("Btn_Send#2").GetComponent<Btn_Friend>().iHeroID);
+		Play.Click("Btn_Send#2");
+		Play.Until(() => Play.Shows("Btn_CloseDouble [click]"), 10, "the double offer");
+		Play.Click("Btn_CloseDouble");
+		Play.Until(() => Play.Shows("Btn_FriHero [click]"), 25, "the helper");
+		Play.Click("Btn_FriHero");
+		// The skill goes off on the helper's next swing at a monster in its reach.
+		ActorInfo pHero = StaticPoint.pUI_Manerger.Btn_FriHero.ObjHero.GetComponent<ActorInfo>();
+		Play.Until(() => pHero.GetAtkTarget() && pHero.GetAtkTarget().GetComponent<MAI_Normal>() && Vector3.Distance(pHero.transform.position, pHero.GetAtkTarget().transform.position) <= pHero.GetAtkRange(), 30, "a monster in the helper's reach");
+		Play.Click("Btn_FriHero");
+		GameObject pDowned = null;
+		Play.Until(() => (pDowned = StaticPoint.pObjData.m_M_OnScreen.Find(go => go.GetComponent<Sys_Buff>() && go.GetComponent<Sys_Buff>().GetHaveBuff(eBuffType.NoFly))) != null, 5, "the skill");
+		Play.Until(() => !pDowned, 10, "the shot-down monster's death");
+		Assert.DoesNotContain(pDowned, StaticPoint.pObjData.m_M_OnScreen);
+		Assert.Equal(0, Host.ExceptionCount);
+	}
 }
