@@ -360,13 +360,8 @@ public class BattleTests
 	public void AMonsterShotDownByTheHelpersSkillStillDies()
 	{
 		Play.ReturningGuest();
-		Play.Click("Btn_Menu_Maps");
-		Play.Until(() => Play.Shows("Stage01 [click]"), 5, "the map");
-		Play.Click("Stage01");
-		Play.Click("Btn_ToBattle");
-		Play.Until(() => Play.Shows("G_ToBattle(Clone) [click]"), 5, "the helpers");
-		Assert.Equal(300005, Host.Find("Btn_Send#2").GetComponent<Btn_Friend>().iHeroID);
-		Play.Click("Btn_Send#2");
+		Play.ToBattle(1, eStageDifficulty.Easy, "Btn_Send#2");
+		Assert.Equal(300005, MainData.iFriHeroID);
 		Play.Until(() => Play.Shows("Btn_CloseDouble [click]"), 10, "the double offer");
 		Play.Click("Btn_CloseDouble");
 		Play.Until(() => Play.Shows("Btn_FriHero [click]"), 25, "the helper");

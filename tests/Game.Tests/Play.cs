@@ -113,10 +113,10 @@ public static class Play
 	}
 
 	/// <summary>
-	/// From the menu into that stage's battle at that difficulty, without a helper: the map, the
-	/// stage, its difficulty tab, the fight button and "fight without a helper".
+	/// From the menu into that stage's battle at that difficulty: the map, the stage, its difficulty
+	/// tab, the fight button and the helper's button ("fight without a helper" unless named).
 	/// </summary>
-	public static void ToBattle(int iStage, eStageDifficulty eDifficulty)
+	public static void ToBattle(int iStage, eStageDifficulty eDifficulty, string strHelper = "G_ToBattle")
 	{
 		string strStage = "Stage" + iStage.ToString("00");
 		Until(() => Shows("Btn_Menu_Maps [click]"), 5, "the menu");
@@ -127,7 +127,7 @@ public static class Play
 			Click("Btn_Mod" + (int)eDifficulty);
 		Click("Btn_ToBattle");
 		Until(() => Shows("G_ToBattle(Clone) [click]"), 5, "the helpers");
-		Click("G_ToBattle");
+		Click(strHelper);
 		Until(() => Shows("scene S_Fight"), 5, "the battle");
 	}
 
