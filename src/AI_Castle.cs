@@ -62,15 +62,16 @@ public class AI_Castle : MonoBehaviour
 	private void Attacking()
 	{
 		// The cooldown is reset before the skill check, so a zero attack speed skips the spell and
-		// WaitingTime ends at once.
+		// starts no WaitingTime, which would call Attacking again at once.
 		fAtkCD					= StaticPoint.pActor.GetActor(MainData.iMyDefHeroID).m_fAtkSpeed;
 		if(gameObject.GetComponent<AI_Skill>() != null  && fAtkCD > 0 && CheckDis() == true )
 		{
 			gameObject.GetComponent<AI_Skill>().SpellSkill(MainData.iMyDefHeroID, fAtkRange, GetAtkTarget(), iAtkID, fAtk);
 		}
-		// WaitingTime calls Attacking again once the cooldown runs out, so after the first trigger
-		// attacks chain without going through Update.
-		StartCoroutine(WaitingTime());
+		// WaitingTime calls Attacking again once the cooldown runs out, while the game runs
+		// unpaused; otherwise Update starts the next attack.
+		if(fAtkCD > 0)
+			StartCoroutine(WaitingTime());
 	}
 	
 	private GameObject GetAtkTarget()
@@ -180,7 +181,7 @@ public class AI_Castle : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 			fAtkCD -= Time.time - fDeltaTime;
 		}
-		if(CheckDis() == true)
+		if(MainData.bIsGameRun == true && MainData.bIsGamePause == false && CheckDis() == true)
 			Attacking();
 	}
 	

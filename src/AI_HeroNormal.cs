@@ -13,6 +13,7 @@ public class AI_HeroNormal : MonoBehaviour
 	private bool bIsSkill								= false;
 	private bool bIsAtk									= false;
 	private Vector3 vSkillEndPos;
+	private float fPosY;											// Y-Axis the cooldown bobbing starts from
 	
 	// Init Data
 	public void InitData(int iID, int iLv)
@@ -25,6 +26,7 @@ public class AI_HeroNormal : MonoBehaviour
 	private void Start()
 	{
 		pMyInfo.SetAnime(ObjWood);									// Set Wood Object
+		fPosY											= transform.localPosition.y;
 		pMyInfo.AniPlay("move");									// Play Move Animation
 		StartCoroutine(CheckHp());									// Check Death
 	}
@@ -59,7 +61,8 @@ public class AI_HeroNormal : MonoBehaviour
 			// start H_WaitingTime again.
 			StopCoroutine("H_WaitingTime");							// Stop Waiting Cal
 			if(pMyInfo.GetIsRepel() == false)						// Check Repel
-			{	pMyInfo.SetIsRepel(true); StartCoroutine("StartRepel"); eNowAct = eAct.Act_Wait;		}
+			{	transform.localPosition = new Vector3(transform.localPosition.x, fPosY, transform.localPosition.z);	// Init Position Y
+				pMyInfo.SetIsRepel(true); StartCoroutine("StartRepel"); eNowAct = eAct.Act_Wait;		}
 		}
 		else if(eNowAct == eAct.Act_Dead)							// Act_Dead
 		{
@@ -155,6 +158,8 @@ public class AI_HeroNormal : MonoBehaviour
 		// Stops the current animation first so the attack animation starts over for the skill.
 		pMyInfo.AniPlay("stop");									// Add Stop Count
 		StopCoroutine("H_WaitingTime");								// Stop Waiting Cal
+		StopCoroutine("H_WaitingAtk");								// Stop the normal attack's wait
+		transform.localPosition							= new Vector3(transform.localPosition.x, fPosY, transform.localPosition.z);	// Init Position Y
 		pMyInfo.AniPlay("attack");									// Add Attack Count
 		bIsSkill = true;
 		eNowAct = eAct.Act_Wait;									// Act_Attacking to Act_Wait
@@ -197,7 +202,7 @@ public class AI_HeroNormal : MonoBehaviour
 	private IEnumerator H_WaitingTime()
 	{
 		bool bIsUp											= true;
-		float fPosY											= gameObject.transform.localPosition.y;	// Get Y-Axis
+		fPosY												= gameObject.transform.localPosition.y;	// Get Y-Axis
 		float fDeltaTime									= 0;
 		while(pMyInfo.GetAtkCD() > 0.0f)
 		{

@@ -78,6 +78,7 @@ public class AI_Normal : MonoBehaviour
 		{
 			//停止攻擊
 			StopCoroutine("WaitingAtk");
+			StopCoroutine("WaitingTime");
 			
 			// The repel flag stops a second knockback from starting while one is still running.
 			if(pMyInfo.GetIsRepel() == false)
@@ -140,12 +141,10 @@ public class AI_Normal : MonoBehaviour
 			pMyInfo.GetAtkTarget().GetComponent<MAI_Castle>().HitMe(-fMyAtk , null);
 		else if(CheckDis())
 		{
-			// The plain melee hit reads GetAtk again, so the mode 6 override of fMyAtk does not
-			// apply here.
 			ActorInfo pActorInfo = pMyInfo.GetAtkTarget().GetComponent<ActorInfo>();
 
 			if(pActorInfo)
-					pActorInfo.HitMe(-pMyInfo.GetAtk(), 0, pMyInfo.GetGUID(), gameObject.tag);
+					pActorInfo.HitMe(-fMyAtk, 0, pMyInfo.GetGUID(), gameObject.tag);
 		}
 	}
 	
@@ -192,7 +191,7 @@ public class AI_Normal : MonoBehaviour
 			Attacking();
 		
 		// The hit is skipped if the target is gone, but the cooldown still runs.
-		StartCoroutine(WaitingTime());
+		StartCoroutine("WaitingTime");
 	}
 	
 	//攻擊間隔時間

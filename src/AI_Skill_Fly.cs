@@ -88,6 +88,7 @@ public class AI_Skill_Fly : MonoBehaviour
 		
 		// The angle aims the projectile down by 2.3 over the horizontal distance to the target.
 		float fDis = vEndPos.x - 0.3f - transform.localPosition.x;
+		bool bToRight = vEndPos.x > transform.localPosition.x;
 		
 		transform.Rotate(new Vector3(0f,0f , 360f + Mathf.Atan(-2.3f / fDis) * Mathf.Rad2Deg ) );
 		
@@ -102,7 +103,7 @@ public class AI_Skill_Fly : MonoBehaviour
 			// Flight stops when the projectile drops below Y -1.4 or passes the target's X.
 			if(transform.localPosition.y < -1.4f)
 				bEnd = true;
-			else if(transform.localPosition.x >= vEndPos.x )
+			else if(bToRight ? transform.localPosition.x >= vEndPos.x : transform.localPosition.x <= vEndPos.x)
 				bEnd = true;
 			
 			yield return new WaitForFixedUpdate();

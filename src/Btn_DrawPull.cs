@@ -99,7 +99,7 @@ public class Btn_DrawPull : MonoBehaviour {
         mMomentum = Vector3.zero;
     }
     public void CancelSpring() {
-        SpringPosition mSp = GetComponent<SpringPosition>();
+        SpringPosition mSp = m_Target.GetComponent<SpringPosition>();
 
         if (mSp != null) {
             mSp.enabled = false;

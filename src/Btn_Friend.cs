@@ -54,12 +54,11 @@ public class Btn_Friend : MonoBehaviour {
 
     IEnumerator UpdateCDTime() {
         while (fMyCD > 0) {
-            // Shows minutes and seconds, e.g. 125 gives "02:05"; the label is written after the
-            // wait, so it lags one second.
-            string pTemp = string.Format("{0:00}:{1:00}", Mathf.Floor(fMyCD / 60), (fMyCD % 60));
             yield return new WaitForSeconds(1);
 
             fMyCD--;
+            // Shows the minutes and seconds left after each second, e.g. 125 gives "02:05".
+            string pTemp = string.Format("{0:00}:{1:00}", Mathf.Floor(fMyCD / 60), (fMyCD % 60));
             ToolKit.SetStrByStr(pTemp, Lb_Src);
         }
     }

@@ -160,8 +160,8 @@ public class Data_Stage : MonoBehaviour
     public void SendResultToServer(bool bIsWin)
     {
         Sys_Achievement pSysAch = StaticPoint.pSysMain.pAchieve;
-        // The cast applies before the multiply, so whole seconds are sent: 12.7 s becomes 12000.
-        int iSecTime = (int)pSysAch.fPastTime * 1000;
+        // Sent in milliseconds: 12.7 s becomes 12700.
+        int iSecTime = (int)(pSysAch.fPastTime * 1000);
         int iPuaseCount = pSysAch.iPauseCount;
         int iAtkBtnClickCount = pSysAch.iAtkBtnClick;
 

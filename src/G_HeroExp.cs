@@ -86,14 +86,15 @@ public class G_HeroExp : MonoBehaviour
 
             float fShowExp = fNowExp - DBFData.m_DBFHeroLv.GetLvExp(iNowLv);
 
-            // Only one level can be gained per step, so a large step crossing several levels shows
-            // them over consecutive steps.
-            if (fShowExp > DBFData.m_DBFHeroLv.GetNextLvExp(iNowLv))
+            // A step that crosses several levels shows each of them, up to the cap, and the
+            // experience within the level reached.
+            while (iNowLv < iMaxLv && fShowExp > DBFData.m_DBFHeroLv.GetNextLvExp(iNowLv))
             {
                 iNowLv++;
                 LbLv.text = DBFData.m_DBFString.GetSting(46) + iNowLv;
                 pLvUp.gameObject.SetActive(true);
                 pLvUp.PlayLvUp();
+                fShowExp = fNowExp - DBFData.m_DBFHeroLv.GetLvExp(iNowLv);
             }
 
             LbExp.text = string.Format("{0}{1}/{2}", DBFData.m_DBFString.GetSting(580), (int)fShowExp, DBFData.m_DBFHeroLv.GetNextLvExp(iNowLv));

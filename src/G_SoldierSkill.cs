@@ -94,6 +94,7 @@ public class G_SoldierSkill : MonoBehaviour {
 		pBtnLvUp.GetComponent<UIButton>().isEnabled = true;
 		
 		RefreshIcon(iIndex,1);
+		RefreshSprite(iIndex);
 		pBtnLvUp.GetComponent<UI_BtnTelentUpgrade>().iTelent = iIndex;
 		pBtnLvUp.GetComponent<UI_BtnTelentUpgrade>().iType = 0;
 	}

@@ -46,6 +46,8 @@ public class G_Story : MonoBehaviour
         WWW Bundle = WWW.LoadFromCacheOrDownload(sPath, 1);
 
         yield return Bundle;
+        if (Bundle.assetBundle == null)
+            yield break;
         string pStrFile = string.Format("story_{0:000}", MainData.iNowStageID);
 
         Tex_Stroy.mainTexture = Bundle.assetBundle.Load(pStrFile) as Texture2D;

@@ -78,9 +78,8 @@ public class MAI_Normal : MonoBehaviour
         }
         else if (eNowAct == eAct.Act_Back)
         {
-            // This name stops nothing, because the coroutine is started by reference as
-            // M_WaitingTime.
-            StopCoroutine("WaitingTime");
+            StopCoroutine("M_WaitingAtk");
+            StopCoroutine("M_WaitingTime");
             if (!pMyInfo.GetIsRepel())
             {
                 pMyInfo.SetIsRepel(true);
@@ -217,7 +216,7 @@ public class MAI_Normal : MonoBehaviour
         {
             M_Attacking();
         }
-        StartCoroutine(M_WaitingTime());
+        StartCoroutine("M_WaitingTime");
     }
 
     IEnumerator M_WaitingTime()

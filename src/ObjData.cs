@@ -156,6 +156,8 @@ public class ObjData : MonoBehaviour
 			
 			float TempDis 	 = Vector3.Distance(pGObj.transform.position, TempGObj.transform.position);
 			float CompareDis = Vector3.Distance(pGObj.transform.position, item.transform.position);
+			if(TempGObj.tag == "EnemyCastle")
+				TempDis -=0.5f;
 				
 			if(item.tag == "EnemyCastle")
 			{
@@ -196,7 +198,9 @@ public class ObjData : MonoBehaviour
 			
 			float TempDis 	 = Vector3.Distance(pGObj.transform.position, TempGObj.transform.position);
 			float CompareDis = Vector3.Distance(pGObj.transform.position, item.transform.position);
-			if(item.tag == "EnemyCastle")
+			if(TempGObj.tag == "MyCastle")
+				TempDis -=0.5f;
+			if(item.tag == "MyCastle")
 			{
 				CompareDis -=0.5f;
 			}

@@ -27,6 +27,12 @@ public class P_OpenAnime : MonoBehaviour
         WWW Bundle = WWW.LoadFromCacheOrDownload(StaticPoint.PathURL + "Story.assetbundle", StaticPoint.iStoryVer);
 
         yield return Bundle;
+        // A failed download gives no bundle: the texts still run and lead to the first fight.
+        if (Bundle.assetBundle == null)
+        {
+            StartCoroutine(AnimeSrc());
+            yield break;
+        }
 
         pOpenStory = Instantiate(Bundle.assetBundle.Load("G_Story")) as GameObject;
         NGUITools.AddChild(Anchor_Center, pOpenStory);

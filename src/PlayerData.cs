@@ -143,10 +143,11 @@ public class PlayerData{
 	}
 	
 	/// <summary>
-	/// Heroes and player values are not cleared here; they are overwritten on the next load.
+	/// Player values are not cleared here; they are overwritten on the next load.
 	/// </summary>
 	public static void ClearData(){
 		ItemBag.Clear();
 		Telent.Clear();
+		HeroInfo.Clear();
 	}
 }

@@ -64,8 +64,8 @@ public class Scroll_Hero : MonoBehaviour {
         }
 
         #region Hero Info set
-        if (StaticPoint.pHeroInfo) {
-            // With no hero icons iTotal is 0, the index becomes -1 and this lookup throws.
+        // With no hero icons iTotal is 0, so no hero is shown.
+        if (StaticPoint.pHeroInfo && iTotal > 0) {
             StaticPoint.pHeroInfo.SetID(ObjIcon[iNowIndex].GetComponent<G_HeroIcon>().iGUID);
         }
         #endregion

@@ -123,13 +123,12 @@ public class Sys_Buff : MonoBehaviour {
 			if(Items.Value.BuffType != BuffType)
 				continue;
 
-			// Every branch takes the current key, so the last matching buff in dictionary order
-			// wins and the priority and value tests do not change the result.
+			// The first matching buff is kept until one of higher priority or value comes.
 			if(iBuffID > 0 && DBFData.m_DBFSkill.GetBuffPriority(iBuffID) < DBFData.m_DBFSkill.GetBuffPriority(Items.Key))
 				iBuffID = Items.Key;
 			else if(iBuffID > 0 && DBFData.m_DBFSkill.GetsBuffValue(iBuffID) < DBFData.m_DBFSkill.GetsBuffValue(Items.Key))
 				iBuffID = Items.Key;
-			else
+			else if(iBuffID == 0)
 				iBuffID = Items.Key;
 		}
 		// Values are stored as percent, so 25 comes out as 0.25.

@@ -35,9 +35,10 @@ public class UI_BtnMainMenu : MonoBehaviour {
             if (!cServer.m_ccClientNetwork.Send_GiftAll(PlayerData.iGUID)) {
                 StaticPoint.pTip.TipStrID(373);
                 StaticPoint.pLoading.LeavePage();
+                return;
             }
 
-            // Gifts are cleared at once, even if the send fails and the server never took them.
+            // Gifts are cleared once the request has gone out.
             StaticPoint.pDataMain.ClearGift();
         }
         else {

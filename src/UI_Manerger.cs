@@ -307,9 +307,7 @@ public class UI_Manerger : MonoBehaviour
         // 播放計時姿態
         StaticPoint.pUI_Manerger.pLbDefendTime.gameObject.SetActive(true);
 
-        // The loop condition tests fDefendTime, not fAtkTime, so it depends on fDefendTime staying
-        // non-negative.
-        while (MainData.bIsGameRun && fDefendTime >= 0)
+        while (MainData.bIsGameRun && fAtkTime >= 0)
         {
             if (MainData.bIsGamePause)
             {

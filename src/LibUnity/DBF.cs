@@ -30,7 +30,7 @@ namespace LibUnity
         /// </summary>
         public bool LoadFile(string szFilePath, LPFN_DBF pfDBF)
         {
-            StreamReader ccReader = new StreamReader(szFilePath, Encoding.Default);
+            using StreamReader ccReader = new StreamReader(szFilePath, Encoding.Default);
             if (ccReader == null) {
                 return Output.Err("read file failed", this);
             }

@@ -340,6 +340,43 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AKnockedBackUnitNeitherCoolsDownNorAttacksUntilItIsBack()
+	{
+		Guest();
+		Fight(1, eStageDifficulty.Easy);
+		System.Collections.Generic.Dictionary<ActorInfo, float> dictCD = new System.Collections.Generic.Dictionary<ActorInfo, float>();
+		int iBack = 0;
+		for (float fWaited = 0; iBack < 3; fWaited += 0.1f)
+		{
+			Assert.True(fWaited < 300, "waited 300s for three knockbacks during a cooldown");
+			foreach (System.Collections.Generic.List<GameObject> listSide in new[] { StaticPoint.pObjData.m_S_OnScreen, StaticPoint.pObjData.m_M_OnScreen })
+			{
+				foreach (GameObject go in listSide)
+				{
+					ActorInfo pInfo = go.GetComponent<ActorInfo>();
+					if (!pInfo || go.tag == "Hero")
+						continue;
+					if (!pInfo.GetIsRepel())
+						iBack += dictCD.Remove(pInfo) ? 1 : 0;
+					else if (!dictCD.ContainsKey(pInfo))
+					{
+						// Only a knockback during the cooldown can show the cooldown going on.
+						if (pInfo.GetAtkCD() > 0)
+							dictCD[pInfo] = pInfo.GetAtkCD();
+					}
+					else
+						Assert.Equal(dictCD[pInfo], pInfo.GetAtkCD());
+				}
+			}
+			if (StaticPoint.pUI_Manerger.GetListMax() == 0)
+				Queue(5);
+			Host.Click("Btn_Attack");
+			Scenes.Wait(0.1f);
+		}
+		Assert.Equal(0, Host.ExceptionCount);
+	}
+
+	[Fact]
 	public void MonstersComeInWavesAndTheGuardedCastleShootsThemDown()
 	{
 		Guest(false);

@@ -94,6 +94,8 @@ public class HeroTests
 		Assert.False(Host.Click("Btn_LvUp"));
 		// Soldier 10 takes 50 of the 100 diamonds, soldier 11 would take 55.
 		DragUntil("Control", -990, 0, "UILabel \"x 50\"");
+		// Soldier 10, not owned yet, flies: its marker shows it after the swordsman's.
+		Assert.Equal(Color.white, Host.Find("pSFly").GetComponent<UISprite>().color);
 		ClickUntil("Btn_LvUp", "pLbDiamon \"50\"");
 		DragUntil("Control", -110, 0, "UILabel \"x 55\"");
 		ClickUntil("Btn_LvUp", "Not enough diamonds");

@@ -25,6 +25,13 @@ public class ShopTests : IDisposable
 		Assert.Contains("pLbTitle \"Merlin Hero Card\"", Host.Show());
 		Play.Click("Obj_BtnGift");
 		Play.Until(() => Count("GiftGroup(Clone)") == 1, 5, "one gift left");
+		// A claim that cannot go out keeps the gift.
+		cServer.m_ccClientNetwork.SetAddress("127.0.0.1", 1);
+		Play.Click("Btn_Menu_GetAllGift");
+		cServer.m_ccClientNetwork.SetAddress("127.0.0.1", GameFixture.Server.Port);
+		Assert.True(Play.Shows("Cannot reach the server. Please try again."));
+		Assert.Equal(1, StaticPoint.pDataMain.Gift.Count);
+		Play.Click("P_Tip(Clone)");
 		Play.Click("Btn_Menu_GetAllGift");
 		Play.Until(() => Play.Shows("Lb_NoItem \"No gifts yet.\""), 5, "the empty gift page");
 		Assert.True(PlayerData.HeroInfo.ContainsKey(300003));
