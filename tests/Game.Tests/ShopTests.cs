@@ -30,7 +30,7 @@ public class ShopTests : IDisposable
 		Play.Click("Btn_Menu_GetAllGift");
 		cServer.m_ccClientNetwork.SetAddress("127.0.0.1", GameFixture.Server.Port);
 		Assert.True(Play.Shows("Cannot reach the server. Please try again."));
-		Assert.Equal(1, StaticPoint.pDataMain.Gift.Count);
+		Assert.Single(StaticPoint.pDataMain.Gift);
 		Play.Click("P_Tip(Clone)");
 		Play.Click("Btn_Menu_GetAllGift");
 		Play.Until(() => Play.Shows("Lb_NoItem \"No gifts yet.\""), 5, "the empty gift page");
