@@ -58,9 +58,9 @@ public class AI_Healer : MonoBehaviour
 		}
 		else if(eNowAct == eAct.Act_Back)							// Act_Back
 		{
-			// A knock-back stops a heal that is still winding up; any WaitingTime already started
-			// keeps running.
+			// A knock-back stops a heal that is still winding up and the cooldown after it.
 			StopCoroutine("WaitingAtk");							// Stop Atk Animation
+			StopCoroutine("WaitingTime");							// Stop Waiting Cal
 			if(pMyInfo.GetIsRepel() == false)						// Check Repel
 			{	pMyInfo.SetIsRepel(true); StartCoroutine("StartRepel"); eNowAct = eAct.Act_Wait;		}
 		}
@@ -131,7 +131,7 @@ public class AI_Healer : MonoBehaviour
 		if(pMyInfo.GetIsAtkFrame() == true)
 			Attacking();											// Attacking Action
 		
-		StartCoroutine(WaitingTime());
+		StartCoroutine("WaitingTime");
 	}
 	
 	// Waiting For Next Atk CD Time
