@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -344,12 +345,11 @@ public class BattleTests
 	{
 		Guest();
 		Fight(1, eStageDifficulty.Easy);
-		System.Collections.Generic.Dictionary<ActorInfo, float> dictCD = new System.Collections.Generic.Dictionary<ActorInfo, float>();
+		Dictionary<ActorInfo, float> dictCD = new Dictionary<ActorInfo, float>();
 		int iBack = 0;
-		for (float fWaited = 0; iBack < 3; fWaited += 0.1f)
+		Play.Until(() =>
 		{
-			Assert.True(fWaited < 300, "waited 300s for three knockbacks during a cooldown");
-			foreach (System.Collections.Generic.List<GameObject> listSide in new[] { StaticPoint.pObjData.m_S_OnScreen, StaticPoint.pObjData.m_M_OnScreen })
+			foreach (List<GameObject> listSide in new[] { StaticPoint.pObjData.m_S_OnScreen, StaticPoint.pObjData.m_M_OnScreen })
 			{
 				foreach (GameObject go in listSide)
 				{
@@ -371,8 +371,8 @@ public class BattleTests
 			if (StaticPoint.pUI_Manerger.GetListMax() == 0)
 				Queue(5);
 			Host.Click("Btn_Attack");
-			Scenes.Wait(0.1f);
-		}
+			return iBack >= 3;
+		}, 300, "three knockbacks during a cooldown");
 		Assert.Equal(0, Host.ExceptionCount);
 	}
 
