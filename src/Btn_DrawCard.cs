@@ -27,7 +27,7 @@ public class Btn_DrawCard : MonoBehaviour {
         // A failed send shows the error tip and closes the loading page, since no reply will come
         // to close it.
         if (!cServer.m_ccClientNetwork.Send_HeroDrawCard(PlayerData.iGUID, iType)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
         }
     }

@@ -29,7 +29,7 @@ public class Btn_Friend : MonoBehaviour {
             StaticPoint.pLoading.OpenPage(390);
 
             if (!cServer.m_ccClientNetwork.Send_FriendPoint(PlayerData.iGUID, iFriGUID, PlayerData.m_FBData.name)) {
-                StaticPoint.pTip.TipStrID(373);
+                StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
                 StaticPoint.pLoading.LeavePage();
 
                 return;

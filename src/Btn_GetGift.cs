@@ -12,10 +12,10 @@ public class Btn_GetGift : MonoBehaviour {
     }
 
     private void OnClick() {
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 
         if (!cServer.m_ccClientNetwork.Send_GiftSingle(PlayerData.iGUID, iItemID)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
 
             return;

@@ -12,9 +12,9 @@ public class Btn_SendBuyEngry : MonoBehaviour {
             return;
         }
 
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
         if (!cServer.m_ccClientNetwork.Send_Item(PlayerData.iGUID, (int)Bag.Energy)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
             return;
         }

@@ -15,10 +15,10 @@ public class Btn_SendCode : MonoBehaviour {
             return;
         }
 
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 
         if (!cServer.m_ccClientNetwork.Send_Treasure(PlayerData.iGUID, Input_Code.value)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
         }
 

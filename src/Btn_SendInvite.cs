@@ -5,10 +5,10 @@ public class Btn_SendInvite : MonoBehaviour {
     public UIInput Input_Code;
 
     private void OnClick() {
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 
         if (!cServer.m_ccClientNetwork.Send_Invite(PlayerData.iGUID, Input_Code.value)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
         }
 

@@ -18,7 +18,7 @@ public class Btn_UseDouble : MonoBehaviour {
     /// </summary>
     void OnClick() {
         if (!cServer.m_ccClientNetwork.Send_Item(PlayerData.iGUID, iItemID)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
         }
         //執行可以進行連續

@@ -21,12 +21,12 @@ public class Btn_UseItem : MonoBehaviour {
     /// both at once.
     /// </summary>
     void OnClick() {
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
         StaticPoint.pLoading.SetAlpha(0.5f);
         StaticPoint.pSysMain.SetPause(true);
         StaticPoint.pItem.pItemConrtol.CloseList();
         if (!cServer.m_ccClientNetwork.Send_Item(PlayerData.iGUID, iItemID)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
             StaticPoint.pSysMain.SetPause(false);
         }

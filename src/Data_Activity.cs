@@ -31,13 +31,13 @@ public class Data_Activity : MonoBehaviour
 		// and leaves the page, so a double failure does both twice.
 		if(cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, 5, (int)Setting.m_Language) == false)
 		{
-			StaticPoint.pTip.TipStrID(373);
+			StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 			StaticPoint.pLoading.LeavePage();
 		}
 
 		if(cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, 6, (int)Setting.m_Language) == false)
 		{
-			StaticPoint.pTip.TipStrID(373);
+			StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 			StaticPoint.pLoading.LeavePage();
 		}
 	}

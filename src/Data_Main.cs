@@ -52,10 +52,10 @@ public class Data_Main : MonoBehaviour
 	public void AskGift()
 	{
 		Gift.Clear();
-		StaticPoint.pLoading.OpenPage(387);
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 		if(!cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, eCL2LS_PacketID.eCL2LS_GiftData, (int)Setting.m_Language))
 		{
-			StaticPoint.pTip.TipStrID(373);
+			StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 			StaticPoint.pLoading.LeavePage();
 		}
 	}

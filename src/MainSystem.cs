@@ -45,7 +45,7 @@ public class MainSystem : MonoBehaviour
 
     private void SendStartNew()
     {
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
         // Tutorial step 12 enters the stage without a friend.
         if (Setting.iTeach == 12)
             MainData.iFriendGUID = 0;
@@ -69,7 +69,7 @@ public class MainSystem : MonoBehaviour
         // PreStartNew is called.
         if (!cServer.m_ccClientNetwork.Send_StageEnter(PlayerData.iGUID, MainData.iFriendGUID, MainData.iNowStageID, (int)MainData.pDifficulty, MainData.iMyHeroID, MainData.iMyDefHeroID, MainData.iFriHeroID, pListData))
         {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
         }
     }
 

@@ -28,12 +28,12 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 		{
 		case (int)Panel_Type.Type_HeroToWar:
 			UIControl.pMainMenu.pPageTitle.ShowTitle(20);
-			StaticPoint.pLoading.OpenPage(387);
+			StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 			// Cleared before the request so RefreshHeroList only lists heroes from the new reply.
 			PlayerData.HeroInfo.Clear();
 			if(!cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, (int)NetName.HERO_DATA,(int)Setting.m_Language))
 			{
-				StaticPoint.pTip.TipStrID(373);
+				StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 				StaticPoint.pLoading.LeavePage();
 			}
 			if(GoogleAnalytics.instance)

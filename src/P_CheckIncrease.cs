@@ -28,10 +28,10 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 	void Start ()
 	{
 		UIControl.pUIControl.pNowBase = this;
-		StaticPoint.pLoading.OpenPage(387);
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 		if(!cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, (int)NetName.ITEM_DATA,(int)Setting.m_Language))
 		{
-			StaticPoint.pTip.TipStrID(373);
+			StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 			StaticPoint.pLoading.LeavePage();
 		}
 		// The current page type holds the hero GUID being upgraded here.

@@ -38,10 +38,10 @@ public class P_DrawCard : MonoBehaviour,UI_Base {
 	
 	public void NewDraw()
 	{
-		StaticPoint.pLoading.OpenPage(387);
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 		if(!cServer.m_ccClientNetwork.Send_Data(PlayerData.iGUID, (int)NetName.ITEM_DATA,(int)Setting.m_Language))
 		{
-			StaticPoint.pTip.TipStrID(373);
+			StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 			StaticPoint.pLoading.LeavePage();
 		}
 		UIControl.pMainMenu.SetVisable(true);

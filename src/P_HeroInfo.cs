@@ -25,17 +25,17 @@ public class P_HeroInfo : MonoBehaviour, UI_Base {
 
 		// Both requests share one loading page; either send failing shows tip 373 and closes it,
 		// and RefreshCard closes it on reply.
-		StaticPoint.pLoading.OpenPage( 387 );
+		StaticPoint.pLoading.OpenPage( (int)eLangTip.WaitAmin );
 		// Cleared first so RefreshInfo never mixes in stale entries; it indexes HeroInfo directly
 		// and throws if iNowID has no entry.
 		PlayerData.HeroInfo.Clear();
 
 		if( !cServer.m_ccClientNetwork.Send_Data( PlayerData.iGUID, eCL2LS_PacketID.eC2S_DataHeroIncrease, (int)Setting.m_Language ) ) {
-			StaticPoint.pTip.TipStrID( 373 );
+			StaticPoint.pTip.TipStrID( (int)eLangTip.FailServer );
 			StaticPoint.pLoading.LeavePage();
 		}
 		if( !cServer.m_ccClientNetwork.Send_Data( PlayerData.iGUID, eCL2LS_PacketID.eC2S_DataHeroProtect, (int)Setting.m_Language ) ) {
-			StaticPoint.pTip.TipStrID( 373 );
+			StaticPoint.pTip.TipStrID( (int)eLangTip.FailServer );
 			StaticPoint.pLoading.LeavePage();
 		}
 

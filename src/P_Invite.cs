@@ -28,10 +28,10 @@ public class P_Invite : MonoBehaviour, UI_Base {
 		UIControl.pMainMenu.RefreshMenu();
 		RefreshInfo();
 		
-		StaticPoint.pLoading.OpenPage(387);
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 		StaticPoint.pLoading.pLbSrc.text = "Updating Invite Count...";
 		if( !cServer.m_ccClientNetwork.Send_Data( PlayerData.iGUID, eCL2LS_PacketID.eCL2LS_InviteData, (int)Setting.m_Language ) ) {
-			StaticPoint.pTip.TipStrID( 373 );
+			StaticPoint.pTip.TipStrID( (int)eLangTip.FailServer );
 			StaticPoint.pLoading.LeavePage();
 		}
 		

@@ -55,7 +55,7 @@ public class P_StageScore : MonoBehaviour
 
 	IEnumerator IE_StageScoreShow()
 	{	
-		StaticPoint.pLoading.OpenPage(387);
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 		// Waits until the new score is positive; a zero score keeps waiting, and the loading
 		// timeout then shows the connection-fail tip after 30 seconds.
 		while(StaticPoint.pStageData.NewScore.Score <= 0)

@@ -56,7 +56,7 @@ public class Sys_Tip
         }
 
         GameObject pPgTip = StaticPoint.pUITool.CreatePanel("Ui/Prefab/P_Tip");
-        pPgTip.GetComponent<P_Tip>().TipStrID(373);
+        pPgTip.GetComponent<P_Tip>().TipStrID((int)eLangTip.FailServer);
         pPgTip.AddComponent<UI_BtnNormal>().MyTag = UI_Name.Login;
     }
     #endregion

@@ -15,7 +15,7 @@ public class UI_BtnGuestLogin : MonoBehaviour {
         }
         else {
             if (!cServer.m_ccClientNetwork.Send_LoginGUID(PlayerData.iGUID)) {
-                StaticPoint.pTip.TipStrID(373);
+                StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
                 StaticPoint.pLoading.LeavePage();
                 gameObject.GetComponent<UIImageButton>().isEnabled = true;
             }

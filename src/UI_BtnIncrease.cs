@@ -19,10 +19,10 @@ public class UI_BtnIncrease : MonoBehaviour {
             GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.Hero, pTempStr, Event_Lable.Null, PlayerData.HeroInfo[iHeroID].m_iQuality + 1);
         }
 
-        StaticPoint.pLoading.OpenPage(387);
+        StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
 
         if (!cServer.m_ccClientNetwork.Send_HeroIncrease(PlayerData.iGUID, iHeroID)) {
-            StaticPoint.pTip.TipStrID(373);
+            StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
             StaticPoint.pLoading.LeavePage();
         }
 

@@ -31,9 +31,9 @@ public class UI_BtnMainMenu : MonoBehaviour {
             Application.OpenURL("http://www.facebook.com/SummonSpark?fref=ts");
         }
         else if (MyTag == UI_Name.GetAllGift) {
-            StaticPoint.pLoading.OpenPage(387);
+            StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
             if (!cServer.m_ccClientNetwork.Send_GiftAll(PlayerData.iGUID)) {
-                StaticPoint.pTip.TipStrID(373);
+                StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
                 StaticPoint.pLoading.LeavePage();
                 return;
             }

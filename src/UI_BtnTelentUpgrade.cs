@@ -26,7 +26,7 @@ public class UI_BtnTelentUpgrade : MonoBehaviour
 	void SendToServer()
 	{
 		// Loading page opens first; it is closed here only when the send fails.
-		StaticPoint.pLoading.OpenPage(387);	
+		StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);	
 		if(iType == 0 )
 		{
 			// Unlocks are logged to analytics by the talent's English name; upgrades are not.
@@ -37,7 +37,7 @@ public class UI_BtnTelentUpgrade : MonoBehaviour
 			}
 			if(!cServer.m_ccClientNetwork.Send_TelentUnlock(PlayerData.iGUID,iTelent))
 			{
-				StaticPoint.pTip.TipStrID(373);
+				StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 				StaticPoint.pLoading.LeavePage();
 			}
 		}
@@ -45,7 +45,7 @@ public class UI_BtnTelentUpgrade : MonoBehaviour
 		{
 			if(!cServer.m_ccClientNetwork.Send_TelentUpgrade(PlayerData.iGUID,iTelent))
 			{
-				StaticPoint.pTip.TipStrID(373);
+				StaticPoint.pTip.TipStrID((int)eLangTip.FailServer);
 				StaticPoint.pLoading.LeavePage();
 			}
 		}
