@@ -15,7 +15,7 @@ public class Btn_QuickExit : MonoBehaviour {
     /// </summary>
     void OnPress(bool bPress) {
         if (bPress) {
-            if(Setting.iTeach < 17) {
+            if(Setting.iTeach < (int)eTeach.CheckNoFly) {
                 pObjTip.SetActive(true);
             }
         }
@@ -25,7 +25,7 @@ public class Btn_QuickExit : MonoBehaviour {
     }
 
     void OnClick() {
-        if (Setting.iTeach < 17) {
+        if (Setting.iTeach < (int)eTeach.CheckNoFly) {
             return;
         }
 

@@ -47,7 +47,7 @@ public class MainSystem : MonoBehaviour
     {
         StaticPoint.pLoading.OpenPage((int)eLangTip.WaitAmin);
         // Tutorial step 12 enters the stage without a friend.
-        if (Setting.iTeach == 12)
+        if (Setting.iTeach == (int)eTeach.WaitToStage2)
             MainData.iFriendGUID = 0;
         List<int> pListData = new List<int>();
         for (int i = 0; i < 6; i++)
@@ -85,7 +85,7 @@ public class MainSystem : MonoBehaviour
         yield return StartCoroutine(LoadScene());
         yield return StartCoroutine(LoadBattleSound());
         yield return StartCoroutine(LoadSfx());
-        if (Setting.iTeach == 12)
+        if (Setting.iTeach == (int)eTeach.WaitToStage2)
             MainData.iFriHeroID = 300011;
 		//----Success--------------------
 		if(MainData.iMyHeroID>300000)
@@ -193,9 +193,9 @@ public class MainSystem : MonoBehaviour
         if(GoalPanel) GoalPanel.GetComponent<P_Goal>().ShowGoal();
         // Tutorial checks run only on the first attempt of a stage while the tutorial step is
         // below 21.
-        if(Setting.iTeach<21 && ReCount==0)
+        if(Setting.iTeach<(int)eTeach.EndNovice && ReCount==0)
         {
-            if(Setting.iTeach == 12)  Setting.iTeach++;
+            if(Setting.iTeach == (int)eTeach.WaitToStage2)  Setting.iTeach++;
             StaticPoint.pTeach.CheckNovice();
         }
             

@@ -26,13 +26,13 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 	{
 		// Tutorial step 19 hides the hero button and raises the panel to depth 40 so the guide
 		// overlay sits above.
-		if(Setting.iTeach == 19)
+		if(Setting.iTeach == (int)eTeach.P_TeachSetS)
 		{
 			Obj_BtnSetHero.SetActive(false);
 			gameObject.GetComponent<UIPanel>().depth = 40;
 			Obj_Teach = StaticPoint.pUITool.CreateUI(gameObject,"Ui/Teach/G_SetS");
 		}
-		else if(Setting.iTeach == 15)
+		else if(Setting.iTeach == (int)eTeach.P_TeachSetHero)
 		{
 			for(int i=0;i<Obj_BtnSetSoldier.Length;i++)
 				Obj_BtnSetSoldier[i].GetComponent<G_SoldierIcon>().SetEnable(false);
@@ -56,14 +56,14 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 	public void LeavePage()
 	{
 		// Tutorial steps 20 and 16 undo what steps 19 and 15 changed on open, restoring depth 21.
-		if(Setting.iTeach == 20 && Obj_Teach)
+		if(Setting.iTeach == (int)eTeach.P_TipSToWar && Obj_Teach)
 		{
 			Obj_BtnSetHero.SetActive(true);
 			gameObject.GetComponent<UIPanel>().depth = 21;
 			StaticPoint.pTeach.CheckNovice();
 			Destroy(Obj_Teach);
 		}
-		else if(Setting.iTeach == 16 && Obj_Teach)
+		else if(Setting.iTeach == (int)eTeach.P_TipToWar && Obj_Teach)
 		{
 			for(int i=0;i<Obj_BtnSetSoldier.Length;i++)
 				Obj_BtnSetSoldier[i].GetComponent<G_SoldierIcon>().SetEnable(true);

@@ -74,7 +74,7 @@ public class P_Login : MonoBehaviour, UI_Base {
 	}
 
 	public void LoginSuccess( bool bFirstLogin ) {
-		if( bFirstLogin == false && Setting.iTeach == 0 )
+		if( bFirstLogin == false && Setting.iTeach == (int)eTeach.P_OpenAnime )
 			StaticPoint.pTeach.SkipNovice();
 
 		StartCoroutine( OpenShow() );
@@ -88,7 +88,7 @@ public class P_Login : MonoBehaviour, UI_Base {
 			yield return new WaitForEndOfFrame();
 		}
 
-		if( Setting.iTeach < 21 ) {
+		if( Setting.iTeach < (int)eTeach.EndNovice ) {
 			StaticPoint.pTeach.LoginCheck();
 		} else {
 			UIControl.pUIControl.ChangePage( UI_Name.Main, -1 );

@@ -106,7 +106,7 @@ public class Setting : MonoBehaviour
 			PlayerPrefs.SetInt(string.Format("MyWarSoldier{0:00}", i), MainData.iSoliderID[i]);
 		}
 
-		iTeach = 0;
+		iTeach = (int)eTeach.P_OpenAnime;
 		if(StaticPoint.pTeach)
 			StaticPoint.pTeach.bShowStep = false;
 	}

@@ -14,7 +14,7 @@ public class UI_BtnEndGame : MonoBehaviour {
 
     void OnPress(bool bPress) {
         if (bPress) {
-            if (Setting.iTeach < 17) {
+            if (Setting.iTeach < (int)eTeach.CheckNoFly) {
                 pObjTip.SetActive(true);
             }
         }
@@ -27,7 +27,7 @@ public class UI_BtnEndGame : MonoBehaviour {
     /// Needs tutorial step 17 and a running battle; ends as a loss with no result buttons.
     /// </summary>
     void OnClick() {
-        if (Setting.iTeach < 17) {
+        if (Setting.iTeach < (int)eTeach.CheckNoFly) {
             return;
         }
 

@@ -13,11 +13,11 @@ public class UI_BtnStartFight : MonoBehaviour {
 	void OnClick()
 	{
 		// Tutorial steps 17 to 20 on stage 4 go to the archer check instead of a battle.
-		if(Setting.iTeach>=17 && Setting.iTeach<=20 && MainData.iNowStageID ==4)
+		if(Setting.iTeach>=(int)eTeach.CheckNoFly && Setting.iTeach<=(int)eTeach.P_TipSToWar && MainData.iNowStageID ==4)
 		{
 			StaticPoint.pTeach.CheckArcher();	
 		}
-		else if( Setting.iTeach ==11 && MainData.iNowStageID ==2)
+		else if( Setting.iTeach ==(int)eTeach.P_Novice_02_06 && MainData.iNowStageID ==2)
 		{
 			// Tutorial step 11 on stage 2 loads the fight directly, skipping the energy check.
 			Application.LoadLevelAsync("S_Fight");
