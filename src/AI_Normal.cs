@@ -127,7 +127,7 @@ public class AI_Normal : MonoBehaviour
 		float fMyAtk = pMyInfo.GetAtk();
 		
 		// In mode 6 a hit on a Mod_Target deals exactly 1 damage, whatever the attack stat is.
-		if(StaticPoint.pStageData.m_iMod == 6)
+		if(StaticPoint.pStageData.m_iMod == (int)eStageMod.HeroTarget)
 		{
 			if(pMyInfo.GetAtkTarget().GetComponent<Mod_Target>() != null)
 				fMyAtk = 1f;

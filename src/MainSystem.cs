@@ -148,14 +148,14 @@ public class MainSystem : MonoBehaviour
         StaticPoint.pObjData.StartNew();
         StaticPoint.pEndShow.StartNew();
 		
-		if(StaticPoint.pStageData.m_iMod==5)
+		if(StaticPoint.pStageData.m_iMod == (int)eStageMod.Occupied)
         {
             // Mode 5 starts both sides one unit short of the middle; for a castle distance of 20
             // both move distances start at 9.
             MainData.fS_MoveDis = StaticPoint.pStageData.m_fCastleDis/2 - 1;
             MainData.fM_MoveDis = StaticPoint.pStageData.m_fCastleDis/2 - 1;
         }
-		if(StaticPoint.pStageData.m_iMod==3)
+		if(StaticPoint.pStageData.m_iMod == (int)eStageMod.TimeDefend)
         {
             MainData.fS_MoveDis = 0.5f ;
             StaticPoint.pObjCreater.CreateBarricades();

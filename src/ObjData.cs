@@ -63,7 +63,7 @@ public class ObjData : MonoBehaviour
 		CreateCastle();
 		// Wave 1 is the first one sent, so StageWave must hold an entry at key 1.
 		iNextWave = 1;
-		if(StaticPoint.pStageData.m_iMod == 4)			//護衛
+		if(StaticPoint.pStageData.m_iMod == (int)eStageMod.Escort)			//護衛
 			StartCoroutine(IE_CreateEscort());
 	}
 	
@@ -567,7 +567,7 @@ public class ObjData : MonoBehaviour
 
 
 		//特殊副本
-		if(StaticPoint.pStageData.m_iMod == 5){
+		if(StaticPoint.pStageData.m_iMod == (int)eStageMod.Occupied){
 			// Mode 5 puts the tower halfway: at distance 10 it is at x 3.9, the midpoint of -2.2
 			// and 7.8.
 			vCastlePosition  				= new Vector3(StaticPoint.pStageData.m_fCastleDis/2 - 1.1f, -0.1f, 0.3f);
@@ -603,7 +603,7 @@ public class ObjData : MonoBehaviour
 				iNextWave = StaticPoint.pStageData.m_iWave;
 			
 			//客制化警報
-			if(StaticPoint.pStageData.m_iMod == 6 || StaticPoint.pStageData.m_iMod == 2)
+			if(StaticPoint.pStageData.m_iMod == (int)eStageMod.HeroTarget || StaticPoint.pStageData.m_iMod == (int)eStageMod.KillTarget)
 			{
 				// The warning looks at the wave that will come next, one wave ahead of the marked
 				// monster showing up.
@@ -633,7 +633,7 @@ public class ObjData : MonoBehaviour
 				if (tempAICom != null)
 					tempAICom.InitData(itor, StaticPoint.pStageData.StageWave[iNowUseWaveID].m_iLv);
 				
-				if(StaticPoint.pStageData.m_iMod == 2 || StaticPoint.pStageData.m_iMod == 6)
+				if(StaticPoint.pStageData.m_iMod == (int)eStageMod.KillTarget || StaticPoint.pStageData.m_iMod == (int)eStageMod.HeroTarget)
 				{
 					if(StaticPoint.pStageData.m_iModValue == itor)
 					{

@@ -47,7 +47,7 @@ public class P_Else : MonoBehaviour, UI_Base {
 		ToolKit.SetStrByID( 6, Obj_BtnLine1_2.GetComponentInChildren<UILabel>() );
 		ToolKit.SetStrByID( 167, Obj_BtnLine1_3.GetComponentInChildren<UILabel>() );
 
-		ToolKit.SetStrByID( 171, Obj_BtnLine2_1.GetComponentInChildren<UILabel>() );
+		ToolKit.SetStrByID( (int)eLabel.Setting, Obj_BtnLine2_1.GetComponentInChildren<UILabel>() );
 		ToolKit.SetStrByID( 7, Obj_BtnLine2_2.GetComponentInChildren<UILabel>() );
 	}
 

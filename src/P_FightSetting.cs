@@ -39,9 +39,9 @@ public class P_FightSetting : MonoBehaviour
 		
 	public void RefreshInfo()
 	{
-		ToolKit.SetStrByID(171,pLbTitle);
-		ToolKit.SetStrByID(174,pLbMusic);
-		ToolKit.SetStrByID(175,pLbSound);
+		ToolKit.SetStrByID((int)eLabel.Setting,pLbTitle);
+		ToolKit.SetStrByID((int)eLabel.Music,pLbMusic);
+		ToolKit.SetStrByID((int)eLabel.Sound,pLbSound);
 		ToolKit.SetStrByID(568,pLbTip);		
 	}
 

@@ -9,7 +9,7 @@ public class P_Goal : MonoBehaviour
 	public UILabel pLbTitle;
 	void Start ()
 	{
-		ToolKit.SetStrByID(293,pLbTitle);	
+		ToolKit.SetStrByID((int)eLabel.Target,pLbTitle);	
 	}
 	
 	public void ShowGoal()

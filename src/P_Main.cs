@@ -60,7 +60,7 @@ public class P_Main : MonoBehaviour, UI_Base {
 	public void RefreshLable() {
 		ToolKit.SetStrByID( 19, pLbDefHero );
 		ToolKit.SetStrByID( 13, pLbHeroIncrease );
-		ToolKit.SetStrByID( 14, pLbTelent );
+		ToolKit.SetStrByID( (int)eLabel.Telent, pLbTelent );
 	}
 	
 	public void RefreshGift() {

@@ -165,7 +165,7 @@ public class P_MainMenu : MonoBehaviour {
 		Obj_MainMenu[eMenuMember.Menu_Main].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.Main, -1 );
 		Obj_MainMenu[eMenuMember.Menu_Maps].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.Maps, -1 );
 		// Social alone passes a value (4) with its tag; the rest pass -1.
-		Obj_MainMenu[eMenuMember.Menu_Social].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.Social, 4 );
+		Obj_MainMenu[eMenuMember.Menu_Social].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.Social, (int)eRoom.Send );
 		Obj_MainMenu[eMenuMember.Menu_Draw].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.DrawCard, -1 );
 		Obj_MainMenu[eMenuMember.Menu_Else].GetComponent<UI_BtnMainMenu>().SetTag( UI_Name.Else, -1 );
 	}

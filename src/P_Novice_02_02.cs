@@ -10,7 +10,7 @@ public class P_Novice_02_02 : MonoBehaviour
     {
         pBtnTelent.AddComponent<Btn_CloseMyself>().pTarget = gameObject;
 
-        ToolKit.SetStrByID(14, pBtnLb);
+        ToolKit.SetStrByID((int)eLabel.Telent, pBtnLb);
         ToolKit.SetStrByID(310, pSrc);
     }
 }

@@ -12,7 +12,7 @@ public class P_Novice_Normal : MonoBehaviour
 
 		if(pBtn.GetComponent<UI_BtnStage>() != null)
 		{
-			pBtn.GetComponent<UI_BtnStage>().SetBg(2);
+			pBtn.GetComponent<UI_BtnStage>().SetBg((int)eBg.Easy);
 		}
 		
         ToolKit.SetStrByID(iSrcID, pSrc);

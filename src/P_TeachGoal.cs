@@ -12,7 +12,7 @@ public class P_TeachGoal : MonoBehaviour
         {
             StaticPoint.pSysMain.SetPause(true);
         }
-        ToolKit.SetStrByID(293, pLbTitle);
+        ToolKit.SetStrByID((int)eLabel.Target, pLbTitle);
         ToolKit.SetStrByID(286, pLbGoal);
         ToolKit.SetStrByID(333, pSrc);
     }

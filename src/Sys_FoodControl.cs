@@ -89,7 +89,7 @@ public class Sys_FoodControl : MonoBehaviour {
             iFood = StaticPoint.pStageData.m_I_iFood;
         }
 
-        if(StaticPoint.pStageData.m_iMod == 7) {
+        if(StaticPoint.pStageData.m_iMod == (int)eStageMod.SaveMoney) {
             MaxFood = StaticPoint.pStageData.m_iModValue;
         }
 
@@ -108,7 +108,7 @@ public class Sys_FoodControl : MonoBehaviour {
         }
 
         if(!IsWin) {
-            if(StaticPoint.pStageData.m_iMod == 7) {
+            if(StaticPoint.pStageData.m_iMod == (int)eStageMod.SaveMoney) {
                 if(iFood >= MaxFood) {
                     StartCoroutine(SaveWinGame());
                 }

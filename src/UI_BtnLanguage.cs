@@ -55,7 +55,7 @@ public class UI_BtnLanguage : MonoBehaviour {
     void Refresh() {
         S_Icon.spriteName = string.Format("ui_atlas_language_{0:00}", (int)Setting.m_Language);
 
-        if ((int)Setting.m_Language == 0) {
+        if (Setting.m_Language == LanguageType.en_us) {
             ToolKit.SetStrByStr("English", Lb_Src);
         }
         else if (Setting.m_Language == LanguageType.zh_tw) {

@@ -96,19 +96,19 @@ public class UI_BtnStage : MonoBehaviour
 
 		// Flag colour follows the stage mode; modes not listed fall back to red.
 		int iMod = DBFData.m_DBFStage.GetMod(iStageID);
-		if(iMod == 6 || iMod == 2)
+		if(iMod == (int)eStageMod.HeroTarget || iMod == (int)eStageMod.KillTarget)
 		{
 			S_Flag.color = new Color(0f,0.68f,1f);
 		}
-		else if(iMod == 4)
+		else if(iMod == (int)eStageMod.Escort)
 		{
 			S_Flag.color = new Color(0f,0.86f,0.43f);
 		}
-		else if(iMod == 5)
+		else if(iMod == (int)eStageMod.Occupied)
 		{
 			S_Flag.color = new Color(0.62f,0.47f,1f);
 		}
-		else if(iMod == 3 || iMod == 7)
+		else if(iMod == (int)eStageMod.TimeDefend || iMod == (int)eStageMod.SaveMoney)
 		{
 			S_Flag.color = new Color(0f,1f,1f);
 		}

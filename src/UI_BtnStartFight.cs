@@ -33,7 +33,7 @@ public class UI_BtnStartFight : MonoBehaviour {
 			if((bool)(Object)StaticPoint.pStageInfo){
 				StaticPoint.pStageInfo.LeavePage();
 			}
-			UIControl.pUIControl.ChangePage(UI_Name.Social,5);
+			UIControl.pUIControl.ChangePage(UI_Name.Social,(int)eRoom.Fight);
 		}
 	}
 

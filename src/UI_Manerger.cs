@@ -110,7 +110,7 @@ public class UI_Manerger : MonoBehaviour
 
         // Mode 3 is a defend stage: its countdown takes priority, and the attack timer is not
         // started even on Challage.
-        if(StaticPoint.pStageData.m_iMod == 3)
+        if(StaticPoint.pStageData.m_iMod == (int)eStageMod.TimeDefend)
         {
             fDefendTime = StaticPoint.pStageData.m_iModValue;
             StartCountDefTime();
@@ -276,7 +276,7 @@ public class UI_Manerger : MonoBehaviour
 
                 // When the timer reaches zero, mode 3 counts as a win after a two-second shout
                 // from the monsters.
-                if (StaticPoint.pStageData.m_iMod == 3 && fDefendTime <= 0)
+                if (StaticPoint.pStageData.m_iMod == (int)eStageMod.TimeDefend && fDefendTime <= 0)
                 {
                     StaticPoint.pObjData.MonserAllTalk("!", 5);
                     yield return new WaitForSeconds(2);
