@@ -211,14 +211,14 @@ public class AI_HeroNormal : MonoBehaviour
 			pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fDeltaTime));									// Atk CD
 			
 			if(bIsUp == true)
-				gameObject.transform.Translate(new Vector3(0, 0.003f, 0));
+				gameObject.transform.Translate(new Vector3(0, GameDefine.BASE_WAITMOVE, 0));
 			else
-				gameObject.transform.Translate(new Vector3(0, -0.003f, 0));
+				gameObject.transform.Translate(new Vector3(0, -GameDefine.BASE_WAITMOVE, 0));
 				
 			// Check Max Point
-			if(gameObject.transform.localPosition.y > fPosY + 0.025f)
+			if(gameObject.transform.localPosition.y > fPosY + GameDefine.BASE_WAITRANGE)
 				bIsUp											= false;
-			else if(gameObject.transform.localPosition.y < fPosY - 0.025f)
+			else if(gameObject.transform.localPosition.y < fPosY - GameDefine.BASE_WAITRANGE)
 				bIsUp											= true;
 		}
 		

@@ -211,13 +211,13 @@ public class AI_Normal : MonoBehaviour
 			pMyInfo.SetAtkCD( pMyInfo.GetAtkCD() - (Time.time - fDeltaTime) );
 			
 			if(bIsUp)
-				gameObject.transform.Translate(new Vector3(0f, 0.003f, 0f));
+				gameObject.transform.Translate(new Vector3(0f, GameDefine.BASE_WAITMOVE, 0f));
 			else
-				gameObject.transform.Translate(new Vector3(0f, -0.003f, 0f));
+				gameObject.transform.Translate(new Vector3(0f, -GameDefine.BASE_WAITMOVE, 0f));
 			
-			if(gameObject.transform.localPosition.y > fPosY + 0.025f)
+			if(gameObject.transform.localPosition.y > fPosY + GameDefine.BASE_WAITRANGE)
 				bIsUp = false;
-			else if(gameObject.transform.localPosition.y < fPosY - 0.025f)
+			else if(gameObject.transform.localPosition.y < fPosY - GameDefine.BASE_WAITRANGE)
 				bIsUp = true;
 		}
 		// Puts the unit back at its original Y so the bobbing never leaves drift.

@@ -55,7 +55,7 @@ public class ActorInfo : MonoBehaviour
 		
 		// For actor 20, fMaxHP is set to the ratio of stage castle HP to base HP, not to a health
 		// value.
-		if(iGUID == 20)	//堡壘
+		if(iGUID == GameDefine.iEscort)	//堡壘
 			fMaxHP = StaticPoint.pStageData.m_iCastleHP / StaticPoint.pActor.GetHp(iGUID, iLv);	//取得關卡內的堡壘HP，再除掉原本堡壘HP，得出倍率，堡壘為20號
 		else
 			fMaxHP = StaticPoint.pActor.GetHp(iGUID, iLv);

@@ -13,12 +13,12 @@ public class Btn_DrawCard : MonoBehaviour {
         int iType = 0;
         // iType is still 0 when these events are logged, so the analytics value never carries the
         // draw type that is sent.
-        if (iItemID == 34) {
+        if (iItemID == GameDefine.ITEM_ID_DIAMOND) {
             if (GoogleAnalytics.instance)
                 GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.Friend, "Diamond Draw", Event_Lable.Null, iType);
 
             iType = 2;
-        } else if (iItemID == 35) {
+        } else if (iItemID == GameDefine.ITEM_ID_FRIEND) {
             if (GoogleAnalytics.instance)
                 GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.Friend, "Friend Draw", Event_Lable.Null, iType);
             iType = 1;
@@ -36,27 +36,27 @@ public class Btn_DrawCard : MonoBehaviour {
     public void RefreshInfo() {
         //只能消耗某種貨幣
         //消耗道具或是剛好有道具
-        if (iItemID == 34) {
+        if (iItemID == GameDefine.ITEM_ID_DIAMOND) {
             // An owned item is spent before diamonds, so the price label becomes "----" and the
             // cost label shows the count.
-            if (PlayerData.ItemBag.ContainsKey(34) && PlayerData.ItemBag[34] > 0) {
+            if (PlayerData.ItemBag.ContainsKey(GameDefine.ITEM_ID_DIAMOND) && PlayerData.ItemBag[GameDefine.ITEM_ID_DIAMOND] > 0) {
                 ToolKit.SetStrByID(372, pLbCostName);
-                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[34]);
+                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[GameDefine.ITEM_ID_DIAMOND]);
                 pLbNum.text = "----";
             }
             else {
                 ToolKit.SetStrByID(97, pLbCostName);
-                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(34));
+                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(GameDefine.ITEM_ID_DIAMOND));
             }
-        } else if (iItemID == 35) {
-            if (PlayerData.ItemBag.ContainsKey(35) && PlayerData.ItemBag[35] > 0) {
+        } else if (iItemID == GameDefine.ITEM_ID_FRIEND) {
+            if (PlayerData.ItemBag.ContainsKey(GameDefine.ITEM_ID_FRIEND) && PlayerData.ItemBag[GameDefine.ITEM_ID_FRIEND] > 0) {
                 ToolKit.SetStrByID(372, pLbCostName);
-                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[35]);
+                pLbCostName.text = string.Format(pLbCostName.text, PlayerData.ItemBag[GameDefine.ITEM_ID_FRIEND]);
                 pLbNum.text = "----";
             }
             else {
                 ToolKit.SetStrByID(96, pLbCostName);
-                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(35));
+                pLbNum.text = string.Format("{0}", DBFData.m_DBFItem.GetDiamond(GameDefine.ITEM_ID_FRIEND));
             }
         }
     }

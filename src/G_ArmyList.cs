@@ -157,9 +157,9 @@ public class G_ArmyList : MonoBehaviour
 	bool CheckUse()
 	{
 		bool bCheck=false;
-		for (int a=0;a<6;a++)
+		for (int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 		{
-			if(iGUID == MainData.iSoliderID[a])
+			if(iGUID == MainData.iSoliderID[i])
 			{
 				bCheck= true;
 				StaticPoint.pArmyList.iSelectCount++;

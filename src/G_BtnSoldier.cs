@@ -7,7 +7,7 @@ using UnityEngine;
 public class G_BtnSoldier : MonoBehaviour 
 {
     [HideInInspector]
-    public GameObject[] BtnSoldier = new GameObject[6];
+    public GameObject[] BtnSoldier = new GameObject[GameDefine.MAX_SOLDIERTOWAR];
 
 
     private void Awake()
@@ -18,7 +18,7 @@ public class G_BtnSoldier : MonoBehaviour
  
     public void CreateBtnSoldier()
     {
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < GameDefine.MAX_SOLDIERTOWAR; i++)
         {
             string ObjName = string.Format("BtnSoldier{0}", i);
             BtnSoldier[i] = StaticPoint.pUITool.CreateUI(this.gameObject, "Ui/Prefab/Btn_Soldier");

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class G_BtnWarList : MonoBehaviour 
 {
-    private GameObject[] m_ObjWarList = new GameObject[15];
+    private GameObject[] m_ObjWarList = new GameObject[GameDefine.MAX_LISTCOUNT];
     
     private void Awake()
     {

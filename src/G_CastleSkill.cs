@@ -64,22 +64,22 @@ public class G_CastleSkill : MonoBehaviour
 		// 5+L; the others are percentages, e.g. index 13 at L=5 gives 60%.
 		if(iIndex==12){
 			pSFoodIcon.SetActive(true);
-            pLbSkillValue.text = string.Format("{0}   ", (60 + 24 * iLevel));
+            pLbSkillValue.text = string.Format("{0}   ", (GameDefine.BASE_MAXOWNFOOD + GameDefine.VALUE_MAXOWNFOOD * iLevel));
         }
 		else if(iIndex==13)
-            pLbSkillValue.text = string.Format("{0}%", ((iLevel*0.12f)*100));
+            pLbSkillValue.text = string.Format("{0}%", ((iLevel*GameDefine.VALUE_TIMEADDFOOD)*100));
 		else if(iIndex==14)
-            pLbSkillValue.text = string.Format("{0}%", ((iLevel*0.05f)*100));
+            pLbSkillValue.text = string.Format("{0}%", ((iLevel*GameDefine.VALUE_EXTRAMONEY)*100));
 		else if(iIndex==15)
-            pLbSkillValue.text = string.Format("{0}   ", ((1000+200*iLevel)));
+            pLbSkillValue.text = string.Format("{0}   ", ((GameDefine.BASE_CASTLEHP+GameDefine.VALUE_CASTLEHP*iLevel)));
 		else if(iIndex==16)
-            pLbSkillValue.text = string.Format("{0}   ", ((5+iLevel)));
+            pLbSkillValue.text = string.Format("{0}   ", ((GameDefine.BASE_LISTCOUNT+iLevel)));
 		else if(iIndex==17)
-            pLbSkillValue.text = string.Format("{0}%", ((iLevel*0.05f)*100));
+            pLbSkillValue.text = string.Format("{0}%", ((iLevel*GameDefine.VALUE_ATTACKCD)*100));
 		else if(iIndex==18)
-            pLbSkillValue.text = string.Format("{0}%", ((iLevel*0.03f)*100));
+            pLbSkillValue.text = string.Format("{0}%", ((iLevel*GameDefine.VALUE_HEROCD)*100));
 		else if(iIndex==19)
-            pLbSkillValue.text = string.Format("{0}%", ((iLevel*0.03f)*100));
+            pLbSkillValue.text = string.Format("{0}%", ((iLevel*GameDefine.VALUE_HEROSKILLCOST)*100));
 
 		ToolKit.SetStrByID(DBFData.m_DBFTelent.GetSrcID(iGUID),pLbSrc);
 	}

@@ -69,7 +69,7 @@ public class G_EndScore : MonoBehaviour
         {
             yield return new WaitForFixedUpdate();
 
-            iCountScore += Mathf.Max(1, iScore / 80);
+            iCountScore += Mathf.Max(1, iScore / GameDefine.MAX_ENDSCORESPEED);
 
             if (iCountScore > iScore)
             {
@@ -89,8 +89,8 @@ public class G_EndScore : MonoBehaviour
             int time = DBFData.m_DBFStage.GetPastTime(MainData.iNowStageID) - (int)fPastTime;
             pLbResult[1].text = string.Format("{0}", time);
 
-            float iScore = time * 10;
-            StartCoroutine(IE_PastTime((int)iScore));
+            float fScore = time * GameDefine.VALUE_PASTTIMEMONEY;
+            StartCoroutine(IE_PastTime((int)fScore));
         }
         else
         {
@@ -128,8 +128,8 @@ public class G_EndScore : MonoBehaviour
         {
             pLbResult[2].text = string.Format("{0}", iSoldier);
 
-            float iScore = (DBFData.m_DBFStage.GetSoldier(MainData.iNowStageID) - iSoldier) * 10;
-            StartCoroutine(IE_SoldierShow((int)iScore));
+            float fScore = (DBFData.m_DBFStage.GetSoldier(MainData.iNowStageID) - iSoldier) * GameDefine.VALUE_SOLDIERMONEY;
+            StartCoroutine(IE_SoldierShow((int)fScore));
         }
         else
         {

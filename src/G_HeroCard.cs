@@ -76,14 +76,14 @@ public class G_HeroCard : MonoBehaviour {
 		ToolKit.SetStrByID(DBFData.m_DBFHero.GetObjNameID(iGUID),Lb_NameValue.GetComponent<UILabel>());
 		
 		// The level cap is quality times 5, so quality 4 shows "12/20".
-		Lb_LvValue.text = string.Format("{0}/{1}",iLevel,iQuality * 5);
+		Lb_LvValue.text = string.Format("{0}/{1}",iLevel,iQuality * GameDefine.MAX_HEROLV);
 		// Experience is stored as a running total; subtracting the total needed to reach this
 		// level gives progress within the level.
 		int iTmp = iExp - DBFData.m_DBFHeroLv.GetLvExp(iLevel);
 		
 		// At level 60 or at the quality cap there is no next level, so the bar is emptied and the
 		// target shows dashes.
-		if(iLevel == 60 || iLevel == iQuality * 5)
+		if(iLevel == 60 || iLevel == iQuality * GameDefine.MAX_HEROLV)
 		{
 			Lb_ExpValue.text = string.Format("{0}/----",iTmp);
 			Pb_EXP.value = 0;

@@ -26,7 +26,7 @@ public class G_HeroExp : MonoBehaviour
         }
 
         // The level cap is 5 per quality point, e.g. quality 3 caps at level 30.
-        iMaxLv = pHero.m_iQuality * 5;
+        iMaxLv = pHero.m_iQuality * GameDefine.MAX_HEROLV;
         iNowLv = pHero.m_iLevel;
         iNowExp = pHero.m_iExp;
 

@@ -75,14 +75,14 @@ public class G_HeroInfo : MonoBehaviour {
 	bool CheckUse(int iHero)
 	{
 		// Heroes that are not owned, or that are already at quality 12, cannot be upgraded.
-		if(!PlayerData.HeroInfo.ContainsKey(iHero) || PlayerData.HeroInfo[iHero].m_iQuality >= 12)
+		if(!PlayerData.HeroInfo.ContainsKey(iHero) || PlayerData.HeroInfo[iHero].m_iQuality >= GameDefine.MAX_HEROQUELITY)
 			return false;
 		
 		// Every one of the five required items must be held in the same count taken from the next
 		// quality's row.
 		int iCount = DBFData.m_DBFPowerUp.GetCount(PlayerData.HeroInfo[iHero].m_iQuality + 1);
 		
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 		{
 			int iItemID = DBFData.m_DBFPowerUp.GetItemID(PlayerData.HeroInfo[iHero].m_iQuality + 1,i);
 			

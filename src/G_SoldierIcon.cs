@@ -10,7 +10,7 @@ public class G_SoldierIcon : MonoBehaviour {
 	
 	public GameObject ObjLock;
 	
-	public GameObject[] Triangle = new GameObject[5];
+	public GameObject[] Triangle = new GameObject[GameDefine.MAX_TRIANGLE];
 	
 	/// <summary>
 	/// Once a soldier's talent reaches level 10 and its upgraded form (ID plus 100) is recorded,
@@ -89,7 +89,7 @@ public class G_SoldierIcon : MonoBehaviour {
 	/// </summary>
 	void DisTriangleAll()
 	{
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_TRIANGLE;i++)
 		{
 			Triangle[i].SetActive(false);
 		}
@@ -113,7 +113,7 @@ public class G_SoldierIcon : MonoBehaviour {
 		// its own color.
 		this.gameObject.GetComponent<UIButton>().isEnabled = bIsEnable;
 		SoldierBg.GetComponent<UISprite>().color = pColor;
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_TRIANGLE;i++)
 		{
 			Triangle[i].GetComponent<UISprite>().color = pColor;
 		}

@@ -235,17 +235,17 @@ public class MAI_Normal : MonoBehaviour
             {
                 if (bIsUp)
                 {
-                    gameObject.transform.Translate(new Vector3(0f, 0.003f, 0f));
+                    gameObject.transform.Translate(new Vector3(0f, GameDefine.BASE_WAITMOVE, 0f));
                 }
                 else
                 {
-                    gameObject.transform.Translate(new Vector3(0f, -0.003f, 0f));
+                    gameObject.transform.Translate(new Vector3(0f, -GameDefine.BASE_WAITMOVE, 0f));
                 }
-                if (gameObject.transform.localPosition.y > fPosY + 0.025f)
+                if (gameObject.transform.localPosition.y > fPosY + GameDefine.BASE_WAITRANGE)
                 {
                     bIsUp = false;
                 }
-                else if (gameObject.transform.localPosition.y < fPosY - 0.025f)
+                else if (gameObject.transform.localPosition.y < fPosY - GameDefine.BASE_WAITRANGE)
                 {
                     bIsUp = true;
                 }

@@ -50,7 +50,7 @@ public class MainSystem : MonoBehaviour
         if (Setting.iTeach == (int)eTeach.WaitToStage2)
             MainData.iFriendGUID = 0;
         List<int> pListData = new List<int>();
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < GameDefine.MAX_SOLDIERTOWAR; i++)
         {
             int iCardID = MainData.iSoliderID[i];
             // A card with talent 10 or more is sent as its upgraded id (id + 100), but only when

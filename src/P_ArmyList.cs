@@ -57,7 +57,7 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	{	
 		PlayerPrefs.SetInt("MyHeroID",MainData.iMyHeroID);
 		PlayerPrefs.SetInt("MyDefHeroID",MainData.iMyDefHeroID);
-		for(int i=0;i<6;i++)
+		for(int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 		{	
 			string sKey = string.Format("MyWarSoldier{0:00}",i);
 			PlayerPrefs.SetInt(sKey,MainData.iSoliderID[i]);
@@ -103,7 +103,7 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 		iSelectCount = 0;
 		// Soldier types 1 to 11; when a type has 10 or more points and key i+100 exists, the i+100
 		// entry is shown instead.
-		for(int i=1;i<=11;i++)
+		for(int i=GameDefine.SOLDIER_START;i<=GameDefine.SOLDIER_END;i++)
 		{
 			if(!PlayerData.Telent.ContainsKey(i))
 				continue;
@@ -135,13 +135,13 @@ public class P_ArmyList : MonoBehaviour,UI_Base {
 	/// </summary>
 	public void UpdateToSoliderID()
 	{
-		for(int i=0;i<6;i++)
+		for(int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 			MainData.iSoliderID[i] = 0;
 		
 		int iIndex = 0;
 		foreach(GameObject Obj in ObjList)
 		{
-			if(UIControl.pUIControl.iNowType == (int)Panel_Type.Type_SoldierToWar && Obj.GetComponent<G_ArmyList>().GetSelect() && iIndex<6)
+			if(UIControl.pUIControl.iNowType == (int)Panel_Type.Type_SoldierToWar && Obj.GetComponent<G_ArmyList>().GetSelect() && iIndex<GameDefine.MAX_SOLDIERTOWAR)
 			{
 				MainData.iSoliderID[iIndex] = Obj.GetComponent<G_ArmyList>().iGUID;
 				iIndex ++;

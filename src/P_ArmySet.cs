@@ -6,7 +6,7 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 	public GameObject Obj_BtnSetHero;
 	public GameObject Obj_SSetHeroBg;
 	public GameObject Obj_SSetHeroHead;
-	public GameObject[] Obj_BtnSetSoldier = new GameObject[6];
+	public GameObject[] Obj_BtnSetSoldier = new GameObject[GameDefine.MAX_SOLDIERTOWAR];
 	
 	private GameObject Obj_Teach;	
 	public bool bNextShow;
@@ -42,7 +42,7 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 	
 		// Must run before the icons refresh so they show the compacted slot list.
 		CheckCanUse();
-		for(int i=0;i<6;i++)
+		for(int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 			Obj_BtnSetSoldier[i].GetComponent<G_SoldierIcon>().RefreshNormal(MainData.iSoliderID[i]);
 		
 		Ani_Show.Stop();
@@ -109,8 +109,8 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 	private void CheckCanUse()
 	{
 		int iIndex = 0;
-		int[] iCheck = new int[6];
-		for(int i=0;i<6;i++)
+		int[] iCheck = new int[GameDefine.MAX_SOLDIERTOWAR];
+		for(int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 		{
 			int iSoldier = MainData.iSoliderID[i];
 			if(PlayerData.Telent.ContainsKey(iSoldier))
@@ -120,7 +120,7 @@ public class P_ArmySet : MonoBehaviour,UI_Base {
 			}
 		}
 	
-		for(int i=0;i<6;i++)
+		for(int i=0;i<GameDefine.MAX_SOLDIERTOWAR;i++)
 		{
 			if(iCheck[i]>0)
 				MainData.iSoliderID[i] = iCheck[i];

@@ -17,7 +17,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 	
 	private GameObject Obj_HeroCardNow;
 	private GameObject Obj_HeroCardNext;
-	private GameObject[] Obj_itemIcon = new GameObject[5];
+	private GameObject[] Obj_itemIcon = new GameObject[GameDefine.MAX_POWERITEM];
 
 
 	void Awake()
@@ -56,7 +56,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 		Obj_HeroCardNow.transform.localPosition = new Vector3(-190,30,0);
 		Obj_HeroCardNext.transform.localPosition = new Vector3(190,30,0);
 		
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 			Obj_itemIcon[i].SetActive(true);
 		Obj_BtnIncrease.SetActive(true);
 		Obj_HeroCardNext.SetActive(true);
@@ -72,7 +72,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 		UIControl.pMainMenu.pPageTitle.HideTitle();	
 		Destroy(Obj_HeroCardNow);
 		Destroy(Obj_HeroCardNext);
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 			Destroy(Obj_itemIcon[i]);
 		
 		Resources.UnloadUnusedAssets();
@@ -86,7 +86,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 		Obj_HeroCardNext= StaticPoint.pUITool.CreateUI(Anchor_Center,"Ui/Prefab/HeroCard");
 		Obj_HeroCardNext.transform.localPosition = new Vector3(190,30,0);
 		Obj_HeroCardNext.name = "HeroCardNext";
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 		{
 			Obj_itemIcon[i] = StaticPoint.pUITool.CreateUI(Anchor_Center,"Ui/Prefab/ItemIcon");
 			// Five material icons spaced 91 units apart, from x=-270 to x=94.
@@ -99,7 +99,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 		C_Hero Card = PlayerData.HeroInfo[iNowCardGUID];
 		Obj_HeroCardNow.GetComponent<G_HeroCard>().RefreshInfo(iNowCardGUID,Card.m_iQuality,Card.m_iLevel,Card.m_iExp);
 		// Quality 12 is treated as the top, so no next card or chance is shown.
-		if(PlayerData.HeroInfo[iNowCardGUID].m_iQuality >= 12)
+		if(PlayerData.HeroInfo[iNowCardGUID].m_iQuality >= GameDefine.MAX_HEROQUELITY)
 		{
 			Obj_HeroCardNext.SetActive(false);
 			pLbChance.text = "--";
@@ -122,7 +122,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 		if(UIControl.pUIControl.eNowPage != UI_Name.LevelUp)
 		return;
 		
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 		{
 			Obj_itemIcon[i].GetComponent<G_ItemIcon>().iItemID = DBFData.m_DBFPowerUp.GetItemID(PlayerData.HeroInfo[iNowCardGUID].m_iQuality+1,i);
 			Obj_itemIcon[i].GetComponent<G_ItemIcon>().iNeedCount = DBFData.m_DBFPowerUp.GetCount(PlayerData.HeroInfo[iNowCardGUID].m_iQuality+1);
@@ -133,7 +133,7 @@ public class P_CheckIncrease : MonoBehaviour,UI_Base {
 	
 	public void StartShowLvUp(bool bIsSuccess)
 	{
-		for(int i=0;i<5;i++)
+		for(int i=0;i<GameDefine.MAX_POWERITEM;i++)
 			Obj_itemIcon[i].SetActive(false);
 		Obj_BtnIncrease.SetActive(false);
 		Obj_HeroCardNext.SetActive(false);

@@ -74,8 +74,8 @@ public class P_Invite : MonoBehaviour, UI_Base {
 		
 		// Progress is out of a fixed 100; 25 invites gives 0.25 and "25 / 100", and above 100 the
 		// value exceeds 1.
-		Pb_Progress.value = (float)pPkt.m_iInviteCount / 100;
-		Lb_Progress.text = string.Format( "{0} / {1}", pPkt.m_iInviteCount, 100 );
+		Pb_Progress.value = (float)pPkt.m_iInviteCount / GameDefine.MAX_INVITE_COUNT;
+		Lb_Progress.text = string.Format( "{0} / {1}", pPkt.m_iInviteCount, GameDefine.MAX_INVITE_COUNT );
 		
 		if( StaticPoint.pLoading != null )
 			StaticPoint.pLoading.LeavePage();

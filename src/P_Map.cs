@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class P_Map : MonoBehaviour , UI_Base
 {		
 	//地圖按鈕
-	public GameObject[]		pBtnStage = new GameObject[50];
+	public GameObject[]		pBtnStage = new GameObject[GameDefine.MAX_STAGE];
 	//地圖活動
 	private List<GameObject>			 S_ActIcon = new List<GameObject>();
 
@@ -63,7 +63,7 @@ public class P_Map : MonoBehaviour , UI_Base
 		}
 		
 		//隱藏FB朋友圖片						
-		for(int i=0; i<50; i++)
+		for(int i=0; i<GameDefine.MAX_STAGE; i++)
 		{
 			if(pBtnStage[i] != null)
 			{
@@ -130,7 +130,7 @@ public class P_Map : MonoBehaviour , UI_Base
 		SetMapFriend();
 		
 		//瀏覽關卡圖示
-		for(int i=0; i<50; i++)
+		for(int i=0; i<GameDefine.MAX_STAGE; i++)
 		{			
 			if(pBtnStage[i])
 			{

@@ -64,8 +64,8 @@ public class P_PlayerInfo : MonoBehaviour , UI_Base
 		Obj_LbMoneyValue.GetComponent<UILabel>().text = string.Format("{0}", PlayerData.iMoney);
 		// Energy is shown against a fixed cap of 100, so 45 energy reads "45/100" and fills the
 		// slider to 0.45.
-		Obj_LbEngryValue.GetComponent<UILabel>().text = string.Format("{0}/{1}" , PlayerData.iEnergy , 100 );
-		pPbEngry.value = PlayerData.iEnergy / 100f;			
+		Obj_LbEngryValue.GetComponent<UILabel>().text = string.Format("{0}/{1}" , PlayerData.iEnergy , GameDefine.MAX_Engry );
+		pPbEngry.value = (float)PlayerData.iEnergy / GameDefine.MAX_Engry;			
 		Obj_LbDmonValue.GetComponent<UILabel>().text = string.Format("{0}" , PlayerData.iDiamon);
 		Obj_LbFriPtValue.GetComponent<UILabel>().text = string.Format("{0}" , PlayerData.iFriendPoint);
 	}

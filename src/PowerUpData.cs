@@ -5,7 +5,7 @@ using LibUnity;
 /// </summary>
 public class PowerUpData {
     public int iQuality;
-    public int[] iItemID = new int[5];
+    public int[] iItemID = new int[GameDefine.MAX_POWERITEM];
     public int iCount;
     public int iUpChance;
 
@@ -15,7 +15,7 @@ public class PowerUpData {
         cPowerUp.iQuality = (int)ccData.Get("GUID");
         // Reads the keys "iItem0" to "iItem4". The numbering starts at zero, unlike TelentData and
         // WaveData.
-        for (int i = 0; i < 5; i++) {
+        for (int i = 0; i < GameDefine.MAX_POWERITEM; i++) {
             string key = string.Format("iItem{0}", i);
             cPowerUp.iItemID[i] = (int)ccData.Get(key);
         }

@@ -11,7 +11,7 @@ public class Sys_FoodControl : MonoBehaviour {
     bool bIsAdd;
     bool IsWin;
 
-    public int MaxFood = 60;
+    public int MaxFood = GameDefine.BASE_MAXOWNFOOD;
 
     public static float TimeAddFood = 10f;
 

@@ -73,7 +73,7 @@ public class Sys_SoldierCreater : MonoBehaviour {
         // Counts filled slots among the first six and picks only from indexes below that count, so
         // this assumes filled slots come first.
         int iCount = 0;
-        for (int i = 0; i < 6; i++) {
+        for (int i = 0; i < GameDefine.MAX_SOLDIERTOWAR; i++) {
             if (MainData.iSoliderID[i] > 0) {
                 iCount++;
             }

@@ -21,7 +21,7 @@ public class UI_BtnArmyListCheck : MonoBehaviour {
         }
         else if (iType == Panel_Type.Type_SoldierToWar) {
             // A seventh pick is refused, while deselecting always works so the count can go down.
-            if (!bSelect && StaticPoint.pArmyList.iSelectCount < 6) {
+            if (!bSelect && StaticPoint.pArmyList.iSelectCount < GameDefine.MAX_SOLDIERTOWAR) {
                 bSelect = true;
                 StaticPoint.pArmyList.iSelectCount++;
             }

@@ -177,7 +177,7 @@ public class UI_BtnHero : MonoBehaviour
     public void CheckTransform()
     {
         //給英雄角力量
-        fAngry = 10000f;
+        fAngry = GameDefine.MAX_ANGRY;
         fAngry -= pActorInfo.m_iCost;
         fMaxAngry = fAngry;
         fHeroCD = ValueTool.GetHeroCD(pActorInfo.m_fHeroCD);

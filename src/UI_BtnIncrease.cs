@@ -9,7 +9,7 @@ public class UI_BtnIncrease : MonoBehaviour {
 
     private void OnClick() {
         // At the cap nothing is sent or logged.
-        if (PlayerData.HeroInfo[iHeroID].m_iQuality >= 12) {
+        if (PlayerData.HeroInfo[iHeroID].m_iQuality >= GameDefine.MAX_HEROQUELITY) {
             return;
         }
 
@@ -33,7 +33,7 @@ public class UI_BtnIncrease : MonoBehaviour {
     }
 
     public void RefreshBtn() {
-        if (PlayerData.HeroInfo[iHeroID].m_iQuality >= 12 || !CheckItem()) {
+        if (PlayerData.HeroInfo[iHeroID].m_iQuality >= GameDefine.MAX_HEROQUELITY || !CheckItem()) {
             gameObject.GetComponent<UIButton>().isEnabled = false;
         }
         else {
@@ -49,7 +49,7 @@ public class UI_BtnIncrease : MonoBehaviour {
 
         // All five items for the next quality must be in the bag with at least iNeedCount each;
         // one short blocks it.
-        for (int i = 0; i < 5; i++) {
+        for (int i = 0; i < GameDefine.MAX_POWERITEM; i++) {
             iNeedID = DBFData.m_DBFPowerUp.GetItemID(PlayerData.HeroInfo[iHeroID].m_iQuality + 1, i);
 
             //Check have item

@@ -198,7 +198,7 @@ public class UI_Manerger : MonoBehaviour
     {
         // Cooldown grows with lineup size, e.g. a cost of 5 gives (8 + 3) = 11 seconds times the
         // GetAtkCD factor.
-        fAttackCD =(float)(8 + 0.6f * iWarCostCount) * ValueTool.GetAtkCD();
+        fAttackCD =(GameDefine.BASE_ATTACKCD + GameDefine.WARCOSTATKCD * iWarCostCount) * ValueTool.GetAtkCD();
     }
 
     public bool CanAttack()

@@ -42,7 +42,7 @@ public class ValueTool
 	
 	public static int GetListCount()
 	{
-		int iResultValue = 5 + PlayerData.GetC_Telent(16);       //共用5格 加上升級技能天賦
+		int iResultValue = GameDefine.BASE_LISTCOUNT + PlayerData.GetC_Telent(16);       //共用5格 加上升級技能天賦
 
 		return iResultValue;
 	}
@@ -50,20 +50,20 @@ public class ValueTool
     public static int GetMaxOwnFood()
     {
         // Talent level 2 gives 60 + 48 = 108.
-        int iResultValue = 60 + 24 * PlayerData.GetC_Telent(12);//最多食物
+        int iResultValue = GameDefine.BASE_MAXOWNFOOD + GameDefine.VALUE_MAXOWNFOOD * PlayerData.GetC_Telent(12);//最多食物
         return iResultValue;
     }
 
     public static float GetTimeAddFood()
     {
         //每一秒加的食物
-        float iResultValue = 1f / (0.8f + 0.12f * PlayerData.GetC_Telent(13));
-        return iResultValue;
+        float fResultValue = 1f / (GameDefine.BASE_TIMEADDFOOD + GameDefine.VALUE_TIMEADDFOOD * PlayerData.GetC_Telent(13));
+        return fResultValue;
     }
 
     public static int GetCastleHP()
     {
-        int iResultValue = 1000 + 200 * PlayerData.GetC_Telent(15);//城堡血量
+        int iResultValue = GameDefine.BASE_CASTLEHP + GameDefine.VALUE_CASTLEHP * PlayerData.GetC_Telent(15);//城堡血量
         return iResultValue;
     }
 
@@ -71,27 +71,27 @@ public class ValueTool
     public static float GetHeroCD(float fHeroCD)
     {
         // Each talent level cuts 3%, so 10 at level 5 becomes 8.5.
-        float fResultValue = fHeroCD - fHeroCD * (0.03f * PlayerData.GetC_Telent(18));
+        float fResultValue = fHeroCD - fHeroCD * (GameDefine.VALUE_HEROCD * PlayerData.GetC_Telent(18));
         return fResultValue;
     }
 
     public static float GetHeroSkillCost(float fHeroSkillCost)
     {
-        float fResultValue = fHeroSkillCost - fHeroSkillCost * (0.03f * PlayerData.GetC_Telent(19));
+        float fResultValue = fHeroSkillCost - fHeroSkillCost * (GameDefine.VALUE_HEROSKILLCOST * PlayerData.GetC_Telent(19));
         return fResultValue;
     }
 
     public static float GetAtkCD()
     {
         //攻擊間格
-        float fResultValue = 1f - 0.05f * PlayerData.GetC_Telent(17);
+        float fResultValue = 1f - GameDefine.VALUE_ATTACKCD * PlayerData.GetC_Telent(17);
         return fResultValue;
     }
 
     public static int GetBonusMoney(int iTotalMoney)
     {
         //獲得額外金幣
-        float fResultValue = iTotalMoney * (0.05f * PlayerData.GetC_Telent(14));
+        float fResultValue = iTotalMoney * (GameDefine.VALUE_EXTRAMONEY * PlayerData.GetC_Telent(14));
         return (int)fResultValue;
     }
 
