@@ -113,7 +113,7 @@ public class P_StageInfo : MonoBehaviour
 		Obj_SIron.SetActive(false);
         
         
-		if((int)eMod == (int)eStageDifficulty.Easy)
+		if(eMod == eStageDifficulty.Easy)
 		{	
 			ToolKit.SetStrByID((int)eLabel.SourceInfo ,Lb_InfoTitle);						
 			S_BattleIcon.spriteName = "ui_atlas_battle_03";

@@ -9,7 +9,7 @@ public class UI_BtnNormal : MonoBehaviour {
 
     #region Core
     void OnClick() {
-        UIControl.pMainMenu.SetBackTag((UI_Name)UIControl.pUIControl.eNowPage, UIControl.pUIControl.iNowType);
+        UIControl.pMainMenu.SetBackTag(UIControl.pUIControl.eNowPage, UIControl.pUIControl.iNowType);
         UIControl.pUIControl.ChangePage(MyTag, (int)iType);
     }
     #endregion

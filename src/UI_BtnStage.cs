@@ -18,7 +18,7 @@ public class UI_BtnStage : MonoBehaviour
 
 	void Awake()
 	{
-		if((bool)(Object)StaticPoint.pMap)
+		if(StaticPoint.pMap)
 		{
 			// Registers in Awake so the map can find this button before any Start runs; stage ID 0
 			// would index -1.
@@ -32,7 +32,7 @@ public class UI_BtnStage : MonoBehaviour
 	{
 		SetFlagColor();
 		Lb_Stage.trueTypeFont = ToolKit.m_FontEng;
-		if((bool)(Object)S_BgFB)
+		if(S_BgFB)
 		{
 			S_BgFB.gameObject.transform.localPosition = new Vector3(0,85,0);
 		}
@@ -48,7 +48,7 @@ public class UI_BtnStage : MonoBehaviour
 
 	public void UpdateStar(int iStarCount)
 	{
-		if(!(bool)(Object)pG_Star)
+		if(!pG_Star)
 			return;
 
 		// Shifts the star group left 13 units per extra star, e.g. 3 stars gives x = -26.
@@ -56,11 +56,11 @@ public class UI_BtnStage : MonoBehaviour
 		// Only three star slots exist; counts above 3 show all three.
 		for(int a = 0; a < 3; a++)
 		{
-			if((bool)(Object)pStar[a] && a < iStarCount)
+			if(pStar[a] && a < iStarCount)
 			{
 				pStar[a].SetActive(true);
 			}
-			else if((bool)(Object)pStar[a])
+			else if(pStar[a])
 			{
 				pStar[a].SetActive(false);
 			}
@@ -82,7 +82,7 @@ public class UI_BtnStage : MonoBehaviour
 			collider.enabled = false;
 			S_StageBg.color = Color.gray;
 		}
-		if((bool)(Object)S_StageBg)
+		if(S_StageBg)
 		{
 			// Sprite name pads the type to three digits, e.g. type 2 gives "ui_map_00_002".
 			S_StageBg.spriteName = string.Format("ui_map_00_{0:000}",iType);
@@ -91,7 +91,7 @@ public class UI_BtnStage : MonoBehaviour
 
 	public void SetFlagColor()
 	{
-		if(!(bool)(Object)S_Flag)
+		if(!S_Flag)
 			return;
 
 		// Flag colour follows the stage mode; modes not listed fall back to red.
@@ -128,7 +128,7 @@ public class UI_BtnStage : MonoBehaviour
 
 	public void SetFriendMap(string sID)
 	{
-		if(!(bool)(Object)S_BgFB)
+		if(!S_BgFB)
 			return;
 
 		FBID = sID;

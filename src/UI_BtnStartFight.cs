@@ -30,7 +30,7 @@ public class UI_BtnStartFight : MonoBehaviour {
 		}
 		else
 		{
-			if((bool)(Object)StaticPoint.pStageInfo){
+			if(StaticPoint.pStageInfo){
 				StaticPoint.pStageInfo.LeavePage();
 			}
 			UIControl.pUIControl.ChangePage(UI_Name.Social,(int)eRoom.Fight);

@@ -30,7 +30,7 @@ public class UI_BtnTelentUpgrade : MonoBehaviour
 		if(iType == 0 )
 		{
 			// Unlocks are logged to analytics by the talent's English name; upgrades are not.
-			if ((bool)GoogleAnalytics.instance)
+			if (GoogleAnalytics.instance)
 			{
 				string sEvent=DBFData.m_DBFString.GetEngSting(DBFData.m_DBFTelent.GetNameID(iTelent));
 				GoogleAnalytics.instance.LogEvent(PlayerData.iGUID, Event_Category.CategoryDefault, sEvent, Event_Lable.Lable01, iTelent);

@@ -39,9 +39,9 @@ public class UI_ScrollSkillList : MonoBehaviour {
 				float fScale = (1-Mathf.Abs(Temp.Value.transform.position.x-MAX_Center)/1.5f);
 
 				Temp.Value.transform.localScale = new Vector3(fScale,fScale,1);
-				if((bool)Temp.Value.GetComponent<G_SoldierIcon>())
+				if(Temp.Value.GetComponent<G_SoldierIcon>())
 					Temp.Value.GetComponent<G_SoldierIcon>().SetMyAlpha(fScale);
-				else if((bool)Temp.Value.GetComponent<G_CastleSkillIcon>())
+				else if(Temp.Value.GetComponent<G_CastleSkillIcon>())
 					Temp.Value.GetComponent<G_CastleSkillIcon>().SetMyAlpha(fScale);
 			}
 		}
