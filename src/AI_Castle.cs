@@ -174,12 +174,12 @@ public class AI_Castle : MonoBehaviour
 	
 	private IEnumerator WaitingTime()
 	{
-		float fDeltaTime = 0;
+		float fLastTime = 0;
 		while(fAtkCD > 0)
 		{
-			fDeltaTime = Time.time;
+			fLastTime = Time.time;
 			yield return new WaitForEndOfFrame();
-			fAtkCD -= Time.time - fDeltaTime;
+			fAtkCD -= Time.time - fLastTime;
 		}
 		if(MainData.bIsGameRun == true && MainData.bIsGamePause == false && CheckDis() == true)
 			Attacking();

@@ -75,9 +75,9 @@ public class AI_Healer : MonoBehaviour
 	// Walking Action
 	private void Walking()
 	{
-		// Exits early when bCanMove returns true; walking and target checks run only when it is
+		// Exits early when GetIsStay returns true; walking and target checks run only when it is
 		// false.
-		if(pMyInfo.bCanMove() == true)
+		if(pMyInfo.GetIsStay() == true)
 			return;
 
 		if(pMyInfo.GetHealTarget())									// Check Nearest Target
@@ -139,14 +139,14 @@ public class AI_Healer : MonoBehaviour
 	{
 		bool bIsUp											= true;
 		float fPosY											= gameObject.transform.localPosition.y;	// Get Y-Axis
-		float fDeltaTime									= 0;
+		float fLastTime									= 0;
 		// The cooldown is reduced by real elapsed game time, and the unit bobs 0.003 per frame
 		// within ±0.025 of the starting Y.
 		while(pMyInfo.GetAtkCD() > 0.0f)
 		{
-			fDeltaTime										= Time.time;
+			fLastTime										= Time.time;
 			yield return new WaitForEndOfFrame();			// Wating 
-			pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fDeltaTime));									// Atk CD
+			pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fLastTime));									// Atk CD
 			
 			if(bIsUp == true)
 				gameObject.transform.Translate(new Vector3(0, GameDefine.BASE_WAITMOVE, 0));

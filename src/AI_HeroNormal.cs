@@ -203,12 +203,12 @@ public class AI_HeroNormal : MonoBehaviour
 	{
 		bool bIsUp											= true;
 		fPosY												= gameObject.transform.localPosition.y;	// Get Y-Axis
-		float fDeltaTime									= 0;
+		float fLastTime									= 0;
 		while(pMyInfo.GetAtkCD() > 0.0f)
 		{
-			fDeltaTime										= Time.time;
+			fLastTime										= Time.time;
 			yield return new WaitForEndOfFrame();			// Wating 
-			pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fDeltaTime));									// Atk CD
+			pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fLastTime));									// Atk CD
 			
 			if(bIsUp == true)
 				gameObject.transform.Translate(new Vector3(0, GameDefine.BASE_WAITMOVE, 0));

@@ -103,9 +103,9 @@ public class AI_Normal : MonoBehaviour
 	//開始行走
 	private void Walking()
 	{
-		// bCanMove returns true when a Stay buff is present, so a held unit neither moves nor
+		// GetIsStay returns true when a Stay buff is present, so a held unit neither moves nor
 		// checks for targets.
-		if(pMyInfo.bCanMove())
+		if(pMyInfo.GetIsStay())
 			return;
 		
 		//如果有單位在攻擊射程範圍內
@@ -199,16 +199,16 @@ public class AI_Normal : MonoBehaviour
 	{
 		bool bIsUp = true;
 		float fPosY = gameObject.transform.localPosition.y;	//原始Y軸座標
-		float fDeltaTime = 0;
+		float fLastTime = 0;
 		
 		// Counts down real elapsed time per frame; the unit bobs 0.003 per frame within ±0.025 of
 		// its start Y.
 		while(pMyInfo.GetAtkCD() > 0)
 		{
-			fDeltaTime = Time.time;
+			fLastTime = Time.time;
 			yield return new WaitForEndOfFrame();
 			
-			pMyInfo.SetAtkCD( pMyInfo.GetAtkCD() - (Time.time - fDeltaTime) );
+			pMyInfo.SetAtkCD( pMyInfo.GetAtkCD() - (Time.time - fLastTime) );
 			
 			if(bIsUp)
 				gameObject.transform.Translate(new Vector3(0f, GameDefine.BASE_WAITMOVE, 0f));

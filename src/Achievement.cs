@@ -73,12 +73,12 @@ public class Sys_Achievement
 	
 	public int GetSTotalCount()
 	{
-		int iHCount = 0;
+		int iTotal = 0;
 		foreach(KeyValuePair<int, A_SoldierInfo> Items in SInfo)
 		{
-			iHCount += Items.Value.iSCount;
+			iTotal += Items.Value.iSCount;
 		}		
-		return iHCount;
+		return iTotal;
 	}
 	
 	

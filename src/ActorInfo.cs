@@ -156,16 +156,16 @@ public class ActorInfo : MonoBehaviour
 	//取得移動速度
 	public float GetMoveSpeed()
 	{
-		float AddBuffAtkSpeed = 0;
+		float AddBuffMoveSpeed = 0;
 		
 		//加上buff
 		if(tag != "EnemyArmy")
 		{
 			if(StaticPoint.pSysMain.ItemBuff.ContainsKey(eWarItemType.ITEM_MoveSpeed))
-				AddBuffAtkSpeed = fMoveSpeed * StaticPoint.pSysMain.ItemBuff[eWarItemType.ITEM_MoveSpeed] / 100;
+				AddBuffMoveSpeed = fMoveSpeed * StaticPoint.pSysMain.ItemBuff[eWarItemType.ITEM_MoveSpeed] / 100;
 		}
 		
-		return fMoveSpeed + (fMoveSpeed * pSysBuff.GetBuff(eBuffType.MoveSpeed)) - (fMoveSpeed * pSysBuff.GetBuff(eBuffType.DeMoveSpeed)) + AddBuffAtkSpeed;
+		return fMoveSpeed + (fMoveSpeed * pSysBuff.GetBuff(eBuffType.MoveSpeed)) - (fMoveSpeed * pSysBuff.GetBuff(eBuffType.DeMoveSpeed)) + AddBuffMoveSpeed;
 	}
 	
 	//取得是否為攻擊影格
@@ -252,7 +252,7 @@ public class ActorInfo : MonoBehaviour
 		return tk2dAni.IsPlaying(pClipName);
 	}
 	
-	public bool bCanMove()
+	public bool GetIsStay()
 	{
 		return pSysBuff.GetHaveBuff(eBuffType.Stay);		//判斷是否存在停留BUFF
 	}
@@ -338,12 +338,12 @@ public class ActorInfo : MonoBehaviour
 			break;
 		case "check":
 			// Resumes or pauses the animation each frame to follow the Stay buff.
-			if(tk2dAni.Paused && bCanMove() == false)
+			if(tk2dAni.Paused && GetIsStay() == false)
 			{
 				tk2dAni.Paused = false;
 				tk2dAni_1.Paused = false;
 			}
-			else if(tk2dAni.Paused == false && bCanMove())
+			else if(tk2dAni.Paused == false && GetIsStay())
 			{
 				tk2dAni.Pause();
 				tk2dAni_1.Pause();

@@ -68,11 +68,11 @@ public class G_HeroInfo : MonoBehaviour {
 		pBtnCheck.iGUID = iHero;
 		// The check button is highlighted only when the hero can be upgraded to the next quality
 		// now.
-		pBtnCheck.bSelect = CheckUse(iHero);
+		pBtnCheck.bSelect = CanIncrease(iHero);
 		pBtnCheck.RefreshBg();
 	}
 	
-	bool CheckUse(int iHero)
+	bool CanIncrease(int iHero)
 	{
 		// Heroes that are not owned, or that are already at quality 12, cannot be upgraded.
 		if(!PlayerData.HeroInfo.ContainsKey(iHero) || PlayerData.HeroInfo[iHero].m_iQuality >= GameDefine.MAX_HEROQUELITY)

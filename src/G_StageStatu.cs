@@ -11,11 +11,11 @@ public class G_StageStatu : MonoBehaviour
     public UISprite pSChallenge;
     public UISprite pSIron;
 
-    int iStartIndex = 0;
+    int iStarIndex = 0;
 
-    public void InitStatu(int iStar, bool pChallenge, bool bIron)
+    public void InitStatu(int iStar, bool bChallenge, bool bIron)
     {
-        iStartIndex = 0;
+        iStarIndex = 0;
 
         for (int i = 0; i < 3; i++)
         {
@@ -29,7 +29,7 @@ public class G_StageStatu : MonoBehaviour
             }
         }
 
-        if (pChallenge)
+        if (bChallenge)
         {
             pSChallenge.color = Color.white;
         }
@@ -58,12 +58,12 @@ public class G_StageStatu : MonoBehaviour
     /// </summary>
     public void ShowStarNext()
     {
-        pLight[iStartIndex].gameObject.SetActive(true);
-        pLight[iStartIndex].Reset(); 
+        pLight[iStarIndex].gameObject.SetActive(true);
+        pLight[iStarIndex].Reset(); 
 
-        pSStar[iStartIndex].color = Color.white;
+        pSStar[iStarIndex].color = Color.white;
         StaticPoint.pSet.PlaySoundOnce(StaticPoint.pSound_Battle.ShowStar, 1, 1);
-        iStartIndex++;
+        iStarIndex++;
     }
 
     public void ShowChallenge()

@@ -117,8 +117,8 @@ public class MAI_Normal : MonoBehaviour
     /// </summary>
     private void M_Walking()
     {
-        // Returns when bCanMove is true, so the monster walks only while it reports false.
-        if (pMyInfo.bCanMove())
+        // Returns when GetIsStay is true, so the monster walks only while it reports false.
+        if (pMyInfo.GetIsStay())
         {
             return;
         }
@@ -159,10 +159,10 @@ public class MAI_Normal : MonoBehaviour
         }
         else if (CheckDis())
         {
-            ActorInfo Dmg = pMyInfo.GetAtkTarget().GetComponent<ActorInfo>();
-            if (Dmg)
+            ActorInfo pTargetInfo = pMyInfo.GetAtkTarget().GetComponent<ActorInfo>();
+            if (pTargetInfo)
             {
-                Dmg.HitMe(-pMyInfo.GetAtk(), 0, pMyInfo.GetGUID(), gameObject.tag);
+                pTargetInfo.HitMe(-pMyInfo.GetAtk(), 0, pMyInfo.GetGUID(), gameObject.tag);
             }
         }
     }
@@ -224,14 +224,14 @@ public class MAI_Normal : MonoBehaviour
         bool bIsUp = true;
         float fPosY = gameObject.transform.localPosition.y;
 
-        float fDeltaTime = 0;
+        float fLastTime = 0;
         // AtkCD counts down by real elapsed time while the monster bobs by up to 0.025.
         while (pMyInfo.GetAtkCD() > 0)
         {
-            fDeltaTime = Time.time;
+            fLastTime = Time.time;
             yield return new WaitForEndOfFrame();
-            pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fDeltaTime));
-            if (!pMyInfo.bCanMove())
+            pMyInfo.SetAtkCD(pMyInfo.GetAtkCD() - (Time.time - fLastTime));
+            if (!pMyInfo.GetIsStay())
             {
                 if (bIsUp)
                 {

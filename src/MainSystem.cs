@@ -249,23 +249,23 @@ public class MainSystem : MonoBehaviour
     public void AtkRange(GameObject pGObj,int iAtkerID,int iSkillID, float fAERange, float fAtkValue)
     {
         // The area is centred on the target; a range of 4 at x = 10 covers 8 to 12.
-        float fArea = pGObj.transform.localPosition.x - fAERange / 2;
-        float fArea1 = pGObj.transform.localPosition.x + fAERange / 2;
+        float fStartX = pGObj.transform.localPosition.x - fAERange / 2;
+        float fEndX = pGObj.transform.localPosition.x + fAERange / 2;
 
         if (pGObj.tag == "HealS")
         {
             Debug.Log("技能治療小兵 " + fAERange + " 範圍內治療量 " + fAtkValue);
-            StaticPoint.pObjData.AtkSRange(iAtkerID,pGObj.tag, iSkillID, fArea, fArea1, fAtkValue);
+            StaticPoint.pObjData.AtkSRange(iAtkerID,pGObj.tag, iSkillID, fStartX, fEndX, fAtkValue);
         }
         else if (pGObj.tag == "EnemyArmy")
         {
             Debug.Log("技能造成小兵 " + fAERange + " 範圍內傷害 " + fAtkValue);
-            StaticPoint.pObjData.AtkSRange(iAtkerID,pGObj.tag, iSkillID, fArea, fArea1, fAtkValue);
+            StaticPoint.pObjData.AtkSRange(iAtkerID,pGObj.tag, iSkillID, fStartX, fEndX, fAtkValue);
         }
         else
         {
             Debug.Log("技能造成怪物 " + fAERange + " 範圍內傷害 " + fAtkValue);
-            StaticPoint.pObjData.AtkMRange(iAtkerID,pGObj.tag, iSkillID, fArea, fArea1, fAtkValue);
+            StaticPoint.pObjData.AtkMRange(iAtkerID,pGObj.tag, iSkillID, fStartX, fEndX, fAtkValue);
         }
     }
     /// <summary>
@@ -274,9 +274,9 @@ public class MainSystem : MonoBehaviour
     /// </summary>
     public void AtkSFrontRange(GameObject pGObj, int iAtkerID, int iSkillID, float fAERange, float fAtkValue)
     {
-        float fArea = pGObj.transform.localPosition.x;
-        float fArea1 = pGObj.transform.localPosition.x + fAERange;
-        StaticPoint.pObjData.AtkMRange(iAtkerID,pGObj.tag, iSkillID, fArea, fArea1, fAtkValue);
+        float fStartX = pGObj.transform.localPosition.x;
+        float fEndX = pGObj.transform.localPosition.x + fAERange;
+        StaticPoint.pObjData.AtkMRange(iAtkerID,pGObj.tag, iSkillID, fStartX, fEndX, fAtkValue);
     }
 
     //-----Clear Data-------------------

@@ -7,16 +7,16 @@ public class P_GetSoldier : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		MainData.bIsFirstWin = false;
-		int iStageCount;
+		int iSoldierID;
 
-		iStageCount = DBFData.m_DBFTelent.CheckLock( MainData.iLastStageID, (int)MainData.pLastDifficulty );
-		// Fewer than one unlocked entry removes this object.
-		if( iStageCount < 1 ) {
+		iSoldierID = DBFData.m_DBFTelent.CheckLock( MainData.iLastStageID, (int)MainData.pLastDifficulty );
+		// No talent unlocked by this stage and difficulty (-1) removes this object.
+		if( iSoldierID < 1 ) {
 			Destroy( this.gameObject );
 			return;
 		}
 
-		pG_GetSoldier.Refresh( iStageCount );
+		pG_GetSoldier.Refresh( iSoldierID );
 	}
 
 }

@@ -179,9 +179,8 @@ public class Sys_Buff : MonoBehaviour {
 	
 	IEnumerator IE_Buff()
 	{
-		// Despite its name this holds a timestamp; one frame's elapsed time is subtracted from
-		// each active buff.
-		float fDeltaTime = 0f;
+		// One frame's elapsed time is subtracted from each active buff.
+		float fLastTime = 0f;
 		while(MainData.bIsGameRun)
 		{
 			// While paused, time is not subtracted, so buffs do not run down.
@@ -190,7 +189,7 @@ public class Sys_Buff : MonoBehaviour {
 				yield return new WaitForEndOfFrame();
 				continue;
 			}
-			fDeltaTime = Time.time;
+			fLastTime = Time.time;
 			yield return new WaitForEndOfFrame();
 			
 			// Walking the fixed ID list instead of BuffList lets entries be removed during the
@@ -203,7 +202,7 @@ public class Sys_Buff : MonoBehaviour {
 				
 				if(BuffList[iBuffID].fTime > 0)
 				{
-					BuffList[iBuffID].fTime -= (Time.time - fDeltaTime);
+					BuffList[iBuffID].fTime -= (Time.time - fLastTime);
 				}
 				else if(BuffList[iBuffID].fTime <= 0)
 				{

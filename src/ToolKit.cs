@@ -15,24 +15,24 @@ public class ToolKit
 	/// </summary>
 	public static void Repel(GameObject TargetObj, Vector3 StartPos, float fTotalDis, float fTotalTime, float fPastTime)
 	{
-		float fDeg;
+		float fRad;
 		
 		//處理角度
 		if(TargetObj.tag=="EnemyArmy")//敵方部隊
 		{
 			// 0.017453292 converts degrees to radians; enemies arc upward, while our units get the
 			// negated slope and dip below their start height.
-			fDeg =45 * 0.017453292f;
+			fRad =45 * 0.017453292f;
 		}
 		else//我方部隊
 		{
-			fDeg =-45 * 0.017453292f;	
+			fRad =-45 * 0.017453292f;	
 		}
 		
 		//計算新的座標
 		float resultX = fTotalDis / fTotalTime * fPastTime + StartPos.x;
 		// Example: D=100, T=1, 45 degrees gives a y offset of 25 at t=0.5 and 0 at t=1.
-		float resultY = fTotalDis / fTotalTime * Mathf.Tan(fDeg) * fPastTime - fTotalDis * Mathf.Tan(fDeg) / (fTotalTime * fTotalTime) * (fPastTime * fPastTime) + StartPos.y;
+		float resultY = fTotalDis / fTotalTime * Mathf.Tan(fRad) * fPastTime - fTotalDis * Mathf.Tan(fRad) / (fTotalTime * fTotalTime) * (fPastTime * fPastTime) + StartPos.y;
 		
 		TargetObj.transform.localPosition=new Vector3(resultX,resultY,StartPos.z);
 	}

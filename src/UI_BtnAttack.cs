@@ -28,11 +28,11 @@ public class UI_BtnAttack : MonoBehaviour {
     /// </summary>
     IEnumerator RefreshAtkCD() {
         float fTotalCD = StaticPoint.pUI_Manerger.fAttackCD;
-        float fDeltaTime = 0f;
+        float fLastTime = 0f;
         while (!cAtkBtn.isEnabled) {
-            fDeltaTime = Time.time;
+            fLastTime = Time.time;
             yield return new WaitForEndOfFrame();
-            StaticPoint.pUI_Manerger.fAttackCD -= Time.time - fDeltaTime;
+            StaticPoint.pUI_Manerger.fAttackCD -= Time.time - fLastTime;
             if (StaticPoint.pUI_Manerger.fAttackCD <= 0f) {
                 cAtkBtn.isEnabled = true;
 				// Cooldown is set to exactly 0 so it does not go negative.
