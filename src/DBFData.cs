@@ -27,60 +27,60 @@ public class DBFData : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Awake () {
-		TextAsset	pData;
+		TextAsset	pStringAsset;
 		// Resources.Load gives null if an asset is missing, and reading .text on it would then
 		// throw before any table is bound.
-		pData = Resources.Load ("DBF/String") as TextAsset;
-		TextAsset	pData1;
-		pData1 = Resources.Load ("DBF/Hero") as TextAsset;
-		TextAsset	pData2;
-		pData2 = Resources.Load ("DBF/Soldier") as TextAsset;
-		TextAsset	pData3;
-		pData3 = Resources.Load ("DBF/Monster") as TextAsset;
-		TextAsset	pData4;
-		pData4 = Resources.Load ("DBF/Stage") as TextAsset;
-		TextAsset	pData5;
-		pData5 = Resources.Load ("DBF/StageTalk") as TextAsset;
-		TextAsset	pData6;
-		pData6 = Resources.Load ("DBF/Skill") as TextAsset;
-		TextAsset	pData7;
-		pData7 = Resources.Load ("DBF/Buff") as TextAsset;
-		TextAsset	pData8;
-		pData8 = Resources.Load ("DBF/HeroQuality") as TextAsset;
-		TextAsset	pData9;
-		pData9 = Resources.Load ("DBF/HeroLevel") as TextAsset;
-		TextAsset	pData10;
-		pData10 = Resources.Load ("DBF/Telent") as TextAsset;
-		TextAsset	pData11;
-		pData11 = Resources.Load ("DBF/Item") as TextAsset;
+		pStringAsset = Resources.Load ("DBF/String") as TextAsset;
+		TextAsset	pHeroAsset;
+		pHeroAsset = Resources.Load ("DBF/Hero") as TextAsset;
+		TextAsset	pSoldierAsset;
+		pSoldierAsset = Resources.Load ("DBF/Soldier") as TextAsset;
+		TextAsset	pMonsterAsset;
+		pMonsterAsset = Resources.Load ("DBF/Monster") as TextAsset;
+		TextAsset	pStageAsset;
+		pStageAsset = Resources.Load ("DBF/Stage") as TextAsset;
+		TextAsset	pStageTalkAsset;
+		pStageTalkAsset = Resources.Load ("DBF/StageTalk") as TextAsset;
+		TextAsset	pSkillAsset;
+		pSkillAsset = Resources.Load ("DBF/Skill") as TextAsset;
+		TextAsset	pBuffAsset;
+		pBuffAsset = Resources.Load ("DBF/Buff") as TextAsset;
+		TextAsset	pHeroQualityAsset;
+		pHeroQualityAsset = Resources.Load ("DBF/HeroQuality") as TextAsset;
+		TextAsset	pHeroLevelAsset;
+		pHeroLevelAsset = Resources.Load ("DBF/HeroLevel") as TextAsset;
+		TextAsset	pTelentAsset;
+		pTelentAsset = Resources.Load ("DBF/Telent") as TextAsset;
+		TextAsset	pItemAsset;
+		pItemAsset = Resources.Load ("DBF/Item") as TextAsset;
 
 		// A wrapper is bound only when AddJson returns true; on failure it stays unbound.
-		if(DBF_Data.AddJson("String", pData.text, StringData.DBF_String))
+		if(DBF_Data.AddJson("String", pStringAsset.text, StringData.DBF_String))
 			m_DBFString.SetDBFBace(DBF_Data.Get("String"));
-		if(DBF_Data.AddJson("Hero", pData1.text, HeroData.DBF_Hero))
+		if(DBF_Data.AddJson("Hero", pHeroAsset.text, HeroData.DBF_Hero))
 			m_DBFHero.SetDBFBace(DBF_Data.Get("Hero"));
-		if(DBF_Data.AddJson("Soldier", pData2.text, SoldierData.DBF_Soldier))
+		if(DBF_Data.AddJson("Soldier", pSoldierAsset.text, SoldierData.DBF_Soldier))
 			m_DBFSoldier.SetDBFBace(DBF_Data.Get("Soldier"));
-		if(DBF_Data.AddJson("Monster", pData3.text, MonsterData.DBF_Monster))
+		if(DBF_Data.AddJson("Monster", pMonsterAsset.text, MonsterData.DBF_Monster))
 			m_DBFMonster.SetDBFBace(DBF_Data.Get("Monster"));
-		if(DBF_Data.AddJson("Stage", pData4.text, StageData.DBF_Stage))
+		if(DBF_Data.AddJson("Stage", pStageAsset.text, StageData.DBF_Stage))
 			m_DBFStage.SetDBFBace(DBF_Data.Get("Stage"));
 		// StageTalk and Buff have no wrappers of their own and are attached to the stage and skill
 		// wrappers.
-		if(DBF_Data.AddJson("StageTalk", pData5.text, StageTalk.DBF_Talk))
+		if(DBF_Data.AddJson("StageTalk", pStageTalkAsset.text, StageTalk.DBF_Talk))
 			m_DBFStage.SetTalkBace(DBF_Data.Get("StageTalk"));
-		if(DBF_Data.AddJson("Skill", pData6.text, SkillData.DBF_Skill))
+		if(DBF_Data.AddJson("Skill", pSkillAsset.text, SkillData.DBF_Skill))
 			m_DBFSkill.SetDBFBace(DBF_Data.Get("Skill"));
-		if(DBF_Data.AddJson("Buff", pData7.text, BuffData.DBF_Buff))
+		if(DBF_Data.AddJson("Buff", pBuffAsset.text, BuffData.DBF_Buff))
 			m_DBFSkill.SetBuffDBFBace(DBF_Data.Get("Buff"));
 		// The "HeroQuality" asset feeds the power-up wrapper, so the names differ here.
-		if(DBF_Data.AddJson("HeroQuality", pData8.text, PowerUpData.DBF_PowerUp))
+		if(DBF_Data.AddJson("HeroQuality", pHeroQualityAsset.text, PowerUpData.DBF_PowerUp))
 			m_DBFPowerUp.SetDBFBace(DBF_Data.Get("HeroQuality"));
-		if(DBF_Data.AddJson("HeroLevel", pData9.text, HeroLvData.DBF_HeroLv))
+		if(DBF_Data.AddJson("HeroLevel", pHeroLevelAsset.text, HeroLvData.DBF_HeroLv))
 			m_DBFHeroLv.SetDBFBace(DBF_Data.Get("HeroLevel"));
-		if(DBF_Data.AddJson("Telent", pData10.text, TelentData.DBF_Telent))
+		if(DBF_Data.AddJson("Telent", pTelentAsset.text, TelentData.DBF_Telent))
 			m_DBFTelent.SetDBFBace(DBF_Data.Get("Telent"));
-		if(DBF_Data.AddJson("Item", pData11.text, ItemData.DBF_Item))
+		if(DBF_Data.AddJson("Item", pItemAsset.text, ItemData.DBF_Item))
 			m_DBFItem.SetDBFBace(DBF_Data.Get("Item"));
 	}
 }

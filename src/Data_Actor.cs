@@ -149,15 +149,13 @@ public class Data_Actor : MonoBehaviour
     /// </summary>
     public int GetHp(int iGUID, int iLv)
     {
-        float f = (Actor[iGUID].m_iHP * Mathf.Pow(Actor[iGUID].m_fHPGrowA + 1, iLv - 1) + (iLv - 1) * Actor[iGUID].m_fHPGrowB);
-        return (int)f;
+        return (int)(Actor[iGUID].m_iHP * Mathf.Pow(Actor[iGUID].m_fHPGrowA + 1, iLv - 1) + (iLv - 1) * Actor[iGUID].m_fHPGrowB);
     }
     /// <summary>
     /// Same formula as GetHp, using the attack stats.
     /// </summary>
     public int GetAtk(int iGUID, int iLv)
     {
-        float f = (Actor[iGUID].m_fAtk * Mathf.Pow(Actor[iGUID].m_fAtkGrowA + 1, iLv - 1) + (iLv - 1) * Actor[iGUID].m_fAtkGrowB);
-        return (int)f;
+        return (int)(Actor[iGUID].m_fAtk * Mathf.Pow(Actor[iGUID].m_fAtkGrowA + 1, iLv - 1) + (iLv - 1) * Actor[iGUID].m_fAtkGrowB);
     }
 }

@@ -15,11 +15,11 @@ public class GhostControl : MonoBehaviour
     /// </summary>
     IEnumerator UpFly()
     {
-        float iHigh = 2.4f;
-        while (iHigh >= 0)
+        float fHigh = 2.4f;
+        while (fHigh >= 0)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y + 0.05f, transform.position.z);
-            iHigh -= 0.04f;
+            fHigh -= 0.04f;
             yield return new WaitForEndOfFrame();
         }
         Destroy(gameObject);

@@ -620,24 +620,24 @@ public class ObjData : MonoBehaviour
 	
 	IEnumerator SetEnemy(int iNowUseWaveID)
 	{
-		foreach(int itor in StaticPoint.pStageData.StageWave[iNowUseWaveID].m_MonsterID)
+		foreach(int iMonsterID in StaticPoint.pStageData.StageWave[iNowUseWaveID].m_MonsterID)
 		{
 			// An ID of 0 ends the wave list early; a game stop ends spawning partway through.
-			if(itor == 0 || !MainData.bIsGameRun)
+			if(iMonsterID == 0 || !MainData.bIsGameRun)
 				break;
 			
-			if(StaticPoint.pActor.GetActor(itor) != null)
+			if(StaticPoint.pActor.GetActor(iMonsterID) != null)
 			{
-				GameObject item = StaticPoint.pObjCreater.CreateMonster(itor);
+				GameObject item = StaticPoint.pObjCreater.CreateMonster(iMonsterID);
 				MAI_Normal tempAICom = item.GetComponent<MAI_Normal>();
 				if (tempAICom != null)
-					tempAICom.InitData(itor, StaticPoint.pStageData.StageWave[iNowUseWaveID].m_iLv);
+					tempAICom.InitData(iMonsterID, StaticPoint.pStageData.StageWave[iNowUseWaveID].m_iLv);
 				
 				if(StaticPoint.pStageData.m_iMod == (int)eStageMod.KillTarget || StaticPoint.pStageData.m_iMod == (int)eStageMod.HeroTarget)
 				{
-					if(StaticPoint.pStageData.m_iModValue == itor)
+					if(StaticPoint.pStageData.m_iModValue == iMonsterID)
 					{
-						StaticPoint.pHelfControl.StartMonsterShow(itor, DBFData.m_DBFStage.GetShowTalkID(MainData.iNowStageID));			//剪頭髮的首領出場
+						StaticPoint.pHelfControl.StartMonsterShow(iMonsterID, DBFData.m_DBFStage.GetShowTalkID(MainData.iNowStageID));			//剪頭髮的首領出場
 						item.AddComponent<Mod_Target>().InitData();
 					}
 				}

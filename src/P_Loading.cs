@@ -48,8 +48,8 @@ public class P_Loading : MonoBehaviour
 	/// <summary>
 	/// Changes only the panel alpha; the timeout is neither started nor stopped.
 	/// </summary>
-	public void SetAlpha(float iValue)
+	public void SetAlpha(float fValue)
 	{
-		gameObject.GetComponent<UIPanel>().alpha = iValue;
+		gameObject.GetComponent<UIPanel>().alpha = fValue;
 	}
 }

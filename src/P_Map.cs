@@ -79,9 +79,9 @@ public class P_Map : MonoBehaviour , UI_Base
 		{			
 			// Activity_Money values are 1-based stage numbers; stage N hangs its icon on
 			// pBtnStage[N-1], so a value of 0 or above 50 is out of range.
-			GameObject Sttep = StaticPoint.pUITool.CreateUI(pBtnStage[Act.Value -1] , "Ui/Prefab/S_ActMapMoney");
-			Sttep.transform.localPosition = new Vector3(60 , 25 , 0);
-			S_ActIcon.Add(Sttep);
+			GameObject ObjActIcon = StaticPoint.pUITool.CreateUI(pBtnStage[Act.Value -1] , "Ui/Prefab/S_ActMapMoney");
+			ObjActIcon.transform.localPosition = new Vector3(60 , 25 , 0);
+			S_ActIcon.Add(ObjActIcon);
 		}		
 		
 	}
@@ -90,9 +90,9 @@ public class P_Map : MonoBehaviour , UI_Base
 	{		
 		foreach(KeyValuePair<int,int> Act in StaticPoint.pActivity.Activity_Exp)
 		{			
-			GameObject Sttep = StaticPoint.pUITool.CreateUI(pBtnStage[Act.Value -1] , "Ui/Prefab/S_ActMapExp");
-			Sttep.transform.localPosition = new Vector3(60 , 25 , 0);
-			S_ActIcon.Add(Sttep);
+			GameObject ObjActIcon = StaticPoint.pUITool.CreateUI(pBtnStage[Act.Value -1] , "Ui/Prefab/S_ActMapExp");
+			ObjActIcon.transform.localPosition = new Vector3(60 , 25 , 0);
+			S_ActIcon.Add(ObjActIcon);
 		}		
 		
 	}

@@ -29,8 +29,8 @@ public class Scroll_Hero : MonoBehaviour {
             else {
                 pIcon.SetActive(true);
 
-                float pScale = 1.0f - (Mathf.Abs((pIcon.transform.position.x - MAX_Center)) / 1.5f);
-                pIcon.transform.localScale = new Vector3(pScale, pScale, 1.0f);
+                float fScale = 1.0f - (Mathf.Abs((pIcon.transform.position.x - MAX_Center)) / 1.5f);
+                pIcon.transform.localScale = new Vector3(fScale, fScale, 1.0f);
             }
         }
     }
@@ -52,11 +52,10 @@ public class Scroll_Hero : MonoBehaviour {
     private void UpdateCenter() {
         // Offset in slots: x of -330 gives index 3, a positive offset clamps to 0 and past the end
         // to the last icon.
-        float pPos = G_Icon.transform.localPosition.x / 110;
-        int pTemp = Mathf.RoundToInt(pPos);
+        int iGap = Mathf.RoundToInt(G_Icon.transform.localPosition.x / 110);
 
-        iNowIndex = Mathf.Abs(pTemp);
-        if (pTemp > 0) {
+        iNowIndex = Mathf.Abs(iGap);
+        if (iGap > 0) {
             iNowIndex = 0;
         }
         else if (iNowIndex > iTotal-1) {

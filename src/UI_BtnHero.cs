@@ -195,19 +195,19 @@ public class UI_BtnHero : MonoBehaviour
 
     void SetEnble(bool bValue)
     {
-        Color asd;
+        Color pColor;
         if (bValue)
         {
-            asd = Color.white;
+            pColor = Color.white;
         }
         else
         {
-            asd = Color.grey;
+            pColor = Color.grey;
         }
         pMyButton.isEnabled = bValue;
-        ObjBackGround.GetComponent<UISprite>().color = asd;
-        Hero.GetComponent<UISprite>().color = asd;
-        Skill.GetComponent<UISprite>().color = asd;
+        ObjBackGround.GetComponent<UISprite>().color = pColor;
+        Hero.GetComponent<UISprite>().color = pColor;
+        Skill.GetComponent<UISprite>().color = pColor;
 
     }
 

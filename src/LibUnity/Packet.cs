@@ -22,22 +22,22 @@ namespace LibUnity
         /// <returns>result</returns>
         public bool Add<T>(LPFN_Packet<T> pfPacket) where T : LibUnity.PacketBase, new()
         {
-            T Packet = new T();
-            if (Packet == null)
+            T ccPacket = new T();
+            if (ccPacket == null)
             {
                 return Output.Err("packet is null", this);
             }
             if (pfPacket == null)
             {
-                return Output.Err("process is null(" + Convert.ToString(Packet) + ")", this);
+                return Output.Err("process is null(" + Convert.ToString(ccPacket) + ")", this);
             }
             // A second Add for a p_idx that is already registered is rejected, so the first
             // handler stays in place.
-            if (m_Packet.ContainsKey(Packet.p_idx))
+            if (m_Packet.ContainsKey(ccPacket.p_idx))
             {
-                return Output.Err("already exist(" + Convert.ToString(Packet) + ")", this);
+                return Output.Err("already exist(" + Convert.ToString(ccPacket) + ")", this);
             }
-            m_Packet.Add(Packet.p_idx, new PacketProc<T>(pfPacket));
+            m_Packet.Add(ccPacket.p_idx, new PacketProc<T>(pfPacket));
 
             return true;
         }
@@ -60,15 +60,15 @@ namespace LibUnity
             }
             // NUL characters are removed, including the terminator that Send appends, before the
             // text is parsed as JSON.
-            string cBuffer = System.Text.Encoding.UTF8.GetString(cPacket).Replace("\0", string.Empty);
+            string szJson = System.Text.Encoding.UTF8.GetString(cPacket).Replace("\0", string.Empty);
             // Only p_idx is needed here; the full text is passed on so the handler can parse its
             // own message type.
-            PacketBase cPop = Json.ToObject<PacketBase>(cBuffer);
-            if (!m_Packet.ContainsKey(cPop.p_idx))
+            PacketBase ccHeader = Json.ToObject<PacketBase>(szJson);
+            if (!m_Packet.ContainsKey(ccHeader.p_idx))
             {
                 return Output.Err("packet not exist", this);
             }
-            if (!m_Packet[cPop.p_idx].Process(cBuffer))
+            if (!m_Packet[ccHeader.p_idx].Process(szJson))
             {
                 return Output.Err("process failed", this);
             }
