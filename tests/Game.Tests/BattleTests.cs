@@ -155,8 +155,13 @@ public class BattleTests
 		Guest();
 		Fight(1, eStageDifficulty.Easy);
 		UseItem(12);
-		Attack(() => Play.Shows("pLbTap \"Tap to continue\""), 400, "the win");
-		Assert.True(StaticPoint.pStageData.bGoal);
+		Attack(() => StaticPoint.pStageData.bGoal, 400, "the win");
+		// Tapped in the frame that "Tap to continue" shows, as the score page is made.
+		for (int i = 0; !Play.Shows("pLbTap \"Tap to continue\""); i++)
+		{
+			Assert.True(i < 300, "waited 10s for the story\n" + Host.Show());
+			Host.Frame();
+		}
 		Assert.Contains("pLbStory \"Our army marches into the Green Meadow.\"", Host.Show());
 		Assert.Equal(0, StaticPoint.pObjData.EnemyCastle ? 1 : 0);
 

@@ -113,9 +113,10 @@ namespace UnityEngine
 			return name == wanted || name == wanted + "(Clone)";
 		}
 
-		// OnPress(true), OnPress(false) and OnClick to every script on the object, as a tap does.
+		// OnPress(true), OnPress(false) and OnClick to every script on the object, as a tap does; like a frame's, after the pending Start()s.
 		public static bool Click(string nameOrPath)
 		{
+			Loop.RunStarts();
 			GameObject go = Find(nameOrPath);
 			if(!Taps.TakesTouch(go))
 				return false;
@@ -129,6 +130,7 @@ namespace UnityEngine
 		// A press, a drag by (dx, dy) screen pixels in ten steps (OnDrag each), a release; OnClick only if nothing asked for clicks based on the drag.
 		public static bool Drag(string nameOrPath, float dx, float dy)
 		{
+			Loop.RunStarts();
 			GameObject go = Find(nameOrPath);
 			if(!Taps.TakesTouch(go))
 				return false;

@@ -512,7 +512,7 @@ namespace UnityEngine
 		#endregion
 
 		#region Frame
-		private static void RunStarts()
+		internal static void RunStarts()
 		{
 			for(int pass = 0; pass < 100 && s_PendingStart.Count > 0; pass++)
 			{
